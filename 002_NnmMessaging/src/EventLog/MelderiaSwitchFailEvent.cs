@@ -1,0 +1,48 @@
+using System.IO;
+using Translator;
+
+namespace NnmMessaging.EventLog
+{
+    public class MelderiaSwitchFailEvent : MelderiaEvent
+    {
+        public const int EV_TYPE = 19;
+
+        private string EVENT_TITLE = Lang.Get("@MelderiaSwitchFailEvent_KEY_1");
+
+        public override int EventType
+        {
+            get
+            {
+                return EV_TYPE;
+            }
+        }
+
+        public override string Title
+        {
+            get
+            {
+                return EVENT_TITLE;
+            }
+        }
+
+        public override string Details
+        {
+            get
+            {
+                return Lang.Get("@MelderiaSwitchFailEvent_KEY_2");
+            }
+        }
+
+        /// <summary>
+        /// This event has no body beyond the common fields.
+        /// </summary>
+        public override void EncodeBody(Stream os)
+        {
+
+        }
+
+        public override void DecodeBody(Stream ios)
+        {
+        }
+    }
+}

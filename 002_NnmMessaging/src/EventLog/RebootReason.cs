@@ -1,0 +1,17 @@
+using Trident;
+using Translator;
+
+namespace NnmMessaging.EventLog
+{
+    public enum RebootReason
+    {
+        /// <summary>
+        /// Zero is the default, so an unset reason reads as Unknown.
+        /// </summary>
+        Unknown = 0,
+        UserInitiatedReboot,
+        UserInitiatedShutdown,
+        RequiredReboot,
+        Error
+    }
+}

@@ -1,0 +1,8 @@
+using Trident;
+
+namespace NnmMessaging.FileXfer.Ota
+{
+	public abstract class ObFirmwareFile : ObOtaFile
+	{
+	}
+}

@@ -1,0 +1,60 @@
+using System;
+
+namespace SollaTra
+{
+    /// <summary>
+    /// Defaults: 57600 baud and empty port name and phone number.
+    /// </summary>
+    public class SerialConnectionArgs
+    {
+        public bool EnableModem;
+        public string PortName = "";
+        public int BaudRate = 57600;
+        public string PhoneNumber = "";
+
+    }
+
+    public class DialEventArgs : System.EventArgs
+    {
+        public DialEventStatus Status;
+        public string FromModem;
+    }
+
+    public class ControllerConnectionModemArgs : SerialConnectionArgs, ICloneable
+    {
+        public string DialNumber;
+        public string SwitchPortSend;
+        public string SwitchPortExpect;
+        public bool IsSwitchPort;
+        public int SwitchPortDelay;
+
+        #region ICloneable Members
+
+        /// <summary>
+        /// Copies only the modem and switch-port fields. PortName, BaudRate, EnableModem and
+        /// PhoneNumber keep their defaults in the copy.
+        /// </summary>
+        public object Clone()
+        {
+            ControllerConnectionModemArgs args = new ControllerConnectionModemArgs();
+            if (DialNumber != null)
+            {
+                args.DialNumber = (string)DialNumber.Clone();
+            }
+            if (SwitchPortSend != null)
+            {
+                args.SwitchPortSend = (string)SwitchPortSend.Clone();
+            }
+            if (SwitchPortExpect != null)
+            {
+                args.SwitchPortExpect = (string)SwitchPortExpect.Clone();
+            }
+            args.IsSwitchPort = IsSwitchPort;
+            args.SwitchPortDelay = SwitchPortDelay;
+
+            return args;
+        }
+
+        #endregion
+    }
+}

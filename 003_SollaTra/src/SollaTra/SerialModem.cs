@@ -1,0 +1,296 @@
+using System;
+using System.Text;
+using System.Threading;
+using System.Timers;
+using System.IO.Ports;
+
+using NnmMessaging;
+using NnmMessaging.Connections;
+
+namespace SollaTra
+{
+    /// <summary>
+    /// Serial connection that dials through an AT modem and can send an optional switch-port
+    /// command before normal traffic.
+    /// </summary>
+    public class SerialModem : MelderiaSerialConnection
+    {
+
+        /// <summary>
+        /// The 10 s limit applies to "at"; dialing raises it to 60 s, and that value stays for
+        /// later Ask calls.
+        /// </summary>
+        private System.Timers.Timer askTimeout = new System.Timers.Timer(10000);
+        private Thread dialThread;
+        private volatile bool timeOut;
+        private string dialCommand = "ATDT";
+        private string dialNumber;
+        private bool isSp;
+        private string spSend;
+        private string spExpect;
+        private int spDelay;
+        private ControllerConnectionModemArgs smca;
+
+        private string[] dialExpect = {
+            "CONNECT",
+            "NO CARRIER",
+            "BUSY",
+            "ERROR",
+            };
+
+        public SerialModem()
+        {
+            askTimeout.Elapsed += new ElapsedEventHandler(askTimeout_Elapsed);
+        }
+
+        private void askTimeout_Elapsed(object sender, ElapsedEventArgs e)
+        {
+            timeOut = true;
+        }
+
+        public override bool Connect(object args)
+        {
+            bool retVal = false;
+            smca = args as ControllerConnectionModemArgs;
+            if (smca != null)
+            {
+                dialNumber = smca.DialNumber;
+                isSp = smca.IsSwitchPort;
+                // Switch-port mode needs a send string; without one it turns itself off.
+                if (isSp)
+                {
+                    if (smca.SwitchPortSend != null)
+                    {
+                        spSend = smca.SwitchPortSend;
+                        spExpect = smca.SwitchPortExpect;
+                    }
+                    else
+                    {
+                        isSp = false;
+                    }
+                }
+
+                // Blocks the caller until DialWorker reports a result. Without the dial thread,
+                // dialStatus never leaves Empty and this loop never ends.
+                retVal = base.Connect(args);
+                Thread.Sleep(500);
+
+                if (sp.IsOpen)
+                {
+                    dialThread = new Thread(new ThreadStart(DialWorker));
+                    dialThread.Start();
+                }
+                while (dialStatus == DialEventStatus.Empty)
+                {
+                    Thread.Sleep(50);
+                }
+                if (dialStatus == DialEventStatus.Connect)
+                {
+                    retVal = true;
+                }
+                else
+                {
+                    retVal = false;
+                }
+            }
+            else
+            {
+                retVal = false;
+                throw new ArgumentException("SerialModem received the wrong connection arguments.");
+            }
+
+
+            return retVal;
+        }
+
+        public override bool Disconnect()
+        {
+           // Set before the abort so anyone polling dialStatus stops waiting.
+           dialStatus = DialEventStatus.NoModem;
+           if(dialThread != null)
+               dialThread.Abort();
+
+           return base.Disconnect();
+        }
+
+
+        private void DialWorker()
+        {
+            // Switches the receive handler to line mode so modem replies collect in inTextBuf.
+            initModem = true;
+
+            string abort;
+
+
+            // toss any garbage into the serial port. (modems need a random CR to wake up.)
+            for (int i = 0; i < 3; i++)
+            {
+                WriteLineToPort("");
+            }
+            Thread.Sleep(100);
+
+            // check that the modem responds.
+            if (Ask("at", "OK") != null)
+            {
+                // wait for the modem to try and connect.
+                askTimeout.Interval = 60 * 1000;
+                if ((abort = Ask(dialCommand + dialNumber, dialExpect)) != null)
+                {
+                    switch (abort)
+                    {
+                        case "CONNECT":
+                            // Waits for carrier detect with no time limit before the link is used.
+                            while (!sp.CDHolding) //(dcd)
+                            {
+                                Thread.Sleep(50);
+                            }
+
+                            if (isSp)
+                            {
+                                if (spExpect != null)
+                                {
+                                    // Up to 5 tries, each waiting up to the current askTimeout
+                                    // interval.
+                                    for (int i = 0; i < 5; i++)
+                                    {
+                                        if (Ask(spSend, spExpect) != null)
+                                        {
+                                            break;
+                                        }
+                                    }
+                                }
+                                else
+                                {
+                                    WriteToPort(spSend);
+                                }
+                                // spDelay is never assigned here, so it stays 0 and this pause is
+                                // skipped.
+                                if (spDelay != 0)
+                                {
+                                    Thread.Sleep(spDelay);
+                                }
+                            }
+
+                            // Binary mode is turned on only after the Connect event; the line at
+                            // the end repeats it for every outcome.
+                            FireDialEvent(DialEventStatus.Connect);
+                            initModem = false;
+                            break;
+                        case "ERROR":
+                            FireDialEvent(DialEventStatus.Error);
+                            break;
+                        case "NO CARRIER":
+                            FireDialEvent(DialEventStatus.NoCarrier);
+                            break;
+                        case "BUSY":
+                            FireDialEvent(DialEventStatus.Busy);
+                            break;
+                        default:
+                            break;
+                    }
+                }
+                else
+                {
+                    FireDialEvent(DialEventStatus.Error);
+                }
+
+            }
+            else
+            {
+                FireDialEvent(DialEventStatus.NoModem);
+            }
+            initModem = false;
+        }
+
+
+
+
+
+
+
+
+        private string Ask(string send, string expect)
+        {
+            return Ask(send, new string[] { expect });
+        }
+
+        /// <summary>
+        /// Sends a command and waits until the received text contains any expected reply, ignoring
+        /// case, or until askTimeout fires. Returns the matched entry or null.
+        /// </summary>
+        private string Ask(string send, string[] expect)
+        {
+            string retVal = null;
+
+            // A fresh buffer for each command, so old replies cannot match. The receive thread
+            // appends to the new object.
+            inTextBuf = new StringBuilder(2048);
+            WriteLineToPort(send);
+            timeOut = false;
+            askTimeout.Start();
+            while (timeOut == false)
+            {
+                lock (inTextBuf)
+                {
+                    for (int i = 0; i < expect.Length; i++)
+                    {
+                        if (inTextBuf.ToString().ToUpper().Contains(expect[i].ToUpper()))
+                        {
+                            retVal = expect[i];
+                            break;
+                        }
+                    }
+                    if (retVal != null)
+                    {
+                        break;
+                    }
+                    // Nothing here pulses inTextBuf, so the 100 ms timeout is what drives each
+                    // recheck.
+                    Monitor.Wait(inTextBuf, 100);
+                }
+            }
+            askTimeout.Stop();
+            return retVal;
+        }
+
+        public bool isConnected()
+        {
+            return dialStatus == DialEventStatus.Connect && sp.IsOpen;
+        }
+
+        /// <summary>
+        /// Sets dialStatus before raising the event so the waiting Connect loop sees the result.
+        /// </summary>
+        protected void FireDialEvent(DialEventStatus status)
+        {
+            dialStatus = status;
+            DialEventArgs args = new DialEventArgs();
+            args.FromModem = inTextBuf.ToString();
+            args.Status = status;
+            if (DialEvent != null)
+            {
+                DialEvent(this, args);
+            }
+        }
+
+
+        public string DialCommand
+        {
+            get
+            {
+                return dialCommand;
+            }
+            set
+            {
+                dialCommand = value;
+            }
+        }
+		
+        public event DialEventHandler DialEvent;
+        public DialEventStatus dialStatus;
+
+
+    }
+
+
+}
