@@ -15,7 +15,7 @@ namespace NnmMessaging
         /// </summary>
         public const int HEADER_LEN = 23;
 
-        public Tuuid MessageId = new();
+        public Tuuid MessageId = new Tuuid();
         //various flags
         public byte Flags;
 

@@ -1,4 +1,3 @@
-using NnmMessaging.NnmLogin;
 using System.IO;
 
 namespace NnmMessaging

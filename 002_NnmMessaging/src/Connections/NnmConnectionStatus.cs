@@ -1,6 +1,4 @@
 using Trident;
-using ToneDial = Dial.Tone;
-using Translator;
 using System.Timers;
 
 namespace NnmMessaging.Connections

@@ -1,7 +1,6 @@
 using System.Text;
 using System.IO;
 using Trident;
-using Utilities;
 
 namespace NnmMessaging.EventLog
 {

@@ -1,5 +1,5 @@
 using System.IO;
-using Translator;
+using static NnmMessaging.Translator;
 
 namespace NnmMessaging.EventLog
 {

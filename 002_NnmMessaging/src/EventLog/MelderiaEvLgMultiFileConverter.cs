@@ -6,9 +6,6 @@ using Trident;
 
 namespace NnmMessaging.EventLog
 {
-    public delegate void MelderiaEvLgFileConvertedEventHandler(object Sender, MelderiaEvLgFileConvertedEventArgs e);
-    public delegate void MelderiaEvLgConversionProgressChangedEventHandler(object Sender, MelderiaEvLgConversionProgressChangedEventArgs e);
-    public delegate void MelderiaEvLgConversionEndedEventHandler(object Sender, MelderiaEvLgConversionEndedEventArgs e);
 
     public class MelderiaEvLgMultiFileConverter
     {

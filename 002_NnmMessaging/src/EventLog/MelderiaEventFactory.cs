@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.IO;
-using Utilities;
 
 namespace NnmMessaging.EventLog
 {

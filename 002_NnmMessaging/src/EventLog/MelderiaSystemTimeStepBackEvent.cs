@@ -1,5 +1,5 @@
 using System;
-using Translator;
+using static NnmMessaging.Translator;
 
 namespace NnmMessaging.EventLog
 {

@@ -1,5 +1,4 @@
 using Trident;
-using Translator;
 
 namespace NnmMessaging.EventLog
 {

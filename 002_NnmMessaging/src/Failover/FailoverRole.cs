@@ -1,5 +1,4 @@
 using Trident;
-using Translator;
 
 namespace NnmMessaging.Failover
 {
@@ -16,6 +15,7 @@ namespace NnmMessaging.Failover
     public enum FailoverState
     {
         Active,
-        Inactive
+        Inactive,
+        Unknown
     }
 }

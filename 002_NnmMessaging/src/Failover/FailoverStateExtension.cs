@@ -1,4 +1,4 @@
-using Translator;
+using static NnmMessaging.Translator;
 
 namespace NnmMessaging.Failover
 {

@@ -1,6 +1,5 @@
 using System.IO;
 using Trident;
-using Utilities;
 
 namespace NnmMessaging.Features
 {

@@ -6,7 +6,6 @@ using NnmMessaging.Util;
 using NnmMessaging.Connections;
 using Trident;
 using System.IO;
-using NnmMessaging.Util.Debug;
 
 
 namespace NnmMessaging.FileXfer

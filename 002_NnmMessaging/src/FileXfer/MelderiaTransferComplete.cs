@@ -1,6 +1,5 @@
 namespace NnmMessaging.FileXfer
 {
-    public delegate void FileTransferHandler();
     /// <summary>
     /// Reports bytes received so far against the full file length.
     /// </summary>

@@ -20,7 +20,7 @@ namespace NnmMessaging.MelderiaDebug
 
             // The CRC covers only the opcode and length bytes written so far, so it must be
             // computed before it is appended.
-            ushort crc = ByteShift.GetCrc16CCITT(ms1.ToArray());
+            ushort crc = (ushort)ByteShift.GetCrc16CCITT(ms1.ToArray());
             ByteShift.PutUint16(crc, ms1);
             s.Write(ms1.ToArray(), 0, (int)ms1.Length);
         }

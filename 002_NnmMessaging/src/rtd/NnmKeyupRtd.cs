@@ -1,7 +1,6 @@
 using System.IO;
 using Trident;
 using NnmMessaging;
-using Trident.Rtd;
 
 namespace NnmMessaging.rtd
 {

@@ -14,12 +14,6 @@ namespace SollaTra
 
     }
 
-    public class DialEventArgs : System.EventArgs
-    {
-        public DialEventStatus Status;
-        public string FromModem;
-    }
-
     public class ControllerConnectionModemArgs : SerialConnectionArgs, ICloneable
     {
         public string DialNumber;

@@ -7,13 +7,13 @@ using System.IO.Ports;
 using NnmMessaging;
 using NnmMessaging.Connections;
 
-namespace SollaTra
+namespace NnmMessaging.Connections
 {
     /// <summary>
     /// Serial connection that dials through an AT modem and can send an optional switch-port
     /// command before normal traffic.
     /// </summary>
-    public class SerialModem : MelderiaSerialConnection
+    public class MelderiaModemConnection : MelderiaSerialConnection
     {
 
         /// <summary>
@@ -29,7 +29,7 @@ namespace SollaTra
         private string spSend;
         private string spExpect;
         private int spDelay;
-        private ControllerConnectionModemArgs smca;
+        private MelderiaModemConnectionArgs smca;
 
         private string[] dialExpect = {
             "CONNECT",
@@ -38,7 +38,7 @@ namespace SollaTra
             "ERROR",
             };
 
-        public SerialModem()
+        public MelderiaModemConnection()
         {
             askTimeout.Elapsed += new ElapsedEventHandler(askTimeout_Elapsed);
         }
@@ -48,10 +48,10 @@ namespace SollaTra
             timeOut = true;
         }
 
-        public override bool Connect(object args)
+        public override bool Connect(MelderiaConnectionArgs args)
         {
             bool retVal = false;
-            smca = args as ControllerConnectionModemArgs;
+            smca = args as MelderiaModemConnectionArgs;
             if (smca != null)
             {
                 dialNumber = smca.DialNumber;
@@ -96,7 +96,7 @@ namespace SollaTra
             else
             {
                 retVal = false;
-                throw new ArgumentException("SerialModem received the wrong connection arguments.");
+                throw new ArgumentException("MelderiaModemConnection received the wrong connection arguments.");
             }
 
 

@@ -1,6 +1,6 @@
 using Trident;
 
-namespace XrtConfigurationTool
+namespace NnmMessaging.Encryption
 {
     public class Tea
     {
@@ -36,8 +36,8 @@ namespace XrtConfigurationTool
                 outSecond[i] = clear[i + 4];
 
             //Shift
-            y = ByteShift.GetUIntFromBuff(outFirst, 0, ProcType.L);
-            z = ByteShift.GetUIntFromBuff(outSecond, 0, ProcType.L);
+            y = ByteShift.GetUIntFromBuff(outFirst, 0, ProcType.LittleEndian);
+            z = ByteShift.GetUIntFromBuff(outSecond, 0, ProcType.LittleEndian);
 
             // Encrypt
             for (int i = 0; i < 32; i++)

@@ -6,10 +6,9 @@ using System.Net;
 using System.Net.Sockets;
 
 using NnmMessaging;
-using NnmMessaging.Attribute;
 using NnmMessaging.Connections;
 
-namespace SollaTra
+namespace NnmMessaging.Connections
 {
     /** 
      * @class MelderiaSocketConnection
@@ -49,11 +48,13 @@ namespace SollaTra
         public MelderiaSocketConnection()
             : base()
         {
-            // A Thread can be started only once, so these threads are created here and a second
-            // successful connect on the same instance would throw when starting them again.
-            workerThread = new Thread(SocketReader);
             sendMsgs = new Queue<MelderiaNetMsg>();
-            sendWorkerThread = new Thread(SendMsgs);
+        }
+
+        public MelderiaSocketConnection(NetMsgFactory msgFac)
+            : base(msgFac)
+        {
+            sendMsgs = new Queue<MelderiaNetMsg>();
         }
 
 
@@ -95,21 +96,21 @@ namespace SollaTra
          * @returns true if the connection was successful, false if not.
          * 
          * This Connect function overrides the NnmMessaging connect function and is called to establish a connection.
-         * The connectArgs object is cast to an NnmSocketConnectArgs class and the host and port number
+         * The connectArgs object is cast to a MelderiaSocketConnectionArgs class and the host and port number
          * are extracted from it.  The host can be a name or IP address.  Once the socket is connected the read 
          * thread is started, as well as the worker threads for socket polling and sending messages.
          */
-        public override bool Connect(object connectArgs)
+        public override bool Connect(MelderiaConnectionArgs connectArgs)
         {
 			bool retValue = false;
 			
-            NnmSocketConnectArgs nnmConnectArgs = connectArgs as NnmSocketConnectArgs;
+            MelderiaSocketConnectionArgs nnmConnectArgs = connectArgs as MelderiaSocketConnectionArgs;
             if( nnmConnectArgs != null )
             {
                 /*
                  * Find the ipaddress for host
                  */
-                IPAddress[] ipAddresses = Dns.GetHostAddresses(nnmConnectArgs.host);
+                IPAddress[] ipAddresses = Dns.GetHostAddresses(nnmConnectArgs.Host);
                 // Only the first IPv4 address is used, because the socket below is created for
                 // InterNetwork; an IPv6-only host ends with "Host not found."
                 if (ipAddresses != null)
@@ -131,7 +132,7 @@ namespace SollaTra
                     throw new Exception("Host not found.");
                 }
 
-                this.port = nnmConnectArgs.port;
+                this.port = nnmConnectArgs.Port;
 
                 sock = new Socket(
                     AddressFamily.InterNetwork,
@@ -182,7 +183,10 @@ namespace SollaTra
                     // exit at once.
                     running = true;
 
-                    // Start reading and writing threads
+                    // Start reading and writing threads; new ones for each connect, since a Thread
+                    // can be started only once.
+                    workerThread = new Thread(SocketReader);
+                    sendWorkerThread = new Thread(SendMsgs);
                     workerThread.Start();
                     sendWorkerThread.Start();
                 }
