@@ -6,6 +6,7 @@ namespace NnmMessaging
     public class NnmAck : MelderiaNetMsg
     {
         public const int OP_CODE = 65534;
+        public const int thisType = OP_CODE;
         public int ackReason = 0;
         public override void Encode(Stream s)
         {

@@ -6,6 +6,7 @@ namespace NnmMessaging.Adcc
     public class AnmAdccConfigurationReturn : MelderiaNetMsg
     {
         public const int OP_CODE = 516;
+        public const int thisType = OP_CODE;
 
         public byte[] config = null;
 

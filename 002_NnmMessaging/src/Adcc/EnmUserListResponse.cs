@@ -6,6 +6,7 @@ namespace NnmMessaging.Adcc
     public class EnmUserListResponse : MelderiaNetMsg
     {
         public const int OP_CODE = 0x0201;
+        public const int thisType = OP_CODE;
         public byte[] userIds;
 
         public override void Encode(Stream s)

@@ -23,10 +23,12 @@ namespace XrtConfigurationTool.Backup
 
 		public XrtBackupStatus()
 		{
+			InitializeComponent();
 		}
 
 		public XrtBackupStatus(MelderiaConnection c, string defaultOutputPath) : base(c, defaultOutputPath)
 		{
+			InitializeComponent();
 			this.ConfigurationDownloaded += new EventHandler(XrtBackupStatus_ConfigurationDownloaded);
 			this.SmnpPackaged += new SmnpPackagedEventHandler(XrtBackupStatus_SmnpPackaged);
 			this.SmnpRestored += new SmnpRestoredEventHandler(XrtBackupStatus_SmnpRestored);
