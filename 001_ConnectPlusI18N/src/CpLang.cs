@@ -311,13 +311,6 @@ namespace ConnectPlusI18N
                             }
                         }
                     }
-
-                    // The scan stops once the user's own language has been loaded, so an English
-                    // file listed later is never read and that run has no fallback.
-                    if (foundSpecified)
-                    {
-                        break;
-                    }
                 }
             }
 
