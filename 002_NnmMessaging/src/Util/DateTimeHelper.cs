@@ -44,15 +44,15 @@ namespace NnmMessaging.Util
             string timeStr = "";
             if (elapsedHours > 0)
             {
-                timeStr = string.Format(Translator.Lang.Get("@Main_KEY_35"), sec.ToString(), elapsedMinutes.ToString(), elapsedHours.ToString());
+                timeStr = string.Format(Translator.Lang.Get("@Main_KEY_34"), sec.ToString(), elapsedMinutes.ToString(), elapsedHours.ToString());
             }
             else if (elapsedMinutes > 0)
             {
-                timeStr = string.Format(Translator.Lang.Get("@Main_KEY_36"), sec.ToString(), elapsedMinutes.ToString());
+                timeStr = string.Format(Translator.Lang.Get("@Main_KEY_35"), sec.ToString(), elapsedMinutes.ToString());
             }
             else
             {
-                timeStr = string.Format(Translator.Lang.Get("@Main_KEY_37"), sec.ToString());
+                timeStr = string.Format(Translator.Lang.Get("@Main_KEY_36"), sec.ToString());
             }
             return timeStr;
         }

@@ -1,17 +1,18 @@
-using CPFormsControlsLib;
-using CPFormsControlsLib.Connect;
-using CPFormsControlsLib.EventLogViewer;
-using CPFormsControlsLib.Firmware;
-using CPFormsControlsLib.MultiSite;
-using CPFormsControlsLib.Reboot;
-using CPFormsControlsLib.SiteStatus;
-using CPFormsControlsLib.Toolstrips;
-using CPFormsControlsLib.UserReg;
-using Diagnostics;
+using SollaTra;
+using SollaTra.Connect;
+using SollaTra.EventLogViewer;
+using SollaTra.Firmware;
+using SollaTra.MultiSite;
+using SollaTra.Reboot;
+using SollaTra.SiteStatus;
+using SollaTra.Toolstrips;
+using SollaTra.UserReg;
 using NnmMessaging;
 using NnmMessaging.auth;
 using NnmMessaging.Connections;
-using NnmMessaging.Translator;
+using NnmMessaging.Encryption;
+using static NnmMessaging.Translator;
+using UserRole = NnmMessaging.UserRole;
 using System;
 using System.IO;
 using System.Net;
@@ -95,7 +96,7 @@ namespace XrtConfigurationTool
         /// <summary>
         /// Passed unchanged to the multi-site and event-log windows.
         /// </summary>
-        private UserRole.UserRolesEnum defaultUserRole = UserRole.UserRolesEnum.SysAdmin;
+        private UserRole.UserRolesEnum defaultUserRole = UserRole.UserRolesEnum.ADMIN;
 
         /// <summary>
         /// Stores the type of network connection that has been made.
@@ -448,7 +449,7 @@ namespace XrtConfigurationTool
                             NnmLoginResponse resp = trans.SendWait(req) as NnmLoginResponse;
                             if (resp != null)
                             {
-                                if (resp.Response == NnmLoginResponse.NnmLoginResponseTypes.ACCEPTED && AuthorizedConnection == false)
+                                if (resp.Response == NnmLoginResponse.NnmLoginResponseTypes.RESP_OK_SUCCESS && AuthorizedConnection == false)
                                 {
                                     // Set before the modal progress dialog so that a challenge
                                     // response arriving while it is shown cannot start a second
@@ -462,7 +463,7 @@ namespace XrtConfigurationTool
                                     loginSuccess = true;
                                     break;
                                 }
-                                if (resp.Response == NnmLoginResponse.NnmLoginResponseTypes.REJECTED && AuthorizedConnection == false)
+                                if (resp.Response == NnmLoginResponse.NnmLoginResponseTypes.RESP_INVALID_USERNAME_PASSWORD && AuthorizedConnection == false)
                                 {
                                     loginAttempts++; //used to limit number of attempts to 3
 
@@ -1584,7 +1585,7 @@ namespace XrtConfigurationTool
         {
             if (this.CheckForOpenSettings())
             {
-                CPFormsControlsLib.MelderiaDateTime.DateTimeForm dt = new CPFormsControlsLib.MelderiaDateTime.DateTimeForm(con);
+                SollaTra.MelderiaDateTime.DateTimeForm dt = new SollaTra.MelderiaDateTime.DateTimeForm(con);
                 dt.Tag = AddWindowButton(dt);
                 dt.FormClosed += new FormClosedEventHandler(tz_FormClosed);
                 dt.MdiParent = this;
@@ -1648,9 +1649,9 @@ namespace XrtConfigurationTool
         private bool CheckAccess(MelderiaNetMsg msg)
         {
             bool ret = true;
-            // An ENCRYPTION_REQUIRED NAK closes the main window and returns false. Every other
+            // An access-denied NAK closes the main window and returns false. Every other
             // message, including other NAKs, returns true.
-            if (msg is NnmNak && ((NnmNak)msg).NakReasonCode == NnmNak.NnmNakReasonCodes.ENCRYPTION_REQUIRED)
+            if (msg is NnmNak && ((NnmNak)msg).NakReasonCode == (int)NnmNak.NAK_REASONS.NR_ACCESS_DENIED)
             {
                 MessageBox.Show(Lang.Get("@Main_KEY_54"));
                 ret = false;
