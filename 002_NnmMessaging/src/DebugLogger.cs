@@ -49,14 +49,19 @@ namespace NnmMessaging
 
         private DebugLogger()
         {
-           
+            outputPath = Path.Combine(Path.GetTempPath(), LOG_FILE_NAME);
+            isRunning = true;
+            readWorkerThread = new Thread(ReadWorker) { IsBackground = true, Name = "DebugLogger Read" };
+            writeWorkerThread = new Thread(WriteWorker) { IsBackground = true, Name = "DebugLogger Write" };
+            readWorkerThread.Start();
+            writeWorkerThread.Start();
         }
 
         public void Stop()
         {
-            isRunning = false;
             if(isRunning)
             {
+                isRunning = false;
                 if(readWorkerThread != null)
                 {
                     readWorkerThread.Join();
@@ -68,6 +73,11 @@ namespace NnmMessaging
 
         public void WriteLn(String item)
         {
+            lock (readQ)
+            {
+                readQ.Enqueue(item);
+                Monitor.Pulse(readQ);
+            }
         }
 
         /// <summary>

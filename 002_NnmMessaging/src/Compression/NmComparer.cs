@@ -37,7 +37,7 @@ namespace NnmMessaging.Compression
             Queue<DirectoryInfo> dirOriginalQueue = new Queue<DirectoryInfo>();
             Queue<DirectoryInfo> dirZippedQueue = new Queue<DirectoryInfo>();
             dirOriginalQueue.Enqueue(new DirectoryInfo(dir1Path));
-            dirZippedQueue.Enqueue(new DirectoryInfo(dir1Path)); // same path as original to avoid initializing directory
+            dirZippedQueue.Enqueue(new DirectoryInfo(dir2Path));
 
             // The walk ends when either queue empties or a mismatch report has replaced the
             // success report.
@@ -54,15 +54,9 @@ namespace NnmMessaging.Compression
                 DirectoryInfo originalDir = dirOriginalQueue.Dequeue();
                 DirectoryInfo originalZipDir = dirZippedQueue.Dequeue();
 
-                // When either side equals a root path, every check below is skipped and no
-                // subdirectories of that pair are queued.
-                if(originalDir.FullName.Equals(dir1Path) || originalZipDir.FullName.Equals(dir2Path))
-                {
-                    continue;
-                }
-
-                // Only the leaf names are compared, because the full paths differ by their roots.
-                if(!originalDir.Name.Equals(originalZipDir.Name))
+                // Only the leaf names are compared, because the full paths differ by their roots;
+                // the two roots themselves may have different names.
+                if(!originalDir.FullName.Equals(dir1Path) && !originalDir.Name.Equals(originalZipDir.Name))
                 {
                     NmCompReport = new NmComparerReport(NmComparerReport.ReportResults.DIRECTORY_NAME_MISMATCH, originalDir.FullName, originalZipDir.FullName);
                     break;
