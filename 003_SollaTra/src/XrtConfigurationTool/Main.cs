@@ -230,7 +230,9 @@ namespace XrtConfigurationTool
                 // Neither flag is set when the type was unknown or its numbers failed to parse.
                 if (!autoConnectSerial && !autoConnectSocket)
                 {
+                    // Before the window is shown, Close disposes it: Program then doesn't run it.
                     Close();
+                    return;
                 }
 
             }
@@ -405,7 +407,16 @@ namespace XrtConfigurationTool
             // accepted challenges don't prompt again.
             if (msg.ChallengeAccepted == true && AuthorizedConnection == false && LoginFormCurrentlyDisplayed == false)
             {
-                SendLoginRequest();
+                // A security token from the command line stands for the login: the site answers
+                // it with NnmAccessResponse.
+                if (SecurityToken != "")
+                {
+                    SendAccessRequest();
+                }
+                else
+                {
+                    SendLoginRequest();
+                }
             }
         }
 

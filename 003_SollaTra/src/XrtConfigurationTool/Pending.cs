@@ -5,35 +5,8 @@ using NnmMessaging;
 using NnmMessaging.Connections;
 using NnmMessaging.UserRole;
 
-namespace SollaTra.Connect
-{
-    public class SocketConnectForm : Form
-    {
-        public AutoCompleteStringCollection autoCompleteIpList = new AutoCompleteStringCollection();
-        public AutoCompleteStringCollection autoCompletePortList = new AutoCompleteStringCollection();
-        public MelderiaSocketConnection scon;
-        public SocketConnectForm(NetMsgFactory msgFac, int defaultPort) { }
-    }
-
-    public class SerialConnectForm : Form
-    {
-        public MelderiaConnection con;
-        public MelderiaSerialConnectionArgs args = new MelderiaSerialConnectionArgs();
-        public SerialConnectForm(NetMsgFactory msgFac) { }
-    }
-}
-
 namespace SollaTra
 {
-    public class Login : Form
-    {
-        public EchoConnectorLoginCredentials userArgs;
-    }
-
-    public class FrmLoginProgress : Form
-    {
-    }
-
     public class FrmChangePassword : Form
     {
         public bool IsSuccessfulChange;

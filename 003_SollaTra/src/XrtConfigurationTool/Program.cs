@@ -43,8 +43,10 @@ namespace XrtConfigurationTool
 
 			// The main window is opened only when the language pack loaded; otherwise the
 			// application ends after the warning has been shown.
-			if (translatorInitialized)
-				System.Windows.Forms.Application.Run(new Main(args));
+			// Main closes itself in its constructor when the command-line arguments are wrong.
+			Main main = translatorInitialized ? new Main(args) : null;
+			if (main != null && !main.IsDisposed)
+				System.Windows.Forms.Application.Run(main);
 			else
 				System.Windows.Forms.Application.Exit();
 
