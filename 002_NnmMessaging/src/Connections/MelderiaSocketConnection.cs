@@ -103,6 +103,7 @@ namespace NnmMessaging.Connections
         public override bool Connect(MelderiaConnectionArgs connectArgs)
         {
 			bool retValue = false;
+            this.SetupTimer(connectArgs.TimeoutIntervalMs);
 			
             MelderiaSocketConnectionArgs nnmConnectArgs = connectArgs as MelderiaSocketConnectionArgs;
             if( nnmConnectArgs != null )
@@ -231,8 +232,9 @@ namespace NnmMessaging.Connections
         private void SendMsgs()
         {
             // Checked each second at most, so the thread stops within about one wait period after
-            // running is cleared.
-            while (running == true)
+            // running is cleared, or after a later Connect has made a new socket.
+            Socket s = sock;
+            while (running == true && s == sock)
             {
                 MelderiaNetMsg msg = null;
 
@@ -355,12 +357,15 @@ namespace NnmMessaging.Connections
             // read, so messages split across reads are left for msgFac to reassemble.
             byte[] buf = new byte[16384];
             int numBytesRead = 0;
+            // The socket of this connect: once a later Connect has made a new one, this thread
+            // stops and leaves the new socket and running alone.
+            Socket s = sock;
 
-            while (running == true)
+            while (running == true && s == sock)
             {
                 try
                 {
-                    numBytesRead = sock.Receive(buf);
+                    numBytesRead = s.Receive(buf);
                 }
                 catch (Exception ex)
                 {
@@ -368,7 +373,8 @@ namespace NnmMessaging.Connections
 
                     numBytesRead = 0;
                     // Disconnect clears running, so the loop ends after this pass.
-                    Disconnect();
+                    if (s == sock)
+                        Disconnect();
                 }
 
                 // If data is read, fill it into buffer
@@ -399,8 +405,9 @@ namespace NnmMessaging.Connections
                 {
                     // Receive returning 0 means the peer closed the connection; the socket is
                     // closed directly, without calling Disconnected.
-                    running = false;
-                    sock.Close();
+                    if (s == sock)
+                        running = false;
+                    s.Close();
                 }
             }
         }
