@@ -105,15 +105,6 @@ namespace XrtConfigurationTool.Config
     }
 }
 
-namespace XrtConfigurationTool.Backup
-{
-    public class XrtBackupStatus : Form
-    {
-        public bool rebootNeeded;
-        public XrtBackupStatus(MelderiaConnection c, string defaultOutputPath) { }
-    }
-}
-
 namespace XrtConfigurationTool.Firmware
 {
     public class XrtFirmwareForm : Form

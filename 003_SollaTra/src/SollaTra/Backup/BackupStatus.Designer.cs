@@ -52,7 +52,7 @@ namespace CPFormsControlsLib.Backup
 			this.lblFolder.Name = "lblFolder";
 			this.lblFolder.Size = new System.Drawing.Size(52, 16);
 			this.lblFolder.TabIndex = 0;
-			this.lblFolder.Text = "@Folder";
+			this.lblFolder.Text = "@BackupFolder";
 			// 
 			// txtFolder
 			// 
@@ -70,7 +70,7 @@ namespace CPFormsControlsLib.Backup
 			this.btnBrowse.Name = "btnBrowse";
 			this.btnBrowse.Size = new System.Drawing.Size(100, 27);
 			this.btnBrowse.TabIndex = 2;
-			this.btnBrowse.Text = "@Browse...";
+			this.btnBrowse.Text = "@BackupBrowse";
 			this.btnBrowse.UseVisualStyleBackColor = true;
 			this.btnBrowse.Click += new System.EventHandler(this.btnBrowse_Click);
 			// 
@@ -81,7 +81,7 @@ namespace CPFormsControlsLib.Backup
 			this.lblFileName.Name = "lblFileName";
 			this.lblFileName.Size = new System.Drawing.Size(74, 16);
 			this.lblFileName.TabIndex = 3;
-			this.lblFileName.Text = "@FileName";
+			this.lblFileName.Text = "@BackupFileName";
 			// 
 			// txtFileName
 			// 
@@ -98,7 +98,7 @@ namespace CPFormsControlsLib.Backup
 			this.btnBackup.Name = "btnBackup";
 			this.btnBackup.Size = new System.Drawing.Size(120, 30);
 			this.btnBackup.TabIndex = 5;
-			this.btnBackup.Text = "@Backup";
+			this.btnBackup.Text = "@BackupCreate";
 			this.btnBackup.UseVisualStyleBackColor = true;
 			this.btnBackup.Click += new System.EventHandler(this.btnBackup_Click);
 			// 
@@ -108,7 +108,7 @@ namespace CPFormsControlsLib.Backup
 			this.btnRestore.Name = "btnRestore";
 			this.btnRestore.Size = new System.Drawing.Size(120, 30);
 			this.btnRestore.TabIndex = 6;
-			this.btnRestore.Text = "@Restore";
+			this.btnRestore.Text = "@BackupRestore";
 			this.btnRestore.UseVisualStyleBackColor = true;
 			this.btnRestore.Click += new System.EventHandler(this.btnRestore_Click);
 			// 
@@ -119,7 +119,7 @@ namespace CPFormsControlsLib.Backup
 			this.btnClose.Name = "btnClose";
 			this.btnClose.Size = new System.Drawing.Size(100, 30);
 			this.btnClose.TabIndex = 7;
-			this.btnClose.Text = "@Close";
+			this.btnClose.Text = "@BackupClose";
 			this.btnClose.UseVisualStyleBackColor = true;
 			this.btnClose.Click += new System.EventHandler(this.btnClose_Click);
 			// 
@@ -138,8 +138,7 @@ namespace CPFormsControlsLib.Backup
 			// 
 			// BackupStatus
 			// 
-			this.AutoScaleDimensions = new System.Drawing.SizeF(8F, 16F);
-			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
 			this.ClientSize = new System.Drawing.Size(667, 403);
 			this.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75F);
 			this.Controls.Add(this.lstStatus);

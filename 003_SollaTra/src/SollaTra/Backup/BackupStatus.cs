@@ -287,7 +287,7 @@ namespace CPFormsControlsLib.Backup
 		}
 
 		/// <summary>
-		/// Makes the unit records match the backup: records missing from it are removed, the others
+		/// Makes the unit records match the backup: records missing from it are deleted, the others
 		/// are restored.
 		/// </summary>
 		private bool RestoreUnitRecords(List<MelderiaUnitRecord> records)
@@ -301,7 +301,7 @@ namespace CPFormsControlsLib.Backup
 			foreach (MelderiaUnitRecord r in MelderiaUnitRecord.ParseRecords(current))
 			{
 				if (!records.Exists(b => b.GetRecordType() == r.GetRecordType() && b.Id == r.Id)
-					&& !Acked((r is MelderiaSu) ? (MelderiaNetMsg)new NnmRemoveUser(r) : new NnmRemoveGroup(r)))
+					&& !Acked((r is MelderiaSu) ? (MelderiaNetMsg)new NnmDeleteUser(r) : new NnmDeleteGroup(r)))
 				{
 					return false;
 				}
@@ -385,7 +385,7 @@ namespace CPFormsControlsLib.Backup
 		private void ShowError(string text)
 		{
 			ShowStatus(text);
-			MessageBox.Show(this, text, Lang.Get("@BackupStatus_KEY_14"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+			MessageBox.Show(this, text, Lang.Get("@BackupRestoreUtility"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 		}
 
 		private void btnClose_Click(object sender, EventArgs e)
