@@ -30,8 +30,8 @@ namespace NnmMessaging.Util
 
         public enum SORT_TYPE
         {
-            SORT_STRING = 0,
-            SORT_NUMBER
+            SORT_ALPHANUMERIC = 0,
+            SORT_NUMERIC
         }
 
         /// <summary>
