@@ -1,12 +1,107 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using NnmMessaging.Adcc;
+using XrtConfigurationTool;
+using XrtConfigurationTool.Config;
 using Xunit;
 
 namespace Tests
 {
     public class XrtUserIdConfigTests
     {
+        static T Find<T>(Form f, string name) where T : Control
+        {
+            return (T)f.Controls.Find(name, true).Single();
+        }
+
+        [Fact]
+        public void WindowListsTheSiteEchoUsersAndSavesANewOneToTheSite()
+        {
+            using (StandIn site = new StandIn())
+            using (Main main = Ui.OpenMain(site.Site.Tokens[0], site.Site.UserName, "0", "127.0.0.1", site.Port.ToString(), "false"))
+            {
+                Assert.True(Ui.PumpUntil(() => Ui.Item(main, "tssSiteNumber").Text.Contains("12")));
+                Ui.Click(main, "poolIDConfigurationToolStripMenuItem");
+                XrtUserIdConfig form = main.MdiChildren.OfType<XrtUserIdConfig>().Single();
+                ListView list = Find<ListView>(form, "lstUser");
+                Assert.True(Ui.PumpUntil(() => list.Items.Count == 2));
+                Assert.Equal(new[] { "dispatch", "operator" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+
+                Find<Button>(form, "btnNew").PerformClick();
+                Assert.Equal("2", Find<TextBox>(form, "txtUserId").Text);
+                Find<TextBox>(form, "txtUsername").Text = "console";
+                Find<TextBox>(form, "txtUserPassword").Text = "cons#le1";
+                Find<TextBox>(form, "txtMaxTalkpaths").Text = "3";
+                Find<TextBox>(form, "txtGroupTalkpaths").Text = "110-112";
+                List<string> prompts = new List<string>();
+                Ui.AnswerMessageBox(DialogResult.No, prompts);
+                Find<Button>(form, "btnSave").PerformClick();
+
+                Assert.Equal(new[] { "Reboot Required" }, prompts);
+                EchoUser saved = site.Site.EchoUsers.Single(u => u.Username == "console");
+                Assert.Equal(2, saved.Id);
+                Assert.Equal(3, saved.MaxTalkpaths);
+                Assert.Equal("110-112", saved.GetGrouptalkpaths());
+                Assert.Equal(3, site.Site.EchoUsers.Count);
+            }
+        }
+
+        [Fact]
+        public void FieldsOutOfRangeAreRefusedAndNothingIsSent()
+        {
+            using (StandIn site = new StandIn())
+            using (Main main = Ui.OpenMain(site.Site.Tokens[0], site.Site.UserName, "0", "127.0.0.1", site.Port.ToString(), "false"))
+            {
+                Assert.True(Ui.PumpUntil(() => Ui.Item(main, "tssSiteNumber").Text.Contains("12")));
+                Ui.Click(main, "poolIDConfigurationToolStripMenuItem");
+                XrtUserIdConfig form = main.MdiChildren.OfType<XrtUserIdConfig>().Single();
+                ListView list = Find<ListView>(form, "lstUser");
+                Assert.True(Ui.PumpUntil(() => list.Items.Count == 2));
+
+                Find<Button>(form, "btnNew").PerformClick();
+                Find<TextBox>(form, "txtUsername").Text = "Operator";     // taken, whatever the case
+                Find<TextBox>(form, "txtUserPassword").Text = "abcde";    // no symbol
+                Find<TextBox>(form, "txtMaxTalkpaths").Text = "7";        // 2 + 1 + 7 is over the site's 8
+                Find<TextBox>(form, "txtGroupTalkpaths").Text = "1-x";
+                Find<Button>(form, "btnSave").PerformClick();
+
+                ErrorProvider errors = (ErrorProvider)typeof(XrtUserIdConfig).GetField("errProv", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
+                foreach (string box in new[] { "txtUsername", "txtUserPassword", "txtMaxTalkpaths", "txtGroupTalkpaths" })
+                {
+                    Assert.NotEqual("", errors.GetError(Find<TextBox>(form, box)));
+                }
+                Assert.Equal(2, site.Site.EchoUsers.Count);
+            }
+        }
+
+        [Fact]
+        public void ColumnSorterOrdersNumbersByValueAndTextIgnoringCase()
+        {
+            ListView list = new ListView();
+            list.Columns.Add(new XrtConfigurationTool.FormUtil.ColHeader("name", 50, HorizontalAlignment.Left, true));
+            list.Columns.Add(new XrtConfigurationTool.FormUtil.ColHeader("paths", 50, HorizontalAlignment.Left, true));
+            list.Columns[0].Tag = NnmMessaging.Util.CommonConfig.SORT_TYPE.SORT_ALPHANUMERIC;
+            list.Columns[1].Tag = NnmMessaging.Util.CommonConfig.SORT_TYPE.SORT_NUMERIC;
+            foreach (string[] row in new[] { new[] { "bravo", "10-12" }, new[] { "Alpha", "9" }, new[] { "charlie", "" } })
+            {
+                list.Items.Add(new ListViewItem(row));
+            }
+            XrtConfigurationTool.FormUtil.ListViewColumnSorter sorter = new XrtConfigurationTool.FormUtil.ListViewColumnSorter();
+            list.ListViewItemSorter = sorter;
+
+            sorter.SortColumn = 1;
+            sorter.Order = SortOrder.Ascending;
+            list.Sort();
+            Assert.Equal(new[] { "charlie", "Alpha", "bravo" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+
+            sorter.SortColumn = 0;
+            sorter.Order = SortOrder.Descending;
+            list.Sort();
+            Assert.Equal(new[] { "charlie", "bravo", "Alpha" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+        }
+
         [Fact]
         public void EchoUserListEncodesAndDecodesBackForEachSiteVersion()
         {

@@ -92,12 +92,6 @@ namespace XrtConfigurationTool.Config
         public XrtConfigForm(MelderiaConnection c, bool showAdvancedTab) { }
     }
 
-    public class XrtUserIdConfig : Form
-    {
-        public bool rebootNeeded;
-        public XrtUserIdConfig(MelderiaConnection c, MelderiaConfig config) { }
-    }
-
     public class XrtMelderiaNetConfigForm : Form
     {
         public bool disconnect;

@@ -6,12 +6,11 @@ using System.IO;
 using NnmMessaging;
 using NnmMessaging.Adcc;
 using NnmMessaging.Connections;
-using NnmMessaging.Network;
-using NnmMessaging.Translator;
+using static NnmMessaging.Translator;
 using NnmMessaging.Util;
 using XrtConfigurationTool.FormUtil;
 using System.Text.RegularExpressions;
-using CPFormsControlsLib;
+using SollaTra;
 using System.Text;
 
 namespace XrtConfigurationTool.Config
@@ -54,7 +53,7 @@ namespace XrtConfigurationTool.Config
 		/// </summary>
 		private void LoadUserList()
 		{
-			NnmMessaging.NnmTrans trans = new NnmTrans(this.c);
+			NnmTrans trans = new NnmTrans(this.c);
 
 			trans.SatisfyTimerOnMsgType = 516;
 
