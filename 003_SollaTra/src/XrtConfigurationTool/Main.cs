@@ -767,7 +767,14 @@ namespace XrtConfigurationTool
         {
             // Reverting first keeps at most one child's toolstrip merged into toolStrip1. Without
             // it, strips from earlier children would pile up.
-            ToolStripManager.RevertMerge(toolStrip1);
+            try
+            {
+                ToolStripManager.RevertMerge(toolStrip1);
+            }
+            catch (ArgumentNullException)
+            {
+                // Mono throws here when no strip is merged yet; .NET does nothing.
+            }
             if (((Form)sender).ActiveMdiChild is MelderiaMultiSiteConfigForm)
             {
                 ToolStripManager.Merge(((MelderiaMultiSiteConfigForm)((Form)sender).ActiveMdiChild).ChildToolStrip, toolStrip1);
