@@ -766,8 +766,12 @@ namespace XrtConfigurationTool
         private void Main_MdiChildActivate(object sender, EventArgs e)
         {
             // Reverting first keeps at most one child's toolstrip merged into toolStrip1. Without
-            // it, strips from earlier children would pile up.
-            ToolStripManager.RevertMerge(toolStrip1);
+            // it, strips from earlier children would pile up. toolStrip1 holds items only while a
+            // child's strip is merged into it, and Mono's RevertMerge throws when none is.
+            if (toolStrip1.Items.Count > 0)
+            {
+                ToolStripManager.RevertMerge(toolStrip1);
+            }
             if (((Form)sender).ActiveMdiChild is MelderiaMultiSiteConfigForm)
             {
                 ToolStripManager.Merge(((MelderiaMultiSiteConfigForm)((Form)sender).ActiveMdiChild).ChildToolStrip, toolStrip1);
