@@ -117,20 +117,25 @@ namespace Tests
         }
 
         /// <summary>
-        /// Runs the action on the first form that matches, once it is shown (modal dialogs and
-        /// message boxes included: it runs from the dialog's own message loop). The returned timer
-        /// stops by itself after the action; dispose it to give up waiting.
+        /// Runs the action on each form that matches, once it is shown (modal dialogs and message
+        /// boxes included: it runs from the dialog's own message loop), for the first `times`
+        /// such forms. The returned timer then stops; dispose it to give up waiting.
         /// </summary>
-        public static System.Windows.Forms.Timer WhenShown(Func<Form, bool> match, Action<Form> action)
+        public static System.Windows.Forms.Timer WhenShown(Func<Form, bool> match, Action<Form> action, int times = 1)
         {
+            List<Form> handled = new List<Form>();
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
             timer.Interval = 50;
             timer.Tick += delegate
             {
-                Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(o => o.Visible && match(o));
+                Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(o => o.Visible && !handled.Contains(o) && match(o));
                 if (f != null)
                 {
-                    timer.Stop();
+                    handled.Add(f);
+                    if (handled.Count == times)
+                    {
+                        timer.Stop();
+                    }
                     action(f);
                 }
             };
@@ -138,13 +143,13 @@ namespace Tests
             return timer;
         }
 
-        public static System.Windows.Forms.Timer WhenShown<T>(Action<T> action) where T : Form
+        public static System.Windows.Forms.Timer WhenShown<T>(Action<T> action, int times = 1) where T : Form
         {
-            return WhenShown(f => f is T, f => action((T)f));
+            return WhenShown(f => f is T, f => action((T)f), times);
         }
 
-        /// <summary>Answers the next message box with the given result; its title goes to the list.</summary>
-        public static System.Windows.Forms.Timer AnswerMessageBox(DialogResult result, List<string> titles = null)
+        /// <summary>Answers the next message boxes with the given result; their titles go to the list.</summary>
+        public static System.Windows.Forms.Timer AnswerMessageBox(DialogResult result, List<string> titles = null, int times = 1)
         {
             return WhenShown(f => f.GetType().Name == "MessageBoxForm", f =>
             {
@@ -153,7 +158,19 @@ namespace Tests
                     titles.Add(f.Text);
                 }
                 f.DialogResult = result;
-            });
+            }, times);
+        }
+
+        /// <summary>Sets the text of the form's control of that designer name.</summary>
+        public static void Type(Form form, string control, string text)
+        {
+            form.Controls.Find(control, true)[0].Text = text;
+        }
+
+        /// <summary>Clicks the form's button of that designer name.</summary>
+        public static void Press(Form form, string button)
+        {
+            ((Button)form.Controls.Find(button, true)[0]).PerformClick();
         }
     }
 }
