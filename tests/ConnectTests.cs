@@ -92,5 +92,16 @@ namespace Tests
                 Assert.False(Ui.Item(main, "settingsToolStripMenuItem").Enabled);
             }
         }
+    
+        [Fact]
+        public void BadCommandLineArgumentsShowTheMessageAndCloseMain()
+        {
+            Ui.LoadPack();
+            List<string> boxes = new List<string>();
+            Ui.AnswerMessageBox(DialogResult.OK, boxes);
+            Main main = new Main(new[] { "token", "admin", "0", "127.0.0.1", "port", "false" });
+            Assert.Single(boxes);
+            Assert.True(main.IsDisposed);
+        }
     }
 }
