@@ -766,11 +766,14 @@ namespace XrtConfigurationTool
         private void Main_MdiChildActivate(object sender, EventArgs e)
         {
             // Reverting first keeps at most one child's toolstrip merged into toolStrip1. Without
-            // it, strips from earlier children would pile up. toolStrip1 holds items only while a
-            // child's strip is merged into it, and Mono's RevertMerge throws when none is.
-            if (toolStrip1.Items.Count > 0)
+            // it, strips from earlier children would pile up.
+            try
             {
                 ToolStripManager.RevertMerge(toolStrip1);
+            }
+            catch (ArgumentNullException)
+            {
+                // Mono throws here when no strip is merged yet; .NET does nothing.
             }
             if (((Form)sender).ActiveMdiChild is MelderiaMultiSiteConfigForm)
             {
