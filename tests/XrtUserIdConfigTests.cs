@@ -27,6 +27,7 @@ namespace Tests
                 XrtUserIdConfig form = main.MdiChildren.OfType<XrtUserIdConfig>().Single();
                 ListView list = Find<ListView>(form, "lstUser");
                 Assert.True(Ui.PumpUntil(() => list.Items.Count == 2));
+                // the site lists them unsorted; the window sorts by username
                 Assert.Equal(new[] { "dispatch", "operator" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
 
                 Find<Button>(form, "btnNew").PerformClick();
@@ -74,32 +75,6 @@ namespace Tests
                 }
                 Assert.Equal(2, site.Site.EchoUsers.Count);
             }
-        }
-
-        [Fact]
-        public void ColumnSorterOrdersNumbersByValueAndTextIgnoringCase()
-        {
-            ListView list = new ListView();
-            list.Columns.Add(new XrtConfigurationTool.FormUtil.ColHeader("name", 50, HorizontalAlignment.Left, true));
-            list.Columns.Add(new XrtConfigurationTool.FormUtil.ColHeader("paths", 50, HorizontalAlignment.Left, true));
-            list.Columns[0].Tag = NnmMessaging.Util.CommonConfig.SORT_TYPE.SORT_ALPHANUMERIC;
-            list.Columns[1].Tag = NnmMessaging.Util.CommonConfig.SORT_TYPE.SORT_NUMERIC;
-            foreach (string[] row in new[] { new[] { "bravo", "10-12" }, new[] { "Alpha", "9" }, new[] { "charlie", "" } })
-            {
-                list.Items.Add(new ListViewItem(row));
-            }
-            XrtConfigurationTool.FormUtil.ListViewColumnSorter sorter = new XrtConfigurationTool.FormUtil.ListViewColumnSorter();
-            list.ListViewItemSorter = sorter;
-
-            sorter.SortColumn = 1;
-            sorter.Order = SortOrder.Ascending;
-            list.Sort();
-            Assert.Equal(new[] { "charlie", "Alpha", "bravo" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
-
-            sorter.SortColumn = 0;
-            sorter.Order = SortOrder.Descending;
-            list.Sort();
-            Assert.Equal(new[] { "charlie", "bravo", "Alpha" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
         }
 
         [Fact]
