@@ -9,15 +9,11 @@ using System.Windows.Forms;
 using NnmMessaging;
 using NnmMessaging.Connections;
 using NnmMessaging.FileXfer;
-using SollaTra.NetMessages;
 
 namespace SollaTra.UserReg
 {
     public partial class UserRegForm : Form, IForceClose
     {
-        private enum RecordType { User = 1, Group, MultiGroup }
-        private enum RecordStatus { Dirty, Clean }
-
         #region Private Variables
 
         private RecordStatus us = RecordStatus.Clean;
@@ -50,6 +46,11 @@ namespace SollaTra.UserReg
             this.c = c;
             PopPriorityBox();
             LoadLabelsForRecordStatus();
+        }
+
+        public UserRegForm(MelderiaConnection c, long xrtVersion)
+            : this(c)
+        {
         }
 
         private void LoadLabelsForRecordStatus()
@@ -204,7 +205,7 @@ namespace SollaTra.UserReg
                         t.SetTimeout(15000);
                         // The wait is tied to NNM_USER_RET, the same type that
                         // msgFac_MessageByteReceived uses to drive the progress bar.
-                        t.SatisfyTimerOnMsgType = (int)NnmMessageType.NNM_USER_RET;
+                        t.SatisfyTimerOnMsgType = NnmUserReturn.OP_CODE;
                         trans = t; // transaction variable needs to be accessable by form close code
 
                         NnmGetUser getUserMsg = new NnmGetUser();
@@ -232,7 +233,7 @@ namespace SollaTra.UserReg
                                 lblDownloading.Text = downloadingMsg + "0% complete";
                                 t = new NnmTrans(c);
                                 t.SetTimeout(15000);
-                                t.SatisfyTimerOnMsgType = (int)NnmMessageType.NNM_USER_RET;
+                                t.SatisfyTimerOnMsgType = NnmUserReturn.OP_CODE;
 
                                 getUserMsg = new NnmGetUser();
                                 getUserMsg.RecordType = (int)RecordType.Group;
@@ -248,7 +249,7 @@ namespace SollaTra.UserReg
                                     // user records still go to the grid, with tempGrecs left null.
                                     if ((msg is NnmUserReturn)
                                         || (msg is NnmNak
-                                        && ((NnmNak)msg).nackReason == NnmNak.Nack_Reason.NackReason_NotFound))
+                                        && ((NnmNak)msg).NakReasonCode == (int)NnmNak.NAK_REASONS.NR_USER_NOT_FOUND))
                                     {
                                         List<MelderiaUnitRecord> tempGrecs = null;
                                         if (msg is NnmUserReturn)
@@ -424,7 +425,7 @@ namespace SollaTra.UserReg
 
             //We were told to Access Denied.
             if ((msg is NnmNak)
-                && ((NnmNak)msg).nackReason == NnmNak.Nack_Reason.NackReason_NoAccess)
+                && ((NnmNak)msg).NakReasonCode == (int)NnmNak.NAK_REASONS.NR_ACCESS_DENIED)
             {
                 MessageBox.Show("Access Denied.");
                 accessAllowed = false;
@@ -495,7 +496,7 @@ namespace SollaTra.UserReg
             // This progress variable will visually delay the progress
             // bar by a certain amount of time, since on fast networks, 
             // the progress bar was unreadable.
-            if (msgType == (int)NnmMessageType.NNM_USER_RET && 
+            if (msgType == NnmUserReturn.OP_CODE && 
                 downloadProgressLast.AddMilliseconds(downloadProgressDelay) < DateTime.Now)
             {
                 downloadProgressLast = DateTime.Now;

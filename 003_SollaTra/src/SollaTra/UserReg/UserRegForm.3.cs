@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 using NnmMessaging;
+using NnmMessaging.Connections;
 using NnmMessaging.Util;
 
 namespace SollaTra.UserReg
@@ -523,7 +524,7 @@ namespace SollaTra.UserReg
                 // The Tag holds the creation time as a Unix timestamp. UpdateUserModel copies it
                 // into the record's TimeStamp, which UserRecordHasChanged compares with the stored
                 // copy.
-                txtUserId.Tag = CommFunc.DateTimeToUnixTimestamp(DateTime.UtcNow);
+                txtUserId.Tag = DateTimeHelper.DateTimeToUnixTimestamp(DateTime.UtcNow);
                 txtUserId.Enabled = true;
                 // The last item in the priority list is the default for a new user.
                 cmbPriority.SelectedIndex = cmbPriority.Items.Count - 1;
@@ -687,7 +688,7 @@ namespace SollaTra.UserReg
                 // Save the updated user
                 user.TimeStamp = (ulong)(txtUserId.Tag);
                 NnmSaveUser saveUser = new NnmSaveUser(user);
-                NnmTrans trans = new NnmTrans(networkManager);
+                NnmTrans trans = new NnmTrans(c);
                 MelderiaNetMsg returnMsg = trans.SendWait(saveUser);
 
                 // step 3
@@ -708,14 +709,14 @@ namespace SollaTra.UserReg
                     if (returnMsg is NnmNak)
                     {
                         // Record has been modified
-                        if (((NnmNak)returnMsg).nackReason == 3)
+                        if (((NnmNak)returnMsg).NakReasonCode == 3)
                         {
                             //Msg to notice of Record updated
                             MessageBox.Show(this, "This Radio ID has been changed by another user. Please refresh your user registry.", "Error", MessageBoxButtons.OK);
                             return;
                         }
                         //Record has been deleted.
-                        else if (((NnmNak)returnMsg).nackReason == 1)
+                        else if (((NnmNak)returnMsg).NakReasonCode == 1)
                         {
                             //Msg to noitce that the record has been deleted already.
                             MessageBox.Show(this, "This Radio ID has been deleted by another user. Please refresh your user registry.", "Error", MessageBoxButtons.OK);
@@ -844,7 +845,7 @@ namespace SollaTra.UserReg
         private bool UserRecordHasChanged(MelderiaSu user)
         {
             bool changed = false;
-            NnmTrans trans = new NnmTrans(networkManager);
+            NnmTrans trans = new NnmTrans(c);
             NnmGetUser getUser = new NnmGetUser();
             // Only the user record with the same ID is fetched. If no reply arrives, the reply
             // type is wrong, or no records come back, the result is "not changed".
@@ -874,7 +875,7 @@ namespace SollaTra.UserReg
             UpdateUserModel();
             // Create an instance of new user
             NnmNewUser newUser = new NnmNewUser(user);
-            NnmTrans trans = new NnmTrans(networkManager);
+            NnmTrans trans = new NnmTrans(c);
             MelderiaNetMsg returnMsg = trans.SendWait(newUser);
             if (returnMsg != null)
             {
@@ -923,15 +924,15 @@ namespace SollaTra.UserReg
                 else if (returnMsg is NnmNak)
                 {
                     // Record has been added
-                    if (((NnmNak)returnMsg).nackReason == 2)
+                    if (((NnmNak)returnMsg).NakReasonCode == 2)
                     {
                         //Msg to notice of Record updated
                         MessageBox.Show(this, "This Radio ID has been added by another user. Please refresh your user registry.", "Error", MessageBoxButtons.OK);
                         return;
                     }
                     // Max users reached or database too fragmented
-                    else if (((NnmNak)returnMsg).nackReason == 9 ||
-                             ((NnmNak)returnMsg).nackReason == 14)
+                    else if (((NnmNak)returnMsg).NakReasonCode == 9 ||
+                             ((NnmNak)returnMsg).NakReasonCode == 14)
                     {
                         //Msg to noitce that reach the max of User records or DB failure.
                         MessageBox.Show(this, "Failure creating a new user. The User Registry is full.", "Error", MessageBoxButtons.OK);
@@ -1049,7 +1050,7 @@ namespace SollaTra.UserReg
                     UpdateUserModel();
                     //Sending message to MelderiaSer
                     NnmDeleteUser deleteUser = new NnmDeleteUser(user);
-                    NnmTrans trans = new NnmTrans(networkManager);
+                    NnmTrans trans = new NnmTrans(c);
                     NnmAck ack = trans.SendWait(deleteUser) as NnmAck;
                     if (ack == null)
                     {
@@ -1104,7 +1105,7 @@ namespace SollaTra.UserReg
                 btnGenID.Enabled = true;
                 txtGroupId.Enabled = true;
                 // Same timestamp tagging as for a new user, here on the group ID box.
-                txtGroupId.Tag = CommFunc.DateTimeToUnixTimestamp(DateTime.UtcNow);
+                txtGroupId.Tag = DateTimeHelper.DateTimeToUnixTimestamp(DateTime.UtcNow);
                 cmbGroupPriority.SelectedIndex = cmbGroupPriority.Items.Count - 1;
 
                 gs = RecordStatus.New;

@@ -6,7 +6,7 @@ using System.Data;
 
 using NnmMessaging;
 using NnmMessaging.Util;
-using SollaTra.Db;
+using NnmMessaging.Connections;
 using SollaTra.Find;
 
 namespace SollaTra.UserReg
@@ -29,7 +29,7 @@ namespace SollaTra.UserReg
                 // InvalidCastException.
                 group.TimeStamp = (ulong)txtGroupId.Tag;
                 NnmSaveGroup saveGroup = new NnmSaveGroup(group);
-                NnmTrans trans = new NnmTrans(id);
+                NnmTrans trans = new NnmTrans(c);
                 MelderiaNetMsg resp = trans.SendWait(saveGroup);
                 if (resp is NnmAck)
                 {
@@ -45,7 +45,7 @@ namespace SollaTra.UserReg
                 {
                     // The controller reports nack reason 3 as the ID having been changed by
                     // another user. Every other nack reason gets the generic failure message.
-                    if (((NnmNak)resp).nackReason == 3)
+                    if (((NnmNak)resp).NakReasonCode == 3)
                     {
                         MessageBox.Show(this,
                             "This Group ID has been changed by another user. Please refresh your user registry.", 
@@ -74,7 +74,7 @@ namespace SollaTra.UserReg
         {
             Boolean changed = false;
 
-            NnmTrans trans = new NnmTrans(id);
+            NnmTrans trans = new NnmTrans(c);
             NnmGetUser getUser = new NnmGetUser();
 
             getUser.RecordType = 2;
@@ -103,7 +103,7 @@ namespace SollaTra.UserReg
         {
             UpdateGroupModel();
             NnmNewGroup createUser = new NnmNewGroup(group);
-            NnmTrans trans = new NnmTrans(id);
+            NnmTrans trans = new NnmTrans(c);
             MelderiaNetMsg resp = trans.SendWait(createUser);
             // A null reply ends the save silently: no message, no retry, and the state stays New.
             if (resp != null)
@@ -188,7 +188,7 @@ namespace SollaTra.UserReg
                 {
                     UpdateGroupModel();
                     NnmDeleteGroup deleteGroup = new NnmDeleteGroup(group);
-                    NnmTrans trans = new NnmTrans(id);
+                    NnmTrans trans = new NnmTrans(c);
                     NnmAck ack = trans.SendWait(deleteGroup) as NnmAck;
                     if (ack == null)
                     {
@@ -908,7 +908,7 @@ namespace SollaTra.UserReg
             txtMultiGroupId.Enabled = true;
             // The creation time is stored in Tag and later becomes the record timestamp used in
             // conflict checks.
-            txtMultiGroupId.Tag = CommFunc.DateTimeToUnixTimestamp(DateTime.UtcNow);
+            txtMultiGroupId.Tag = DateTimeHelper.DateTimeToUnixTimestamp(DateTime.UtcNow);
             // Selects the last entry, which maps to priority value 1, the lowest.
             cmbMultiPriority.SelectedIndex = cmbMultiPriority.Items.Count - 1;
             ms = RecordStatus.New;
@@ -959,7 +959,7 @@ namespace SollaTra.UserReg
                 multiGroup.TimeStamp = (UInt64)txtMultiGroupId.Tag;
                 // Multigroups are saved with the same save message as groups.
                 NnmSaveGroup saveGroup = new NnmSaveGroup(multiGroup);
-                NnmTrans trans = new NnmTrans(id);
+                NnmTrans trans = new NnmTrans(c);
                 MelderiaNetMsg resp = trans.SendWait(saveGroup);
                 if (resp is NnmAck)
                 {
@@ -973,7 +973,7 @@ namespace SollaTra.UserReg
                 }
                 else if (resp is NnmNak)
                 {
-                    if (((NnmNak)resp).nackReason == 3)
+                    if (((NnmNak)resp).NakReasonCode == 3)
                     {
                         MessageBox.Show(this,
                             "This Multigroup ID has been changed by another user. Please refresh your user registry.", 
@@ -1000,7 +1000,7 @@ namespace SollaTra.UserReg
         {
             Boolean changed = false;
 
-            NnmTrans trans = new NnmTrans(id);
+            NnmTrans trans = new NnmTrans(c);
             NnmGetUser getUser = new NnmGetUser();
 
             getUser.RecordType = 2;

@@ -146,13 +146,13 @@ namespace SollaTra.UserReg
                 {
                     // Only the nack reasons handled here get their own message. Any other reason
                     // gets the general failure text and no retry offer.
-                    if (((NnmNak)response).nackReason == 2)
+                    if (((NnmNak)response).NakReasonCode == 2)
                     {
                         MessageBox.Show(this, "This Multigroup ID has been added by another user. " +
                             "Please refresh your user registry.", "Error", MessageBoxButtons.OK);
                     }
-                    else if (((NnmNak)response).nackReason == 9 ||
-                        ((NnmNak)response).nackReason == 15)
+                    else if (((NnmNak)response).NakReasonCode == 9 ||
+                        ((NnmNak)response).NakReasonCode == 15)
                     {
                         MessageBox.Show(this, "Failure creating a new multigroup. The User Registry is full.",
                             "Error", MessageBoxButtons.OK);
@@ -995,12 +995,11 @@ namespace SollaTra.UserReg
         /// <param name="isEnable"></param>
         private void SetMainMenu(bool isEnable)
         {
-            // When there is no MDI parent the cast yields null and the menu is left alone. A
-            // parent of another type makes the cast throw.
-            Main main = (Main)MdiParent;
+            // When there is no MDI parent, or it is no IMainFrm, the menu is left alone.
+            IMainFrm main = MdiParent as IMainFrm;
             if (main != null)
             {
-                main.ToggleMainMenuState(isEnable);
+                main.ToggleMainMenuStatePreserveX(isEnable);
             }
         }
     }

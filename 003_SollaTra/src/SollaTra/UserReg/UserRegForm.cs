@@ -5,6 +5,7 @@ using System.IO;
 
 using System.Windows.Forms;
 using System.Data;
+using NnmMessaging.Connections;
 #endregion
 
 #region LibraryQualifications
