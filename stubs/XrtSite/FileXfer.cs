@@ -1,104 +1,75 @@
-// Stand-in XRT 9000 site controller: the library's file transfer. NnmFileXferReq asks for a file
-// by type and gets an NnmFileXferHdr (id, name, size); the client then asks for each 1024-byte
-// block with NnmFileBlockReq (NnmFileBlockResp) and ends with NnmFileXferComplete. The files come
-// from the Site methods marked [FileSource(type)], byte[] Name(), one per FileType.
+// Stand-in site: the file transfer by which the site hands a file to the program
+// (NnmFileXferReq -> NnmFileXferHdr, then NnmFileBlockReq -> NnmFileBlockResp per block, and
+// NnmFileXferComplete). Shared by every area that serves a file: each registers its file type in
+// FileSources from its [OnLoad] method.
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using NnmMessaging;
 using NnmMessaging.FileXfer;
 
 namespace XrtSite
 {
-    /// <summary>
-    /// Marks a method of Site, byte[] Name(), as the source of the file that NnmFileXferReq asks
-    /// for with this FileType; it returns the file as it is at the time of the request.
-    /// </summary>
-    [AttributeUsage(AttributeTargets.Method)]
-    public class FileSourceAttribute : Attribute
-    {
-        public int FileType;
-
-        public FileSourceAttribute(int fileType)
-        {
-            FileType = fileType;
-        }
-    }
-
     public partial class Site
     {
         /// <summary>
-        /// FileTransfer counts the blocks of a file in this size.
+        /// The block size the library's FileTransfer counts its blocks in.
         /// </summary>
-        public const int FILE_BLOCK_SIZE = 1024;
+        private const int FILE_BLOCK_SIZE = 1024;
 
         /// <summary>
-        /// The files being transferred, by file id, until the client completes the transfer.
+        /// NnmFileXferReq.FileType -> the file's contents, read when a transfer starts.
         /// </summary>
-        private Dictionary<string, byte[]> xferFiles = new Dictionary<string, byte[]>();
+        public readonly Dictionary<int, Func<byte[]>> FileSources = new Dictionary<int, Func<byte[]>>();
+
+        /// <summary>
+        /// Files being transferred, by file id (Tuuid text).
+        /// </summary>
+        private readonly Dictionary<string, byte[]> fileTransfers = new Dictionary<string, byte[]>();
 
         [Handles(NnmFileXferReq.OP_CODE)]
-        private void FileXferReq(Session s, Request r)
+        void FileXferReq(Session s, Request r)
         {
             NnmFileXferReq req = r.Decode<NnmFileXferReq>();
-            MethodInfo source = null;
-            foreach (MethodInfo mi in GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-            {
-                FileSourceAttribute fs = (FileSourceAttribute)Attribute.GetCustomAttribute(mi, typeof(FileSourceAttribute));
-                if (fs != null && fs.FileType == req.FileType)
-                {
-                    source = mi;
-                }
-            }
-            if (source == null)
+            Func<byte[]> source;
+            if (!FileSources.TryGetValue(req.FileType, out source))
             {
                 s.Nak(r, (int)NnmNak.NAK_REASONS.NR_FILE_MISSING);
                 return;
             }
-            // The site's files are for a logged-in client only
-            if (s.User == null)
-            {
-                s.Nak(r, (int)NnmNak.NAK_REASONS.NR_ACCESS_DENIED);
-                return;
-            }
-            byte[] file = (byte[])source.Invoke(this, null);
-            NnmFileXferHdr hdr = new NnmFileXferHdr(new Tuuid(), source.Name, file.Length);
-            xferFiles[FileKey(hdr.fileId)] = file;
-            s.Reply(r, hdr);
+            byte[] data = source();
+            Tuuid fileId = new Tuuid();
+            fileTransfers[fileId.ToString()] = data;
+            s.Reply(r, new NnmFileXferHdr(fileId, "file" + req.FileType, data.Length));
         }
 
         [Handles(NnmFileBlockReq.OP_CODE)]
-        private void FileBlockReq(Session s, Request r)
+        void FileBlockReq(Session s, Request r)
         {
             NnmFileBlockReq req = r.Decode<NnmFileBlockReq>();
-            byte[] file;
-            if (!xferFiles.TryGetValue(FileKey(req.FileId), out file) || req.BlockNo >= (ulong)((file.Length + FILE_BLOCK_SIZE - 1) / FILE_BLOCK_SIZE))
+            byte[] data;
+            fileTransfers.TryGetValue(req.FileId.ToString(), out data);
+            long start = (long)req.BlockNo * FILE_BLOCK_SIZE;
+            if (data == null || start >= data.Length)
             {
-                s.Nak(r, (int)NnmNak.NAK_REASONS.NR_FILE_MISSING);
+                s.Nak(r, (int)NnmNak.NAK_REASONS.NR_FILE_ERROR);
                 return;
             }
-            int offset = (int)req.BlockNo * FILE_BLOCK_SIZE;
             NnmFileBlockResp resp = new NnmFileBlockResp();
             resp.FileID = req.FileId;
             resp.BlockNo = req.BlockNo;
-            resp.BlockLen = Math.Min(FILE_BLOCK_SIZE, file.Length - offset);
+            resp.BlockLen = (int)Math.Min(FILE_BLOCK_SIZE, data.Length - start);
             resp.Block = new byte[resp.BlockLen];
-            Array.Copy(file, offset, resp.Block, 0, resp.BlockLen);
+            Array.Copy(data, start, resp.Block, 0, resp.BlockLen);
             s.Reply(r, resp);
         }
 
         /// <summary>
-        /// The client waits for no answer here.
+        /// The program's end of a transfer; it waits for no answer.
         /// </summary>
         [Handles(NnmFileXferComplete.OP_CODE)]
-        private void FileXferComplete(Session s, Request r)
+        void FileXferComplete(Session s, Request r)
         {
-            xferFiles.Remove(FileKey(r.Decode<NnmFileXferComplete>().fileId));
-        }
-
-        private static string FileKey(Tuuid fileId)
-        {
-            return BitConverter.ToString(fileId.val);
+            fileTransfers.Remove(r.Decode<NnmFileXferComplete>().fileId.ToString());
         }
     }
 }

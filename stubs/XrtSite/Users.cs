@@ -30,12 +30,13 @@ namespace XrtSite
         private ulong lastUnitStamp = 0;
 
         /// <summary>
-        /// Reads users.txt: one record a line, kind|id|alias|priority|disabled|notes, and for a
+        /// Serves the users file, and reads users.txt: one record a line, kind|id|alias|priority|disabled|notes, and for a
         /// user also |serial number|multigroup id|emergency revert group id.
         /// </summary>
         [OnLoad]
         private void LoadUnits(string dataDir)
         {
+            FileSources[(int)NetFileType.Users] = UsersFile;
             string path = Path.Combine(dataDir, "users.txt");
             if (!File.Exists(path))
             {
@@ -79,7 +80,6 @@ namespace XrtSite
         /// <summary>
         /// The users file: every record, encoded one after the other as NnmUserReturn carries them.
         /// </summary>
-        [FileSource((int)NetFileType.Users)]
         private byte[] UsersFile()
         {
             return EncodeUnits(Units.Values);
