@@ -766,8 +766,15 @@ namespace XrtConfigurationTool
         private void Main_MdiChildActivate(object sender, EventArgs e)
         {
             // Reverting first keeps at most one child's toolstrip merged into toolStrip1. Without
-            // it, strips from earlier children would pile up.
-            ToolStripManager.RevertMerge(toolStrip1);
+            // it, strips from earlier children would pile up. With nothing merged, Mono throws
+            // where .NET returns false.
+            try
+            {
+                ToolStripManager.RevertMerge(toolStrip1);
+            }
+            catch (ArgumentNullException)
+            {
+            }
             if (((Form)sender).ActiveMdiChild is MelderiaMultiSiteConfigForm)
             {
                 ToolStripManager.Merge(((MelderiaMultiSiteConfigForm)((Form)sender).ActiveMdiChild).ChildToolStrip, toolStrip1);

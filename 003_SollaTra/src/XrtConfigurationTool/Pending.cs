@@ -15,19 +15,6 @@ namespace SollaTra
     }
 }
 
-namespace SollaTra.UserReg
-{
-    public class UserRegForm : Form, IForceClose
-    {
-        public ToolStrip ChildToolStrip = new ToolStrip();
-        public ToolStripTextBox ChildSearchBox = new ToolStripTextBox();
-        public DataGridView ChildListUsers = new DataGridView();
-        public UserRegForm(MelderiaConnection c, long version) { }
-        public bool LiveSearch(string text) { return false; }
-        public void ForceClose() { Close(); }
-    }
-}
-
 namespace SollaTra.MultiSite
 {
     public class MelderiaMultiSiteConfigForm : Form

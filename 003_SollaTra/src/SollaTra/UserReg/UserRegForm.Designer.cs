@@ -267,6 +267,9 @@ namespace SollaTra.UserReg
             toolStripLabel1.Text = "Search:";
             txtSearch.Name = "txtSearch";
             txtSearch.Size = new Size(150, 25);
+            // Mono lays a tool strip text box out at its text box's preferred width, which is
+            // 0 unless a minimum is set.
+            txtSearch.TextBox.MinimumSize = new Size(150, 0);
             tsbtnClearSearch.DisplayStyle = ToolStripItemDisplayStyle.Text;
             tsbtnClearSearch.Name = "tsbtnClearSearch";
             tsbtnClearSearch.Text = "Clear";
