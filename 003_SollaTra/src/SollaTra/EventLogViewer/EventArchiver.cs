@@ -11,16 +11,24 @@ namespace SollaTra.EventLogViewer
 	{
 		/// <summary>
 		/// Every path here is built by plain concatenation, so the folder value must keep its
-		/// trailing backslash and file names must be bare names, not full paths.
+		/// trailing backslash and file names must be bare names, not full paths. Set by the
+		/// viewer from the user's documents path.
 		/// </summary>
-		public static string eventArchiveFolder = Main.myPath + "\\Event Logs\\";
+		public static string eventArchiveFolder;
 
 		public static List<MelderiaEvent> LoadFromDisk(string fileName)
 		{
-			// OpenOrCreate means a missing name yields an empty file on disk and, from the stream,
-			// whatever the factory returns for zero bytes.
+			// OpenOrCreate means a missing name yields an empty file on disk and an empty list.
 			FileStream f = File.Open(EventArchiver.eventArchiveFolder + fileName, FileMode.OpenOrCreate);
-			List<MelderiaEvent> retList = MelderiaEventFactory.ProcessStream(f);
+			List<MelderiaEvent> retList = new List<MelderiaEvent>();
+			// The file header picks the parser; records that fail to decode are skipped.
+			MelderiaEventFactory parser = f.Length > 0 ? MelderiaEventFactoryFactory.GetEventParser(f) : null;
+			while (parser != null && f.Position < f.Length)
+			{
+				MelderiaEvent ne = parser.DecodeEvent(f);
+				if (ne != null)
+					retList.Add(ne);
+			}
 			f.Close();
 			return retList;
 		}
@@ -56,9 +64,12 @@ namespace SollaTra.EventLogViewer
 			// same file; OpenOrCreate does not truncate, so a shorter second write leaves the tail
 			// of the first.
 			FileStream f = File.Open(EventArchiver.eventArchiveFolder + GenerateFileName(), FileMode.OpenOrCreate);
+			// Written as a log file (header, then records), the form LoadFromDisk and the viewer read.
+			MelderiaEventFactory encoder = new MelderiaEventFactoryVersion1();
+			encoder.EncodeHeader(f);
 			foreach ( MelderiaEvent ne in list )
 			{
-				ne.Encode(f);
+				encoder.EncodeEvent(ne, f);
 			}
 			f.Flush();
 			f.Close();

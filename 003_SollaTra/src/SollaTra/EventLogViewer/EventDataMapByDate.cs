@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using Trident;
+using NnmMessaging.EventLog;
 
 namespace SollaTra.EventLogViewer
 {
@@ -22,6 +22,7 @@ namespace SollaTra.EventLogViewer
         private long totalBytes;
         private DateTime lastIndexedDt = DateTime.MinValue;
         private bool isDateKeyOutOfOrder = false;
+        private MelderiaEventFactory parser;
         #endregion Fields
 
         public override int MapLength
@@ -77,9 +78,11 @@ namespace SollaTra.EventLogViewer
 
             broadcastIndexingStarted("Indexing Data...", totalBytes);
 
-            // Each record starts with a 16-bit length. The loop relies on every call moving
-            // Position forward, or it would never end.
-            while (s.Position < s.Length)
+            // The file header picks the parser of the log's encoder version; a version no parser
+            // knows leaves the map empty. The loop relies on every call moving Position forward,
+            // or it would never end.
+            parser = MelderiaEventFactoryFactory.GetEventParser(s);
+            while (parser != null && s.Position < s.Length)
             {
                 mapStreamAtCurrPos(s);
             }
@@ -111,16 +114,15 @@ namespace SollaTra.EventLogViewer
         protected void mapStreamAtCurrPos(Stream s)
         {
             long startPos = s.Position;
-            // The length is read before the record is decoded. startPos still points at the length
-            // prefix, which is what later reads seek to.
-            int eventLength = ByteShift.GetUint16(s);
-            NnmMessaging.EventLog.MelderiaEvent e = NnmMessaging.EventLog.MelderiaEventFactory.DecodeEvent(s, eventLength);
+            // startPos points at the record (or at bytes the parser skips before it), which is
+            // what later reads seek to.
+            MelderiaEvent e = parser.DecodeEvent(s);
             if (e != null)
             {//decode occurred without exceptions
                 DateTime dt = DateTime.MinValue;
                 try
                 {
-                    dt = SollaTra.Main.JavaTimeToDateTime(e.TimeStamp);
+                    dt = NnmMessaging.Util.DateTimeHelper.JavaTimeToDateTime(e.TimeStamp);
                     // The entry is added before the order check, so even the first out-of-order
                     // record is covered by the later sort.
                     dateItemList.Add(new DataMapItem<DateTime>(dt, startPos));

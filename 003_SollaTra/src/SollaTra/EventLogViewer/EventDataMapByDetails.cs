@@ -16,7 +16,7 @@ namespace SollaTra.EventLogViewer
         /// </summary>
         protected override string getStringValueFromEvent(MelderiaEvent ne)
         {
-            return ne.GetDetails();
+            return ne.Details;
         }
     }
 }

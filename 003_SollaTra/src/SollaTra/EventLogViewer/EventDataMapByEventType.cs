@@ -17,9 +17,9 @@ namespace SollaTra.EventLogViewer
         protected override string getStringValueFromEvent(MelderiaEvent ne)
         {
             string strVal = "[NO DATA AVAILABLE]";
-            if (ne != null && ne.GetTitle() != null)
+            if (ne != null && ne.Title != null)
             {
-                strVal = ne.GetTitle();
+                strVal = ne.Title;
             }
             return strVal;
         }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 
 using NnmMessaging.EventLog;
-using Trident;
 
 namespace SollaTra.EventLogViewer
 {
@@ -21,6 +20,7 @@ namespace SollaTra.EventLogViewer
             }
         }
         private List<DataMapItemWOrigIndex<string>> itemList = new List<DataMapItemWOrigIndex<string>>();
+        private MelderiaEventFactory parser;
 
         public EventDataMapByString(bool isReversed) : base(isReversed)
         {
@@ -45,6 +45,7 @@ namespace SollaTra.EventLogViewer
 
             if (s != null)
             {
+                parser = MelderiaEventFactoryFactory.GetEventParser(s);
                 for (int i = 0; i < dateItemList.Count; i++)
                 {
                     s.Seek(dateItemList[i].BytePos, SeekOrigin.Begin);
@@ -64,15 +65,15 @@ namespace SollaTra.EventLogViewer
         }
 
         /// <summary>
-        /// Record layout: a 16-bit length, then the event body. Events that fail to decode or to
-        /// extract are skipped, so MapLength can be smaller than the date count.
+        /// Decodes the record at the current position with the parser of the file header. Events
+        /// that fail to decode or to extract are skipped, so MapLength can be smaller than the date
+        /// count.
         /// </summary>
         protected void mapStreamAtCurrPos(Stream s, int origIndex)
         {
             long itemStart = s.Position;
-            int messageSize = ByteShift.GetUint16(s);
-
-            MelderiaEvent ne = MelderiaEventFactory.DecodeEvent(s, messageSize);
+            parser.ResetState();
+            MelderiaEvent ne = parser.DecodeEvent(s);
             if (ne != null)
             {
                 try

@@ -3,9 +3,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 
-using Trident;
-
 using NnmMessaging.EventLog;
+using SollaTra.Dispatchers;
 
 namespace SollaTra.EventLogViewer
 {
@@ -103,8 +102,11 @@ namespace SollaTra.EventLogViewer
         private DateTime startScopeDt = DateTime.MinValue;
         private DateTime endScopeDt = DateTime.MaxValue;
 
+        /// <summary>
+        /// Start opens the date index in ascending time order, so that is the order recorded here.
+        /// </summary>
         private EVENT_DATA_COLUMNS sortByCol = EVENT_DATA_COLUMNS.COL_TIMESTAMP;
-        private EVENT_SORT_ORDERS sortOrder = EVENT_SORT_ORDERS.DESCENDING;
+        private EVENT_SORT_ORDERS sortOrder = EVENT_SORT_ORDERS.ASCENDING;
 
         private EventDataMap mapCacheGenerator = null;
         
@@ -167,6 +169,7 @@ namespace SollaTra.EventLogViewer
                     try
                     {
                         dataFileStream = File.OpenRead(dataFilePath);
+                        MelderiaEventFactory parser = MelderiaEventFactoryFactory.GetEventParser(dataFileStream);
 
                         outputStream = new FileStream(outputPath, FileMode.Create);
                         memBuffer = new MemoryStream();
@@ -181,11 +184,11 @@ namespace SollaTra.EventLogViewer
                             EventDataMapByDate dtMap = mapCacheGenerator as EventDataMapByDate;
                             foreach (DataMapItem<DateTime> kvItem in dtMap.DateItemList)
                             {
-                                // Each record in the data file is a 16-bit length prefix followed
-                                // by that many bytes of encoded event.
+                                // Each map item holds the byte position of a record in the data
+                                // file, decoded by the parser of the file header.
                                 dataFileStream.Seek(kvItem.BytePos, SeekOrigin.Begin);
-                                int size = ByteShift.GetUint16(dataFileStream);
-                                MelderiaEvent ne = MelderiaEventFactory.DecodeEvent(dataFileStream, size);
+                                parser.ResetState();
+                                MelderiaEvent ne = parser.DecodeEvent(dataFileStream);
                                 // Records that fail to decode are skipped, but progress is still
                                 // reported for them. This keeps the progress count equal to
                                 // MapLength.
@@ -240,8 +243,8 @@ namespace SollaTra.EventLogViewer
                             foreach (DataMapItem<string> kvItem in eventMap.StringItemList)
                             {
                                 dataFileStream.Seek(kvItem.BytePos, SeekOrigin.Begin);
-                                int size = ByteShift.GetUint16(dataFileStream);
-                                MelderiaEvent ne = MelderiaEventFactory.DecodeEvent(dataFileStream, size);
+                                parser.ResetState();
+                                MelderiaEvent ne = parser.DecodeEvent(dataFileStream);
                                 if (ne != null)
                                 {
                                     writer.WriteLine("{0},{1},{2}",
@@ -392,7 +395,7 @@ namespace SollaTra.EventLogViewer
                     case EVENT_DATA_COLUMNS.COL_TIMESTAMP:
                         try
                         {
-                            DateTime dt = Main.JavaTimeToDateTime(ne.TimeStamp);
+                            DateTime dt = NnmMessaging.Util.DateTimeHelper.JavaTimeToDateTime(ne.TimeStamp);
                             // The format uses a 12-hour clock with AM/PM and a colon before the
                             // milliseconds, for example "03/07/2014 02:05:09:042 PM".
                             value = dt.ToString("MM/dd/yyyy hh:mm:ss:fff tt");
@@ -405,10 +408,10 @@ namespace SollaTra.EventLogViewer
                         }
                         break;
                     case EVENT_DATA_COLUMNS.COL_EVENTTYPE:
-                        value = ne.GetTitle();
+                        value = ne.Title;
                         break;
                     case EVENT_DATA_COLUMNS.COL_DETAILS:
-                        value = ne.GetDetails();
+                        value = ne.Details;
                         break;
                 }
             }
@@ -465,14 +468,14 @@ namespace SollaTra.EventLogViewer
             try
             {
                 FileStream reader = File.OpenRead(dataFilePath);
+                MelderiaEventFactory parser = MelderiaEventFactoryFactory.GetEventParser(reader);
 
-                int size;
                 MelderiaEvent ne;
                 foreach (KeyValuePair<int, long> kv in byteLocs)
                 {
                     reader.Seek(kv.Value, SeekOrigin.Begin);
-                    size = ByteShift.GetUint16(reader);
-                    ne = MelderiaEventFactory.DecodeEvent(reader, size);
+                    parser.ResetState();
+                    ne = parser.DecodeEvent(reader);
                     if (ne != null)
                     {
                         events.Add(kv.Key, ne);
@@ -634,8 +637,13 @@ namespace SollaTra.EventLogViewer
                 sortOrder = newSortOrder;
 
                 // A change of order reverses the active map in place instead of rebuilding it.
-                // mapCacheGenerator must already be set, so Start has to run first.
-                DelegateHelper.FireAndForget(new EmptyParamDel(mapCacheGenerator.Reverse));
+                // mapCacheGenerator must already be set, so Start has to run first. The date index
+                // itself stays ascending for the range searches, so while it is the active map a
+                // reversed copy is built instead.
+                if (mapCacheGenerator == mapDtIndex)
+                    DelegateHelper.FireAndForget(new EmptyParamDel(updateFromSortByCol));
+                else
+                    DelegateHelper.FireAndForget(new EmptyParamDel(mapCacheGenerator.Reverse));
             }
         }
         #endregion

@@ -6,12 +6,18 @@ using System.Drawing;
 using NnmMessaging;
 using NnmMessaging.Connections;
 using NnmMessaging.FileXfer;
+using NnmMessaging.UserRole;
 
 namespace SollaTra.EventLogViewer {
     public partial class NewEventViewer : Form {
-        public NewEventViewer(MelderiaConnection con) {
+        /// <summary>
+        /// The archive folder is kept under myPath. The downloaded log goes to the library's temp
+        /// file, so appDataTempPath, the role and the config are not used here.
+        /// </summary>
+        public NewEventViewer(MelderiaConnection con, UserRolesEnum userRole, string myPath, string appDataTempPath, MelderiaConfig lastKnownConfig) {
             InitializeComponent();
             this.con = con;
+            EventArchiver.eventArchiveFolder = myPath + "\\Event Logs\\";
 
             LoadEventLogControls();
         }
@@ -172,7 +178,7 @@ namespace SollaTra.EventLogViewer {
 
             // get remote size
             if (!downloadingInProgress) {
-                // Save to disk copies fileTransfer.TempFilePath, so replacing the transfer changes
+                // Save to disk copies the transfer's temp file, so replacing the transfer changes
                 // which file Save copies.
                 if (fileTransfer != null) {
                     fileTransfer.Dispose();
@@ -201,14 +207,14 @@ namespace SollaTra.EventLogViewer {
                         totalItemsToIndex = (int)fReqAck.fileSize;
 
                         // create the download file
-                        fileTransfer = new FileTransfer(con, fReqAck, FileTransfer.FILE_DEST_TYPES.FILE, Main.appDataTempPath);
+                        fileTransfer = new FileTransfer(con, fReqAck, FileTransfer.FILE_DEST_TYPES.TEMP_FILE);
                         // Handlers are attached before Start so no packet or completion is missed.
                         fileTransfer.PacketReceived += new FileTransferPacketHandler(fileTransfer_PacketReceived);
                         fileTransfer.TransferCompleted += new FileTransferHandler(fileTransfer_TransferCompleted);
 
                         // The manager is created on the temp path now so its events are wired
                         // before it is started. It is started only after a successful transfer.
-                        switchEventDataMgr(new EventDataMgr(fileTransfer.TempFilePath));
+                        switchEventDataMgr(new EventDataMgr(fileTransfer.DownloadTempFile.FilePath));
 
                         fileTransfer.Start();
                     } else {
@@ -285,7 +291,7 @@ namespace SollaTra.EventLogViewer {
                     } else {
                         // get response and check if it's an ack
                         if (retObj is NnmNak) {
-                            MessageBox.Show("An error occurred while clearing the event logs. Error Code: " + ((NnmNak)retObj).nackReason);
+                            MessageBox.Show("An error occurred while clearing the event logs. Error Code: " + ((NnmNak)retObj).NakReasonCode);
                             return;
                         } else {         // we were successful. need to process.
                             btnSaveEvents.Enabled = false;
@@ -313,7 +319,7 @@ namespace SollaTra.EventLogViewer {
                 // Disabled so the same download is not saved twice. handleIndexingCompleted
                 // enables it again after the next download.
                 btnSaveEvents.Enabled = false;
-                EventArchiver.CopyToDisk(fileTransfer.TempFilePath);
+                EventArchiver.CopyToDisk(fileTransfer.DownloadTempFile.FilePath);
             }
         }
 
@@ -340,11 +346,11 @@ namespace SollaTra.EventLogViewer {
         /// </summary>
         /// <param name="isEnable">Pass true to enable main menu binding or false to disable.</param>
         private void SetMainMenu(bool isEnable) {
-            // The menu is toggled only when the form is hosted as an MDI child of Main.
-            Main mainFrm = this.MdiParent as Main;
+            // The menu is toggled only when the form is hosted as an MDI child of the main window.
+            IMainFrm mainFrm = this.MdiParent as IMainFrm;
 
             if (mainFrm != null) {
-                mainFrm.ToggleMainMenuState(isEnable);
+                mainFrm.ToggleMainMenuStatePreserveX(isEnable);
             }
         }
 
