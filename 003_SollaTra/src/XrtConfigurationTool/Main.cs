@@ -1,17 +1,18 @@
-using CPFormsControlsLib;
-using CPFormsControlsLib.Connect;
-using CPFormsControlsLib.EventLogViewer;
-using CPFormsControlsLib.Firmware;
-using CPFormsControlsLib.MultiSite;
-using CPFormsControlsLib.Reboot;
-using CPFormsControlsLib.SiteStatus;
-using CPFormsControlsLib.Toolstrips;
-using CPFormsControlsLib.UserReg;
-using Diagnostics;
+using SollaTra;
+using SollaTra.Connect;
+using SollaTra.EventLogViewer;
+using SollaTra.Firmware;
+using SollaTra.MultiSite;
+using SollaTra.Reboot;
+using SollaTra.SiteStatus;
+using SollaTra.Toolstrips;
+using SollaTra.UserReg;
 using NnmMessaging;
 using NnmMessaging.auth;
 using NnmMessaging.Connections;
-using NnmMessaging.Translator;
+using NnmMessaging.Encryption;
+using static NnmMessaging.Translator;
+using UserRole = NnmMessaging.UserRole;
 using System;
 using System.IO;
 using System.Net;
@@ -95,7 +96,7 @@ namespace XrtConfigurationTool
         /// <summary>
         /// Passed unchanged to the multi-site and event-log windows.
         /// </summary>
-        private UserRole.UserRolesEnum defaultUserRole = UserRole.UserRolesEnum.SysAdmin;
+        private UserRole.UserRolesEnum defaultUserRole = UserRole.UserRolesEnum.ADMIN;
 
         /// <summary>
         /// Stores the type of network connection that has been made.
@@ -229,7 +230,9 @@ namespace XrtConfigurationTool
                 // Neither flag is set when the type was unknown or its numbers failed to parse.
                 if (!autoConnectSerial && !autoConnectSocket)
                 {
+                    // Before the window is shown, Close disposes it: Program then doesn't run it.
                     Close();
+                    return;
                 }
 
             }
@@ -404,7 +407,16 @@ namespace XrtConfigurationTool
             // accepted challenges don't prompt again.
             if (msg.ChallengeAccepted == true && AuthorizedConnection == false && LoginFormCurrentlyDisplayed == false)
             {
-                SendLoginRequest();
+                // A security token from the command line stands for the login: the site answers
+                // it with NnmAccessResponse.
+                if (SecurityToken != "")
+                {
+                    SendAccessRequest();
+                }
+                else
+                {
+                    SendLoginRequest();
+                }
             }
         }
 
@@ -448,7 +460,7 @@ namespace XrtConfigurationTool
                             NnmLoginResponse resp = trans.SendWait(req) as NnmLoginResponse;
                             if (resp != null)
                             {
-                                if (resp.Response == NnmLoginResponse.NnmLoginResponseTypes.ACCEPTED && AuthorizedConnection == false)
+                                if (resp.Response == NnmLoginResponse.NnmLoginResponseTypes.RESP_OK_SUCCESS && AuthorizedConnection == false)
                                 {
                                     // Set before the modal progress dialog so that a challenge
                                     // response arriving while it is shown cannot start a second
@@ -462,7 +474,7 @@ namespace XrtConfigurationTool
                                     loginSuccess = true;
                                     break;
                                 }
-                                if (resp.Response == NnmLoginResponse.NnmLoginResponseTypes.REJECTED && AuthorizedConnection == false)
+                                if (resp.Response == NnmLoginResponse.NnmLoginResponseTypes.RESP_INVALID_USERNAME_PASSWORD && AuthorizedConnection == false)
                                 {
                                     loginAttempts++; //used to limit number of attempts to 3
 
@@ -755,7 +767,14 @@ namespace XrtConfigurationTool
         {
             // Reverting first keeps at most one child's toolstrip merged into toolStrip1. Without
             // it, strips from earlier children would pile up.
-            ToolStripManager.RevertMerge(toolStrip1);
+            try
+            {
+                ToolStripManager.RevertMerge(toolStrip1);
+            }
+            catch (ArgumentNullException)
+            {
+                // Mono throws here when no strip is merged yet; .NET does nothing.
+            }
             if (((Form)sender).ActiveMdiChild is MelderiaMultiSiteConfigForm)
             {
                 ToolStripManager.Merge(((MelderiaMultiSiteConfigForm)((Form)sender).ActiveMdiChild).ChildToolStrip, toolStrip1);
@@ -1584,7 +1603,7 @@ namespace XrtConfigurationTool
         {
             if (this.CheckForOpenSettings())
             {
-                CPFormsControlsLib.MelderiaDateTime.DateTimeForm dt = new CPFormsControlsLib.MelderiaDateTime.DateTimeForm(con);
+                SollaTra.MelderiaDateTime.DateTimeForm dt = new SollaTra.MelderiaDateTime.DateTimeForm(con);
                 dt.Tag = AddWindowButton(dt);
                 dt.FormClosed += new FormClosedEventHandler(tz_FormClosed);
                 dt.MdiParent = this;
@@ -1648,9 +1667,9 @@ namespace XrtConfigurationTool
         private bool CheckAccess(MelderiaNetMsg msg)
         {
             bool ret = true;
-            // An ENCRYPTION_REQUIRED NAK closes the main window and returns false. Every other
+            // An access-denied NAK closes the main window and returns false. Every other
             // message, including other NAKs, returns true.
-            if (msg is NnmNak && ((NnmNak)msg).NakReasonCode == NnmNak.NnmNakReasonCodes.ENCRYPTION_REQUIRED)
+            if (msg is NnmNak && ((NnmNak)msg).NakReasonCode == (int)NnmNak.NAK_REASONS.NR_ACCESS_DENIED)
             {
                 MessageBox.Show(Lang.Get("@Main_KEY_54"));
                 ret = false;
