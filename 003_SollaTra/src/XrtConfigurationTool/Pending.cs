@@ -76,14 +76,6 @@ namespace SollaTra.SiteStatus
     }
 }
 
-namespace SollaTra.EventLogViewer
-{
-    public class NewEventViewer : Form
-    {
-        public NewEventViewer(MelderiaConnection con, UserRolesEnum role, string myPath, string tempPath, MelderiaConfig config) { }
-    }
-}
-
 namespace XrtConfigurationTool.Config
 {
     public class XrtConfigForm : Form

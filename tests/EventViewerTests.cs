@@ -1,0 +1,135 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading;
+using NnmMessaging.EventLog;
+using NnmMessaging.Util;
+using SollaTra.EventLogViewer;
+using Xunit;
+
+namespace Tests
+{
+    public class EventViewerTests
+    {
+        static readonly DateTime Day0 = new DateTime(2014, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+
+        /// <summary>
+        /// A log file in the library's format: n events, one every 6 hours from Day0, Login events
+        /// (user "u" + index) with a Reboot every third.
+        /// </summary>
+        static string MakeLog(int n)
+        {
+            List<MelderiaEvent> events = new List<MelderiaEvent>();
+            for (int i = 0; i < n; i++)
+            {
+                MelderiaEvent e = i % 3 == 2 ? (MelderiaEvent)new MelderiaRebootEvent() : new MelderiaLoginEvent { userName = "u" + i.ToString("D2") };
+                e.TimeStamp = (long)DateTimeHelper.DateTimeToUnixTimestamp(Day0.AddHours(6 * i));
+                events.Add(e);
+            }
+            string path = Path.GetTempFileName();
+            using (FileStream f = File.Create(path))
+            {
+                new MelderiaEventFactoryVersion1().Encode(events, f);
+            }
+            return path;
+        }
+
+        static EventDataMgr StartMgr(string path)
+        {
+            Ui.LoadPack();
+            EventDataMgr mgr = new EventDataMgr(path);
+            mgr.Start();
+            WaitFor(() => mgr.RowCount > 0 && mgr.RetrieveElement(0, 0) != "");
+            return mgr;
+        }
+
+        static void WaitFor(Func<bool> done)
+        {
+            DateTime end = DateTime.Now.AddSeconds(10);
+            while (!done() && DateTime.Now < end)
+                Thread.Sleep(20);
+            Assert.True(done());
+        }
+
+        static string Time(int i)
+        {
+            return Day0.AddHours(6 * i).ToString("MM/dd/yyyy hh:mm:ss:fff tt");
+        }
+
+        [Fact]
+        public void RowsReadAcrossPagesInAnyOrderAreTheRowsOfTheFile()
+        {
+            EventDataMgr mgr = StartMgr(MakeLog(70));
+            Assert.Equal(70, mgr.RowCount);
+            // forward through three pages, back to the start, then jumps that replace cached pages
+            int[] rows = { 0, 29, 30, 45, 61, 69, 59, 31, 3, 0, 66, 12, 40 };
+            foreach (int row in rows)
+            {
+                Assert.Equal(Time(row), mgr.RetrieveElement(row, (int)EVENT_DATA_COLUMNS.COL_TIMESTAMP));
+            }
+            Assert.Equal("", mgr.RetrieveElement(70, 0));
+        }
+
+        [Fact]
+        public void SortingByColumnAndOrderReordersTheRows()
+        {
+            EventDataMgr mgr = StartMgr(MakeLog(9));
+            // rows start in time order; the time column's order flips it
+            mgr.ChangeSortOrder(EVENT_SORT_ORDERS.DESCENDING);
+            WaitFor(() => mgr.RetrieveElement(0, 0) == Time(8));
+            Assert.Equal(Time(0), mgr.RetrieveElement(8, 0));
+
+            // by type: Login rows (6) before Reboot rows (3), each type kept in time order
+            mgr.ChangeSortColumn(EVENT_DATA_COLUMNS.COL_EVENTTYPE, EVENT_SORT_ORDERS.ASCENDING);
+            WaitFor(() => mgr.RetrieveElement(0, 0) == Time(0));
+            string login = mgr.RetrieveElement(0, 1);
+            string reboot = mgr.RetrieveElement(8, 1);
+            Assert.NotEqual(login, reboot);
+            int[] expected = { 0, 1, 3, 4, 6, 7, 2, 5, 8 };
+            for (int row = 0; row < 9; row++)
+            {
+                Assert.Equal(Time(expected[row]), mgr.RetrieveElement(row, 0));
+                Assert.Equal(row < 6 ? login : reboot, mgr.RetrieveElement(row, 1));
+            }
+
+            // details descending
+            ManualResetEvent indexed = new ManualResetEvent(false);
+            mgr.IndexingCompleted += (s, e) => indexed.Set();
+            mgr.ChangeSortColumn(EVENT_DATA_COLUMNS.COL_DETAILS, EVENT_SORT_ORDERS.DESCENDING);
+            Assert.True(indexed.WaitOne(10000));
+            WaitFor(() => mgr.RetrieveElement(0, 0) != "");
+            List<string> details = new List<string>();
+            for (int row = 0; row < 9; row++)
+                details.Add(mgr.RetrieveElement(row, 2));
+            List<string> sorted = new List<string>(details);
+            sorted.Sort();
+            sorted.Reverse();
+            Assert.Equal(sorted, details);
+        }
+
+        [Fact]
+        public void NarrowingToADateRangeShowsAndExportsOnlyThatRange()
+        {
+            EventDataMgr mgr = StartMgr(MakeLog(12));
+            // events 4..7 fall on 2014-01-02
+            Assert.True(mgr.ChangeScope(Day0.AddDays(1), Day0.AddDays(1).AddHours(23)));
+            WaitFor(() => mgr.RowCount == 4);
+            for (int row = 0; row < 4; row++)
+                Assert.Equal(Time(4 + row), mgr.RetrieveElement(row, 0));
+
+            string csv = Path.GetTempFileName();
+            ManualResetEvent exported = new ManualResetEvent(false);
+            mgr.CSVExportCompleted += (s, e) => exported.Set();
+            mgr.ExportCurrentEventsToCSV(csv);
+            Assert.True(exported.WaitOne(10000));
+            string[] lines = File.ReadAllLines(csv);
+            Assert.Equal(5, lines.Length);
+            Assert.StartsWith(Time(4) + ",", lines[1]);
+            Assert.StartsWith(Time(7) + ",", lines[4]);
+
+            // a range after the last event shows nothing
+            Assert.True(mgr.ChangeScope(Day0.AddDays(10), Day0.AddDays(11)));
+            WaitFor(() => mgr.RowCount == 0);
+        }
+    }
+}
