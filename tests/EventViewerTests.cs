@@ -1,10 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Threading;
+using System.Windows.Forms;
 using NnmMessaging.EventLog;
 using NnmMessaging.Util;
 using SollaTra.EventLogViewer;
+using XrtConfigurationTool;
 using Xunit;
 
 namespace Tests
@@ -54,6 +57,68 @@ namespace Tests
         static string Time(int i)
         {
             return Day0.AddHours(6 * i).ToString("MM/dd/yyyy hh:mm:ss:fff tt");
+        }
+
+        [Fact]
+        public void ViewerDownloadsAndShowsTheSitesEvents()
+        {
+            using (StandIn site = new StandIn())
+            using (Main main = Ui.OpenMain(site.Site.Tokens[0], "admin", "0", "127.0.0.1", site.Port.ToString(), "false"))
+            {
+                Assert.True(Ui.PumpUntil(() => Ui.Item(main, "tssSiteNumber").Text != ""));
+                Ui.Click(main, "eventLogsToolStripMenuItem");
+                NewEventViewer viewer = main.MdiChildren.OfType<NewEventViewer>().Single();
+                Ui.Press(viewer, "btnDownloadEventLogs");
+
+                List<MelderiaEvent> events = site.Site.EventLogEvents.OrderBy(e => e.TimeStamp).ToList();
+                DataGridView grid = (DataGridView)viewer.Controls.Find("dgvEventDetails", true)[0];
+                Assert.True(Ui.PumpUntil(() => grid.RowCount == events.Count && (string)grid[0, 0].Value != ""));
+                for (int i = 0; i < events.Count; i++)
+                {
+                    Assert.Equal(DateTimeHelper.JavaTimeToDateTime(events[i].TimeStamp).ToString("MM/dd/yyyy hh:mm:ss:fff tt"), grid[0, i].Value);
+                    Assert.Equal(events[i].Title, grid[1, i].Value);
+                    Assert.Equal(events[i].Details, grid[2, i].Value);
+                }
+            }
+        }
+
+        [Fact]
+        public void DownloadSavedToTheArchiveLoadsBackAndClearingEmptiesTheSite()
+        {
+            string myPath = Main.myPath;
+            Main.myPath = Path.Combine(Path.GetTempPath(), "xrt-ev-" + Guid.NewGuid().ToString("N"));
+            using (StandIn site = new StandIn())
+            using (Main main = Ui.OpenMain(site.Site.Tokens[0], "admin", "0", "127.0.0.1", site.Port.ToString(), "false"))
+            {
+                Assert.True(Ui.PumpUntil(() => Ui.Item(main, "tssSiteNumber").Text != ""));
+                Ui.Click(main, "eventLogsToolStripMenuItem");
+                NewEventViewer viewer = main.MdiChildren.OfType<NewEventViewer>().Single();
+                Control saveButton = viewer.Controls.Find("btnSaveEvents", true)[0];
+                Ui.Press(viewer, "btnDownloadEventLogs");
+                Assert.True(Ui.PumpUntil(() => saveButton.Enabled));
+                Ui.Press(viewer, "btnSaveEvents");
+                Assert.Single(EventArchiver.GetAllFileNames());
+
+                Ui.WhenShown<EventFileManager>(f =>
+                {
+                    ((ListView)f.Controls.Find("lvFiles", true)[0]).Items[0].Selected = true;
+                    Ui.Press(f, "btnOpen");
+                });
+                Ui.Press(viewer, "btnFileManager");
+                Control archiveCount = viewer.Controls.Find("lblArchiveCount", true)[0];
+                Assert.True(Ui.PumpUntil(() => archiveCount.Text == site.Site.EventLogEvents.Count.ToString()));
+
+                Ui.AnswerMessageBox(DialogResult.Yes);
+                Ui.Press(viewer, "btnClearEventLogs");
+                Assert.Empty(site.Site.EventLogEvents);
+                // a second clear finds nothing to clear and says so
+                List<string> boxes = new List<string>();
+                Ui.AnswerMessageBox(DialogResult.OK, boxes);
+                Ui.Press(viewer, "btnClearEventLogs");
+                Assert.Equal(new[] { "Error" }, boxes);
+            }
+            Directory.Delete(Main.myPath, true);
+            Main.myPath = myPath;
         }
 
         [Fact]
@@ -122,8 +187,9 @@ namespace Tests
             mgr.CSVExportCompleted += (s, e) => exported.Set();
             mgr.ExportCurrentEventsToCSV(csv);
             Assert.True(exported.WaitOne(10000));
+            // the file is closed just after the completion event
+            WaitFor(() => File.ReadAllLines(csv).Length == 5);
             string[] lines = File.ReadAllLines(csv);
-            Assert.Equal(5, lines.Length);
             Assert.StartsWith(Time(4) + ",", lines[1]);
             Assert.StartsWith(Time(7) + ",", lines[4]);
 

@@ -332,6 +332,11 @@ namespace SollaTra.EventLogViewer {
                 archiveLoadInProgress = true;
                 switchEventDataMgr(new EventDataMgr(Path.Combine(EventArchiver.eventArchiveFolder, frmFileManager.fileName)));
 
+                // The new manager starts in ascending time order, so the glyph is reset to match,
+                // as after a download.
+                clearColSortOrders();
+                dgvEventDetails.Columns[EnumStringer.GetEnumValueAsString(EVENT_DATA_COLUMNS.COL_TIMESTAMP)].HeaderCell.SortGlyphDirection = SortOrder.Ascending;
+
                 panel2.Enabled = false;
                 btnSaveEvents.Enabled = false;
 
