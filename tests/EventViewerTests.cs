@@ -65,7 +65,7 @@ namespace Tests
             using (StandIn site = new StandIn())
             using (Main main = Ui.OpenMain(site.Site.Tokens[0], "admin", "0", "127.0.0.1", site.Port.ToString(), "false"))
             {
-                Assert.True(Ui.PumpUntil(() => Ui.Item(main, "tssSiteNumber").Text != ""));
+                Assert.True(Ui.PumpUntil(() => Ui.Item(main, "tssSiteNumber").Text.Contains(site.Site.Config.LOCAL_SITE_ID.ToString())));
                 Ui.Click(main, "eventLogsToolStripMenuItem");
                 NewEventViewer viewer = main.MdiChildren.OfType<NewEventViewer>().Single();
                 Ui.Press(viewer, "btnDownloadEventLogs");
@@ -90,12 +90,13 @@ namespace Tests
             using (StandIn site = new StandIn())
             using (Main main = Ui.OpenMain(site.Site.Tokens[0], "admin", "0", "127.0.0.1", site.Port.ToString(), "false"))
             {
-                Assert.True(Ui.PumpUntil(() => Ui.Item(main, "tssSiteNumber").Text != ""));
+                Assert.True(Ui.PumpUntil(() => Ui.Item(main, "tssSiteNumber").Text.Contains(site.Site.Config.LOCAL_SITE_ID.ToString())));
                 Ui.Click(main, "eventLogsToolStripMenuItem");
                 NewEventViewer viewer = main.MdiChildren.OfType<NewEventViewer>().Single();
                 Control saveButton = viewer.Controls.Find("btnSaveEvents", true)[0];
                 Ui.Press(viewer, "btnDownloadEventLogs");
-                Assert.True(Ui.PumpUntil(() => saveButton.Enabled));
+                DataGridView grid = (DataGridView)viewer.Controls.Find("dgvEventDetails", true)[0];
+                Assert.True(Ui.PumpUntil(() => grid.RowCount == site.Site.EventLogEvents.Count && saveButton.Enabled));
                 Ui.Press(viewer, "btnSaveEvents");
                 Assert.Single(EventArchiver.GetAllFileNames());
 

@@ -179,6 +179,9 @@ namespace NnmMessaging.Connections
 
                 if (newsock.Connected == true)
                 {
+                    // The reader's Receive must block; Mono may still have the socket in the
+                    // non-blocking mode of its asynchronous connect here.
+                    newsock.Blocking = true;
                     IsConnectionSuccessful = true;
                     // running must be true before the threads start, otherwise both worker loops
                     // exit at once.
