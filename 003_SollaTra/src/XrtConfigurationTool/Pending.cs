@@ -63,26 +63,12 @@ namespace SollaTra.SiteStatus
     }
 }
 
-namespace SollaTra.EventLogViewer
-{
-    public class NewEventViewer : Form
-    {
-        public NewEventViewer(MelderiaConnection con, UserRolesEnum role, string myPath, string tempPath, MelderiaConfig config) { }
-    }
-}
-
 namespace XrtConfigurationTool.Config
 {
     public class XrtConfigForm : Form
     {
         public bool rebootNeeded;
         public XrtConfigForm(MelderiaConnection c, bool showAdvancedTab) { }
-    }
-
-    public class XrtUserIdConfig : Form
-    {
-        public bool rebootNeeded;
-        public XrtUserIdConfig(MelderiaConnection c, MelderiaConfig config) { }
     }
 
     public class XrtMelderiaNetConfigForm : Form
