@@ -22,11 +22,6 @@ namespace CPFormsControlsLib.Backup
 	/// </summary>
 	public partial class BackupStatus : Form
 	{
-		/// <summary>
-		/// File type of the user database for NnmFileXferReq.
-		/// </summary>
-		private const int USERS_FILE_TYPE = 1;
-
 		protected MelderiaConnection con;
 		public bool rebootNeeded = false;
 
@@ -322,7 +317,7 @@ namespace CPFormsControlsLib.Backup
 		private byte[] DownloadUnitRecords()
 		{
 			NnmFileXferReq req = new NnmFileXferReq();
-			req.FileType = USERS_FILE_TYPE;
+			req.FileType = (int)NetFileType.Users;
 			NnmFileXferHdr hdr = Request(req, NnmFileXferHdr.OP_CODE) as NnmFileXferHdr;
 			if (hdr == null)
 			{
