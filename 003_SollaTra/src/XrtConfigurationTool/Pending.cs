@@ -5,16 +5,6 @@ using NnmMessaging;
 using NnmMessaging.Connections;
 using NnmMessaging.UserRole;
 
-namespace SollaTra
-{
-    public class FrmChangePassword : Form
-    {
-        public bool IsSuccessfulChange;
-        public EchoConnectorLoginCredentials NewLoginCredentials;
-        public FrmChangePassword(MelderiaConnection con, EchoConnectorLoginCredentials loginCredentials) { }
-    }
-}
-
 namespace SollaTra.UserReg
 {
     public class UserRegForm : Form, IForceClose
@@ -42,14 +32,6 @@ namespace SollaTra.MultiSite
     }
 }
 
-namespace SollaTra.MelderiaDateTime
-{
-    public class DateTimeForm : Form
-    {
-        public DateTimeForm(MelderiaConnection c) { }
-    }
-}
-
 namespace SollaTra.Reboot
 {
     public class FrmRebootStatus : Form
@@ -65,14 +47,6 @@ namespace SollaTra.Firmware
     {
         public bool IsUpgradeSuccessful;
         public MelderiaFirmwareUpgradeStatus(MelderiaConnection c, string fileName, MelderiaConfig config) { }
-    }
-}
-
-namespace SollaTra.SiteStatus
-{
-    public class MelderiaSiteStatus : Form
-    {
-        public MelderiaSiteStatus(MelderiaConnection c, int siteId) { }
     }
 }
 
@@ -96,12 +70,6 @@ namespace XrtConfigurationTool.Config
     {
         public bool rebootNeeded;
         public XrtUserIdConfig(MelderiaConnection c, MelderiaConfig config) { }
-    }
-
-    public class XrtMelderiaNetConfigForm : Form
-    {
-        public bool disconnect;
-        public XrtMelderiaNetConfigForm(MelderiaConnection c) { }
     }
 }
 

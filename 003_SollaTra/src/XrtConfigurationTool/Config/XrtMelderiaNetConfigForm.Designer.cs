@@ -138,7 +138,7 @@ namespace XrtConfigurationTool.Config
 			this.btnSave.Name = "btnSave";
 			this.btnSave.Size = new System.Drawing.Size(75, 23);
 			this.btnSave.TabIndex = 10;
-			this.btnSave.Text = "@Save";
+			this.btnSave.Text = "@NetworkSave";
 			this.btnSave.UseVisualStyleBackColor = true;
 			this.btnSave.Click += new System.EventHandler(this.btnSave_Click);
 			// 
