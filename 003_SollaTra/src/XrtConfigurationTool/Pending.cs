@@ -65,12 +65,6 @@ namespace XrtConfigurationTool.Config
         public bool rebootNeeded;
         public XrtConfigForm(MelderiaConnection c, bool showAdvancedTab) { }
     }
-
-    public class XrtUserIdConfig : Form
-    {
-        public bool rebootNeeded;
-        public XrtUserIdConfig(MelderiaConnection c, MelderiaConfig config) { }
-    }
 }
 
 namespace XrtConfigurationTool.Backup
