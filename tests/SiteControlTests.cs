@@ -43,6 +43,7 @@ namespace Tests
         {
             using (StandIn site = new StandIn())
             using (Main main = Connected(site))
+            using (Ui.AnswerMessageBox(DialogResult.OK)) // no box is expected: this only keeps a failure from hanging
             {
                 MelderiaSiteStatus f = Open<MelderiaSiteStatus>(main, "statusToolStripMenuItem");
                 ListView sites = (ListView)Find(f, "lstSites");
