@@ -5,20 +5,13 @@ using System.Windows.Forms;
 
 using NnmMessaging;
 using NnmMessaging.EventLog;
-using NnmMessaging.Presence;
 
 using SollaTra;
-using SollaTra.MelderiaNodes;
 
 using Trident;
-using SollaTra.Validation;
 using System.Resources;
 using System.Drawing.Imaging;
-using NnmMessaging.Commands.Get;
-using NnmMessaging.Commands.Set;
-using NnmMessaging.Configuration;
 using SollaTra.Password;
-using SollaTra.Config.NonTrivial;
 
 
 namespace SollaTra.Config
@@ -227,11 +220,6 @@ namespace SollaTra.Config
         private void label16_Click(object sender, EventArgs e)
         {
 
-        }
-        private enum RecordStatus
-        {
-            Dirty,
-            Clean
         }
 
 

@@ -7,6 +7,7 @@ using System.IO;
 using System.Text.RegularExpressions;
 using System.Text;
 using System.Collections.Generic;
+using System.Drawing;
 namespace SollaTra.Config {
     public partial class MelderiaConfigForm : System.Windows.Forms.Form, IForceClose {
         private MelderiaConfig con = new MelderiaConfig();
@@ -21,6 +22,18 @@ namespace SollaTra.Config {
         private Boolean acessUserRole = true;
         private string ConfigFormUserRole = Main.Userrole;
         private int numSnmpIps = 1;
+        private MelderiaConnection c;
+        /// <summary>
+        /// Set while the network settings differ from the ones loaded; the caller reboots the site
+        /// when it is still set after the form closes.
+        /// </summary>
+        public bool rebootNeeded = false;
+        private List<MelderiaSite> srecs = new List<MelderiaSite>();
+        private MelderiaSite localSite = null;
+        private bool airtimeCollectionEnabled = false;
+        private bool showAdvenceConfigAllow = false;
+        private string advancePassword;
+        private TextBox[,,] fqwtCol;
         public MelderiaConfigForm(MelderiaConnection c, bool ShowAdvancedTab) {
             InitializeComponent();
             if (!ShowAdvancedTab)
@@ -45,7 +58,7 @@ namespace SollaTra.Config {
         private bool CheckAccess(MelderiaNetMsg msg)
         {
             bool access = true;
-            if (msg is NnmNak && ((NnmNak)msg).nackReason == 12)
+            if (msg is NnmNak && ((NnmNak)msg).NakReasonCode == 12)
             {
                 MessageBox.Show("Access Denied.");
                 access = false;
@@ -381,7 +394,7 @@ namespace SollaTra.Config {
                                     if (multiFound && r != null && r is NnmNak)
                                     {
                                         MessageBox.Show("Error updating Multisites with new Network ID. Use the Multisite Manager to change the Network ID on each to match the new Local Network ID: "
-                                            + con.LOCAL_NET_ID + String.Format("\nError {0}", (((NnmNak)r).nackReason == 4) ? "4: Site Not Found" : "UNKNOWN ERROR"), "Error updating network ID for Multisites");
+                                            + con.LOCAL_NET_ID + String.Format("\nError {0}", (((NnmNak)r).NakReasonCode == 4) ? "4: Site Not Found" : "UNKNOWN ERROR"), "Error updating network ID for Multisites");
                                         break;
                                     }
                                 }
@@ -866,6 +879,461 @@ namespace SollaTra.Config {
                 valid = true;
             }
             return valid || CheckIntRanges(label102.Text, tbNtpClientUpdateIntervalMs, MIN, MAX);
+        }
+
+        /// <summary>
+        /// Builds the grid of queue weight and rate boxes on the advanced tab, one row per entry
+        /// of FQWT, and keeps them in fqwtCol at the same indexes.
+        /// </summary>
+        private void SetupFqwtControlArray()
+        {
+            int rows = con.FQWT.GetLength(0), cols = con.FQWT.GetLength(1), pair = con.FQWT.GetLength(2);
+            fqwtCol = new TextBox[rows, cols, pair];
+            for (int j = 0; j < cols; j++)
+            {
+                for (int k = 0; k < pair; k++)
+                {
+                    Label h = new Label();
+                    h.AutoSize = true;
+                    h.Location = new Point(170 + (j * pair + k) * 50, 6);
+                    h.Text = (k == MelderiaConfig.FQWT_WEIGHT ? "W" : "R") + (j + 1);
+                    pnlFqwt.Controls.Add(h);
+                }
+            }
+            for (int i = 0; i < rows; i++)
+            {
+                Label l = new Label();
+                l.AutoSize = true;
+                l.Location = new Point(6, 29 + i * 26);
+                l.Text = ((MelderiaConfig.MelderiaFq)i).ToString();
+                pnlFqwt.Controls.Add(l);
+                for (int j = 0; j < cols; j++)
+                {
+                    for (int k = 0; k < pair; k++)
+                    {
+                        TextBox t = new TextBox();
+                        t.Location = new Point(170 + (j * pair + k) * 50, 26 + i * 26);
+                        t.Size = new Size(46, 20);
+                        pnlFqwt.Controls.Add(t);
+                        fqwtCol[i, j, k] = t;
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Fills bsiCol with the BSI schedule boxes: the 15 repeater minutes first
+        /// (BSI_SCHEDULE_MINUTES[i, 0]), then their 15 intervals ([i, 1]).
+        /// </summary>
+        private void LoadBsiControls()
+        {
+            for (int i = 0; i < 15; i++)
+            {
+                bsiCol[i] = gbBsi.Controls["tbRepeater" + (i + 1)];
+                bsiCol[i + 15] = gbBsi.Controls["tbRepeaterInterval" + (i + 1)];
+            }
+        }
+
+        /// <summary>
+        /// Runs after the view is filled, so loading values does not mark the form dirty. Every
+        /// text box and check box then re-checks the dirty state when it changes. The password
+        /// check guards tab changes only while the advanced tab is on the form.
+        /// </summary>
+        private void SetupHooks()
+        {
+            foreach (Control ctl in AllControls(this))
+            {
+                if (ctl is TextBox)
+                {
+                    ctl.TextChanged += new EventHandler(CheckConfigDirty);
+                }
+                else if (ctl is CheckBox)
+                {
+                    ((CheckBox)ctl).CheckedChanged += new EventHandler(CheckConfigDirty);
+                }
+            }
+            if (ConfigTabs.TabPages.Contains(tabPage2))
+            {
+                ConfigTabs.Selecting += new TabControlCancelEventHandler(ConfigTabs_Selecting);
+            }
+        }
+
+        private static IEnumerable<Control> AllControls(Control parent)
+        {
+            foreach (Control ctl in parent.Controls)
+            {
+                yield return ctl;
+                foreach (Control child in AllControls(ctl))
+                {
+                    yield return child;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Shows con, adccConfig and the local site record in the controls, then takes the clean
+        /// snapshots. Neighbor sites come from the local site record below version 0x10005030029
+        /// and from the configuration after it. Returns false when the configuration could not
+        /// be shown.
+        /// </summary>
+        private bool UpdateView()
+        {
+            try
+            {
+                bool multi = false;
+                foreach (MelderiaSite r in srecs)
+                {
+                    if (r.SiteId == con.LOCAL_SITE_ID)
+                    {
+                        localSite = r;
+                    }
+                    else
+                    {
+                        multi = true;
+                    }
+                }
+                rbMultiSite.Checked = multi;
+                rbSingleSite.Checked = !multi;
+                txtLocalSiteId.Text = con.LOCAL_SITE_ID.ToString();
+                txtLocalNetId.Text = con.LOCAL_NET_ID.ToString();
+                txtTcpControlPort.Text = localSite != null ? localSite.IPPort.ToString() : "";
+                // Newer configurations carry the channel index marker in place of the peer ID, and
+                // the marker is what gets saved, so the peer ID is not offered then.
+                txtCCPeerId.Text = con.CC_ID.ToString();
+                txtCCPeerId.Enabled = con.CC_ID != con.CC_INDEX_ENCODE;
+                txtArbTime.Text = con.ARB_Q_TIME_MS.ToString();
+                tbAdvArbTime.Text = overrideArbTime = txtArbTime.Text;
+                chkIsArbitrating.Checked = con.IS_ARBITRATING;
+                txtMultisiteUdpStartPort.Text = con.MULTISITE_UDP_STARTING_PORT.ToString();
+                txtUdpSocketCount.Text = con.MULTISITE_UDP_SOCKET_COUNT.ToString();
+                txtMultisitePingInterval.Text = con.MULTISITE_PING_INTERVAL.ToString();
+                txtP2pListenPort.Text = con.P2P_LISTEN_PORT.ToString();
+                txtClientUdpStartPort.Text = adccConfig.ClientUdpStartPort.ToString();
+                txtRdacListenPort.Text = con.RDAC_LISTEN_PORT.ToString();
+                int[] neighbors = con.Version < 0x10005030029 ? (localSite != null ? localSite.NEIGHBOR_SITES : null) : con.RF_NEIGHBOR_SITES;
+                TextBox[] nb = { txtNeighborSite1, txtNeighborSite2, txtNeighborSite3, txtNeighborSite4, txtNeighborSite5 };
+                for (int i = 0; i < nb.Length; i++)
+                {
+                    nb[i].Text = (neighbors != null && i < neighbors.Length ? neighbors[i] : 0).ToString();
+                }
+                txtMaxNeighborSites.Text = con.MAX_NEIGHBOR_SITES.ToString();
+                txtMaxNeighborSitesDisplayed.Text = con.MAX_NEIGHBOR_SITES_DISPLAYED.ToString();
+                txtGroupCallTimer.Text = con.GROUP_CALL_HANG_TIME_MS.ToString();
+                txtPrivateCallTimer.Text = con.PRIVATE_CALL_TIMER_MS.ToString();
+                txtEmergencyCallTimer.Text = (con.EMERGENCY_CALL_TIMER_MS / 1000).ToString();
+                txtQueueCallTimeout.Text = adccConfig.QUEUE_CALL_TIMEOUT_MS.ToString();
+                txtCallEndHangTime.Text = con.CALL_END_HANG_TIME_MS.ToString();
+                txtCsbkCallRetry.Text = con.CALL_ALERT_RETRY.ToString();
+                txtCsbkCallRetryInterval.Text = con.CALL_ALERT_RETRY_MS.ToString();
+                txtOtaNetByte.Text = con.OTA_NETWORK_BYTE.ToString();
+                txtOtaGNetByte.Text = con.OTA_GROUP_NETWORK_BYTE.ToString();
+                txtOtaMtuBytes.Text = con.OTA_MTU_BYTES.ToString();
+                txtOtaFragment.Text = con.FRAGMENT_SIZE.ToString();
+                txtDmr2Id.Text = con.CONTROLLER_DMRII_ID.ToString();
+                txtAllCallId.Text = con.DMRII_DATA_ALL_CALL_ID.ToString();
+                txtRawDataPort.Text = con.DMRII_RAW_DATA_PORT.ToString();
+                cbAirtimeCollection.Checked = adccConfig.EnableAirtimeFarming;
+                tbLrrpPort.Text = con.OTA_LRRP_PORT.ToString();
+                tbLrrpCsbkTries.Text = con.OTA_LRRP_CSBK_TRIES.ToString();
+                tbTextPort.Text = con.OTA_TEXT_PORT.ToString();
+                tbTelemetryPort.Text = con.OTA_TELEMETRY_PORT.ToString();
+                tbRawPort.Text = con.OTA_RAW_PORT.ToString();
+                tbLrrpListenPort.Text = con.TP_LRRP_LISTEN_PORT.ToString();
+                tbPnListenPort.Text = con.TP_PN_LISTEN_PORT.ToString();
+                tbTextListenPort.Text = con.TP_TEXT_LISTEN_PORT.ToString();
+                tbTelemetryListenPort.Text = con.TP_TELEMETRY_LISTEN_PORT.ToString();
+                tbRawListenPort.Text = con.TP_RAW_LISTEN_PORT.ToString();
+                tbSubscriptionLimitPerSocket.Text = con.PN_SUBSCRIPTION_LIMIT_PER_SOCKET.ToString();
+                tbSocketLimit.Text = con.PN_SOCKET_LIMIT.ToString();
+                tbSendDelayMS.Text = con.PN_SEND_DELAY_MS.ToString();
+                tbTmsMsgLimitPerSu.Text = con.TMS_MSG_LIMIT_PER_SU.ToString();
+                cbLrrpFixedResp.Checked = con.TP_LRRP_ENABLE_FIXED_RESPONSE_ADDR;
+                txtLrrpRespAddress.Text = con.TP_LRRP_FIXED_RESPONSE_ADDR;
+                txtLrrpRespPort.Text = con.TP_LRRP_FIXED_RESPONSE_PORT.ToString();
+                txtLrrpDelay.Text = con.LRRP_DELAY_BEFORE_SEND_MS.ToString();
+                cbTmsFixedResp.Checked = con.TP_TMS_ENABLE_FIXED_RESPONSE_ADDR;
+                txtTmsRespAddress.Text = con.TP_TMS_FIXED_RESPONSE_ADDR;
+                txtTmsRespPort.Text = con.TP_TMS_FIXED_RESPONSE_PORT.ToString();
+                txtTmsDelay.Text = con.TMS_DELAY_BEFORE_SEND_MS.ToString();
+                cbNtpServer.Checked = con.NTP_SERVER;
+                tbNtpServerAddress.Text = con.NTP_SERVER_ADDRESS;
+                tbNtpClientUpdateIntervalMs.Text = con.NTP_CLIENT_UPDATE_INTERVAL_MS.ToString();
+                tbNeighborSessionQ.Text = con.MELDERIA_NEIGHBOR_SESSION_Q.ToString();
+                tbRadioEnDisQ.Text = con.MELDERIA_RADIO_EN_DIS_Q.ToString();
+                tbCallAlertQ.Text = con.MELDERIA_CALL_ALERT_Q.ToString();
+                tbGroupFileTransferQ.Text = con.MELDERIA_GROUP_FILE_TRANSFER_Q.ToString();
+                tbPrivateCallQueryQ.Text = con.MELDERIA_PRIVATE_CALL_QUERY_Q.ToString();
+                tbRegQ.Text = con.MELDERIA_REG_Q.ToString();
+                tbSuTextQ.Text = con.MELDERIA_SU_TEXT_Q.ToString();
+                tbLrrpQ.Text = con.MELDERIA_LRRP_Q.ToString();
+                tbMaxBusyQSize.Text = con.MAX_BUSY_Q_SIZE.ToString();
+                txtMaxSuEntries.Text = con.MAX_SU_ENTRIES.ToString();
+                txtMaxGroupEntries.Text = con.MAX_GROUP_ENTRIES.ToString();
+                txtMaxSites.Text = con.MAX_SITES.ToString();
+                txtNoRegResponses.Text = con.NO_REG_RESPONSES.ToString();
+                txtNoAllowedDataSes.Text = con.NO_ALLOWED_DATA_SES.ToString();
+                txtNumVoiceInbDataSess.Text = con.NO_ALLOWED_VOICE_SES.ToString();
+                txtAttThZero.Text = con.ATT_TH_ZERO.ToString();
+                txtAttThOne.Text = con.ATT_TH_ONE.ToString();
+                txtAttThTwo.Text = con.ATT_TH_TWO.ToString();
+                txtAttSampleMs.Text = con.ATT_SAMPLE_MS.ToString();
+                txtXnlTimeout.Text = con.XNL_TIMEOUT.ToString();
+                txtXnlRetires.Text = con.XNL_RETIRES.ToString();
+                txtDataSchedulerInteravl.Text = con.DATA_SCHEDULER_INTERVAL_MS.ToString();
+                txtDsStartupDelay.Text = con.DataScheduler_Startup_Delay.ToString();
+                txtMaxResourceAge.Text = con.MAX_RESOURCE_AGE_SEC.ToString();
+                txtResourceAgeSampleMs.Text = con.RESOURCE_AGE_SAMPLE_MS.ToString();
+                txtSesWatchdogMs.Text = con.SESSION_WATCHDOG_INTERVAL_MS.ToString();
+                txtCircIntervalMs.Text = con.CIRC_INTERVAL_MS.ToString();
+                txtSuInactivityTimeOverride.Text = overrideCirc = txtCircIntervalMs.Text;
+                tbRebootDelayMs.Text = con.REBOOT_DELAY_MS.ToString();
+                tbNetFacSite2SiteReadTimeoutMs.Text = con.NET_FAC_READ_TIMEOUT_MS.ToString();
+                tbNetFacSite2NmReadTimeoutMs.Text = con.NET_FAC_SITE2NM_READ_TIMEOUT_MS.ToString();
+                tbNetMsgSite2SiteTimeout.Text = con.NET_MSG_TIMEOUT.ToString();
+                cbRepeatersOn.Checked = con.REPEATERS_ON;
+                for (int i = 0; i < bsiCol.Length; i++)
+                {
+                    bsiCol[i].Text = con.BSI_SCHEDULE_MINUTES[i % 15, i / 15].ToString();
+                }
+                for (int i = 0; i < fqwtCol.GetLength(0); i++)
+                    for (int j = 0; j < fqwtCol.GetLength(1); j++)
+                        for (int k = 0; k < fqwtCol.GetLength(2); k++)
+                            fqwtCol[i, j, k].Text = con.FQWT[i, j, k].ToString();
+                configDirty = GetConfigString();
+                netDirty = GetNetworkSettings();
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
+        private static int ToInt(TextBox t, int old)
+        {
+            int v;
+            return int.TryParse(t.Text, out v) ? v : old;
+        }
+
+        private static long ToLong(TextBox t, long old)
+        {
+            long v;
+            return long.TryParse(t.Text, out v) ? v : old;
+        }
+
+        private static double ToDouble(TextBox t, double old)
+        {
+            double v;
+            return double.TryParse(t.Text, out v) ? v : old;
+        }
+
+        /// <summary>
+        /// Copies the controls back into con and adccConfig; a box that holds no number leaves its
+        /// field as it was. An override typed on the advanced tab wins over the first tab's
+        /// value. airtimeCollectionEnabled is set when this save turns airtime collection on.
+        /// </summary>
+        private void UpdateModel()
+        {
+            con.LOCAL_SITE_ID = ToInt(txtLocalSiteId, con.LOCAL_SITE_ID);
+            con.LOCAL_NET_ID = ToInt(txtLocalNetId, con.LOCAL_NET_ID);
+            con.CC_ID = ToInt(txtCCPeerId, con.CC_ID);
+            con.ARB_Q_TIME_MS = ToLong(tbAdvArbTime.Text != overrideArbTime ? tbAdvArbTime : txtArbTime, con.ARB_Q_TIME_MS);
+            con.IS_ARBITRATING = chkIsArbitrating.Checked;
+            con.MULTISITE_UDP_STARTING_PORT = ToInt(txtMultisiteUdpStartPort, con.MULTISITE_UDP_STARTING_PORT);
+            con.MULTISITE_UDP_SOCKET_COUNT = ToInt(txtUdpSocketCount, con.MULTISITE_UDP_SOCKET_COUNT);
+            con.MULTISITE_PING_INTERVAL = ToInt(txtMultisitePingInterval, con.MULTISITE_PING_INTERVAL);
+            con.P2P_LISTEN_PORT = ToInt(txtP2pListenPort, con.P2P_LISTEN_PORT);
+            adccConfig.ClientUdpStartPort = ToInt(txtClientUdpStartPort, adccConfig.ClientUdpStartPort);
+            con.RDAC_LISTEN_PORT = ToInt(txtRdacListenPort, con.RDAC_LISTEN_PORT);
+            if (con.Version >= 0x10005030029)
+            {
+                if (con.RF_NEIGHBOR_SITES == null)
+                {
+                    con.RF_NEIGHBOR_SITES = new int[con.MAX_NEIGHBOR_SITES];
+                }
+                TextBox[] nb = { txtNeighborSite1, txtNeighborSite2, txtNeighborSite3, txtNeighborSite4, txtNeighborSite5 };
+                for (int i = 0; i < nb.Length && i < con.RF_NEIGHBOR_SITES.Length; i++)
+                {
+                    con.RF_NEIGHBOR_SITES[i] = ToInt(nb[i], con.RF_NEIGHBOR_SITES[i]);
+                }
+            }
+            con.GROUP_CALL_HANG_TIME_MS = ToLong(txtGroupCallTimer, con.GROUP_CALL_HANG_TIME_MS);
+            con.PRIVATE_CALL_TIMER_MS = ToLong(txtPrivateCallTimer, con.PRIVATE_CALL_TIMER_MS);
+            con.EMERGENCY_CALL_TIMER_MS = ToLong(txtEmergencyCallTimer, con.EMERGENCY_CALL_TIMER_MS / 1000) * 1000;
+            adccConfig.QUEUE_CALL_TIMEOUT_MS = ToLong(txtQueueCallTimeout, adccConfig.QUEUE_CALL_TIMEOUT_MS);
+            con.CALL_END_HANG_TIME_MS = ToInt(txtCallEndHangTime, con.CALL_END_HANG_TIME_MS);
+            con.CALL_ALERT_RETRY = ToLong(txtCsbkCallRetry, con.CALL_ALERT_RETRY);
+            con.CALL_ALERT_RETRY_MS = ToLong(txtCsbkCallRetryInterval, con.CALL_ALERT_RETRY_MS);
+            con.OTA_NETWORK_BYTE = ToInt(txtOtaNetByte, con.OTA_NETWORK_BYTE);
+            con.OTA_GROUP_NETWORK_BYTE = ToInt(txtOtaGNetByte, con.OTA_GROUP_NETWORK_BYTE);
+            con.OTA_MTU_BYTES = ToInt(txtOtaMtuBytes, con.OTA_MTU_BYTES);
+            con.FRAGMENT_SIZE = ToInt(txtOtaFragment, con.FRAGMENT_SIZE);
+            con.CONTROLLER_DMRII_ID = ToInt(txtDmr2Id, con.CONTROLLER_DMRII_ID);
+            con.DMRII_DATA_ALL_CALL_ID = ToInt(txtAllCallId, con.DMRII_DATA_ALL_CALL_ID);
+            con.DMRII_RAW_DATA_PORT = ToInt(txtRawDataPort, con.DMRII_RAW_DATA_PORT);
+            airtimeCollectionEnabled = cbAirtimeCollection.Checked && !adccConfig.EnableAirtimeFarming;
+            adccConfig.EnableAirtimeFarming = cbAirtimeCollection.Checked;
+            con.OTA_LRRP_PORT = ToInt(tbLrrpPort, con.OTA_LRRP_PORT);
+            con.OTA_LRRP_CSBK_TRIES = ToInt(tbLrrpCsbkTries, con.OTA_LRRP_CSBK_TRIES);
+            con.OTA_TEXT_PORT = ToInt(tbTextPort, con.OTA_TEXT_PORT);
+            con.OTA_TELEMETRY_PORT = ToInt(tbTelemetryPort, con.OTA_TELEMETRY_PORT);
+            con.OTA_RAW_PORT = ToInt(tbRawPort, con.OTA_RAW_PORT);
+            con.TP_LRRP_LISTEN_PORT = ToInt(tbLrrpListenPort, con.TP_LRRP_LISTEN_PORT);
+            con.TP_PN_LISTEN_PORT = ToInt(tbPnListenPort, con.TP_PN_LISTEN_PORT);
+            con.TP_TEXT_LISTEN_PORT = ToInt(tbTextListenPort, con.TP_TEXT_LISTEN_PORT);
+            con.TP_TELEMETRY_LISTEN_PORT = ToInt(tbTelemetryListenPort, con.TP_TELEMETRY_LISTEN_PORT);
+            con.TP_RAW_LISTEN_PORT = ToInt(tbRawListenPort, con.TP_RAW_LISTEN_PORT);
+            con.PN_SUBSCRIPTION_LIMIT_PER_SOCKET = ToInt(tbSubscriptionLimitPerSocket, con.PN_SUBSCRIPTION_LIMIT_PER_SOCKET);
+            con.PN_SOCKET_LIMIT = ToInt(tbSocketLimit, con.PN_SOCKET_LIMIT);
+            con.PN_SEND_DELAY_MS = ToInt(tbSendDelayMS, con.PN_SEND_DELAY_MS);
+            con.TMS_MSG_LIMIT_PER_SU = ToInt(tbTmsMsgLimitPerSu, con.TMS_MSG_LIMIT_PER_SU);
+            con.TP_LRRP_ENABLE_FIXED_RESPONSE_ADDR = cbLrrpFixedResp.Checked;
+            con.TP_LRRP_FIXED_RESPONSE_ADDR = txtLrrpRespAddress.Text;
+            con.TP_LRRP_FIXED_RESPONSE_PORT = ToInt(txtLrrpRespPort, con.TP_LRRP_FIXED_RESPONSE_PORT);
+            con.LRRP_DELAY_BEFORE_SEND_MS = ToInt(txtLrrpDelay, con.LRRP_DELAY_BEFORE_SEND_MS);
+            con.TP_TMS_ENABLE_FIXED_RESPONSE_ADDR = cbTmsFixedResp.Checked;
+            con.TP_TMS_FIXED_RESPONSE_ADDR = txtTmsRespAddress.Text;
+            con.TP_TMS_FIXED_RESPONSE_PORT = ToInt(txtTmsRespPort, con.TP_TMS_FIXED_RESPONSE_PORT);
+            con.TMS_DELAY_BEFORE_SEND_MS = ToInt(txtTmsDelay, con.TMS_DELAY_BEFORE_SEND_MS);
+            con.NTP_SERVER = cbNtpServer.Checked;
+            con.NTP_SERVER_ADDRESS = tbNtpServerAddress.Text;
+            con.NTP_CLIENT_UPDATE_INTERVAL_MS = ToInt(tbNtpClientUpdateIntervalMs, con.NTP_CLIENT_UPDATE_INTERVAL_MS);
+            con.MELDERIA_NEIGHBOR_SESSION_Q = ToInt(tbNeighborSessionQ, con.MELDERIA_NEIGHBOR_SESSION_Q);
+            con.MELDERIA_RADIO_EN_DIS_Q = ToInt(tbRadioEnDisQ, con.MELDERIA_RADIO_EN_DIS_Q);
+            con.MELDERIA_CALL_ALERT_Q = ToInt(tbCallAlertQ, con.MELDERIA_CALL_ALERT_Q);
+            con.MELDERIA_GROUP_FILE_TRANSFER_Q = ToInt(tbGroupFileTransferQ, con.MELDERIA_GROUP_FILE_TRANSFER_Q);
+            con.MELDERIA_PRIVATE_CALL_QUERY_Q = ToInt(tbPrivateCallQueryQ, con.MELDERIA_PRIVATE_CALL_QUERY_Q);
+            con.MELDERIA_REG_Q = ToInt(tbRegQ, con.MELDERIA_REG_Q);
+            con.MELDERIA_SU_TEXT_Q = ToInt(tbSuTextQ, con.MELDERIA_SU_TEXT_Q);
+            con.MELDERIA_LRRP_Q = ToInt(tbLrrpQ, con.MELDERIA_LRRP_Q);
+            con.MAX_BUSY_Q_SIZE = ToInt(tbMaxBusyQSize, con.MAX_BUSY_Q_SIZE);
+            con.MAX_SU_ENTRIES = ToInt(txtMaxSuEntries, con.MAX_SU_ENTRIES);
+            con.MAX_GROUP_ENTRIES = ToInt(txtMaxGroupEntries, con.MAX_GROUP_ENTRIES);
+            con.MAX_SITES = ToInt(txtMaxSites, con.MAX_SITES);
+            con.NO_REG_RESPONSES = ToInt(txtNoRegResponses, con.NO_REG_RESPONSES);
+            con.NO_ALLOWED_DATA_SES = ToInt(txtNoAllowedDataSes, con.NO_ALLOWED_DATA_SES);
+            con.NO_ALLOWED_VOICE_SES = ToInt(txtNumVoiceInbDataSess, con.NO_ALLOWED_VOICE_SES);
+            con.ATT_TH_ZERO = ToDouble(txtAttThZero, con.ATT_TH_ZERO);
+            con.ATT_TH_ONE = ToDouble(txtAttThOne, con.ATT_TH_ONE);
+            con.ATT_TH_TWO = ToDouble(txtAttThTwo, con.ATT_TH_TWO);
+            con.ATT_SAMPLE_MS = ToInt(txtAttSampleMs, con.ATT_SAMPLE_MS);
+            con.XNL_TIMEOUT = ToInt(txtXnlTimeout, con.XNL_TIMEOUT);
+            con.XNL_RETIRES = ToInt(txtXnlRetires, con.XNL_RETIRES);
+            con.DATA_SCHEDULER_INTERVAL_MS = ToInt(txtDataSchedulerInteravl, con.DATA_SCHEDULER_INTERVAL_MS);
+            con.DataScheduler_Startup_Delay = ToInt(txtDsStartupDelay, con.DataScheduler_Startup_Delay);
+            con.MAX_RESOURCE_AGE_SEC = ToLong(txtMaxResourceAge, con.MAX_RESOURCE_AGE_SEC);
+            con.RESOURCE_AGE_SAMPLE_MS = ToLong(txtResourceAgeSampleMs, con.RESOURCE_AGE_SAMPLE_MS);
+            con.SESSION_WATCHDOG_INTERVAL_MS = ToLong(txtSesWatchdogMs, con.SESSION_WATCHDOG_INTERVAL_MS);
+            con.CIRC_INTERVAL_MS = ToLong(txtSuInactivityTimeOverride.Text != overrideCirc ? txtSuInactivityTimeOverride : txtCircIntervalMs, con.CIRC_INTERVAL_MS);
+            con.REBOOT_DELAY_MS = ToInt(tbRebootDelayMs, con.REBOOT_DELAY_MS);
+            con.NET_FAC_READ_TIMEOUT_MS = ToLong(tbNetFacSite2SiteReadTimeoutMs, con.NET_FAC_READ_TIMEOUT_MS);
+            con.NET_FAC_SITE2NM_READ_TIMEOUT_MS = ToLong(tbNetFacSite2NmReadTimeoutMs, con.NET_FAC_SITE2NM_READ_TIMEOUT_MS);
+            con.NET_MSG_TIMEOUT = ToInt(tbNetMsgSite2SiteTimeout, con.NET_MSG_TIMEOUT);
+            con.REPEATERS_ON = cbRepeatersOn.Checked;
+            for (int i = 0; i < bsiCol.Length; i++)
+            {
+                con.BSI_SCHEDULE_MINUTES[i % 15, i / 15] = ToInt((TextBox)bsiCol[i], con.BSI_SCHEDULE_MINUTES[i % 15, i / 15]);
+            }
+            for (int i = 0; i < fqwtCol.GetLength(0); i++)
+                for (int j = 0; j < fqwtCol.GetLength(1); j++)
+                    for (int k = 0; k < fqwtCol.GetLength(2); k++)
+                        con.FQWT[i, j, k] = ToDouble(fqwtCol[i, j, k], con.FQWT[i, j, k]);
+        }
+
+        /// <summary>
+        /// Every text box's text and every check box's state, in control order: the snapshot the
+        /// dirty check compares with configDirty.
+        /// </summary>
+        private string GetConfigString()
+        {
+            StringBuilder sb = new StringBuilder();
+            foreach (Control ctl in AllControls(this))
+            {
+                if (ctl is TextBox)
+                {
+                    sb.Append(ctl.Text).Append('|');
+                }
+                else if (ctl is CheckBox)
+                {
+                    sb.Append(((CheckBox)ctl).Checked).Append('|');
+                }
+            }
+            return sb.ToString();
+        }
+
+        /// <summary>
+        /// The site's identity and its listening ports; a change to any of them needs a reboot.
+        /// </summary>
+        private string GetNetworkSettings()
+        {
+            return String.Join("|", new string[] { txtLocalSiteId.Text, txtLocalNetId.Text, txtTcpControlPort.Text,
+                txtMultisiteUdpStartPort.Text, txtUdpSocketCount.Text, txtP2pListenPort.Text, txtClientUdpStartPort.Text,
+                txtRdacListenPort.Text, tbLrrpListenPort.Text, tbPnListenPort.Text, tbTextListenPort.Text,
+                tbTelemetryListenPort.Text, tbRawListenPort.Text });
+        }
+
+        /// <summary>
+        /// Runs every field check, so each bad field shows its error at once; true when all pass.
+        /// </summary>
+        private bool CheckForErrors()
+        {
+            bool ok = ValLocalSiteId();
+            ok &= ValLocalNetId();
+            ok &= ValMultisiteUdpStartPort();
+            ok &= ValUdpSocketCount();
+            ok &= ValMultisitePingInterval();
+            ok &= ValCallTimer();
+            ok &= ValPrivateCallTimer();
+            ok &= ValQueueCallTimeout();
+            ok &= ValEmergencyCallTimer();
+            ok &= ValArbTime();
+            ok &= ValOtaNetByte();
+            ok &= ValOtaGNetByte();
+            ok &= ValP2pListenPort();
+            if (txtCCPeerId.Enabled)
+            {
+                ok &= ValCCPeerId();
+            }
+            ok &= ValCsbkCallRetry();
+            ok &= ValCsbkCallRetryInterval();
+            ok &= ValNeighborSite1();
+            ok &= ValNeighborSite2();
+            ok &= ValNeighborSite3();
+            ok &= ValNeighborSite4();
+            ok &= ValNeighborSite5();
+            ok &= ValTcpControlPort();
+            ok &= ValNtpServerAddress();
+            ok &= ValNtpClientUpdateIntervalMs();
+            return ok;
+        }
+
+        /// <summary>
+        /// Adds one more trap target box under the last one and returns it.
+        /// </summary>
+        private TextBox AddNewSnmpEntry()
+        {
+            TextBox t = new TextBox();
+            t.Location = new Point(txtSnmpIpAddress.Left, txtSnmpIpAddress.Top + numSnmpIps * 26);
+            t.Size = txtSnmpIpAddress.Size;
+            t.ReadOnly = txtSnmpIpAddress.ReadOnly;
+            gbSnmp.Controls.Add(t);
+            numSnmpIps++;
+            return t;
+        }
+
+        private void btnAddSnmpEntry_Click(object sender, EventArgs e)
+        {
+            AddNewSnmpEntry().TextChanged += new EventHandler(CheckConfigDirty);
+        }
+
+        /// <summary>
+        /// Closes without the unsaved-changes prompt and without asking for a reboot.
+        /// </summary>
+        public void ForceClose()
+        {
+            rs = RecordStatus.Clean;
+            rebootNeeded = false;
+            Close();
         }
     }
 }
