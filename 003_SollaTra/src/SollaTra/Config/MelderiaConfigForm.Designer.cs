@@ -910,13 +910,13 @@ namespace SollaTra.Config
             // 
             // txtSnmpIpAddress
             // 
-            this.txtSnmpIpAddress.Location = new System.Drawing.Point(200, 20);
+            this.txtSnmpIpAddress.Location = new System.Drawing.Point(110, 20);
             this.txtSnmpIpAddress.Name = "txtSnmpIpAddress";
             this.txtSnmpIpAddress.Size = new System.Drawing.Size(120, 20);
             // 
             // btnAddSnmpEntry
             // 
-            this.btnAddSnmpEntry.Location = new System.Drawing.Point(260, 18);
+            this.btnAddSnmpEntry.Location = new System.Drawing.Point(236, 18);
             this.btnAddSnmpEntry.Name = "btnAddSnmpEntry";
             this.btnAddSnmpEntry.Size = new System.Drawing.Size(60, 23);
             this.btnAddSnmpEntry.Text = "Add";
