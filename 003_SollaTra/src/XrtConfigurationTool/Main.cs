@@ -21,6 +21,7 @@ using System.Reflection;
 using System.Threading;
 using XrtConfigurationTool.Backup;
 using XrtConfigurationTool.Config;
+using XrtConfigForm = SollaTra.Config.MelderiaConfigForm;
 using XrtConfigurationTool.Firmware;
 using NnmMessaging.Util;
 
@@ -99,6 +100,11 @@ namespace XrtConfigurationTool
         private UserRole.UserRolesEnum defaultUserRole = UserRole.UserRolesEnum.ADMIN;
 
         /// <summary>
+        /// defaultUserRole by name, where the older SollaTra windows read the role.
+        /// </summary>
+        public static string Userrole;
+
+        /// <summary>
         /// Stores the type of network connection that has been made.
         /// </summary>
         MelderiaConnection con = null;
@@ -153,6 +159,7 @@ namespace XrtConfigurationTool
 
             // Set flag to identify this application is an XRT Config Tool.
             NnmMessaging.Util.XrtIdentifier.Instance.IsXrtApplication = true;
+            Userrole = defaultUserRole.ToString();
 
             CustomizeToolStrips();
             // Fills the primary screen's working area.

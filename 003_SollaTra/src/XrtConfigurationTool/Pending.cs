@@ -86,12 +86,6 @@ namespace SollaTra.EventLogViewer
 
 namespace XrtConfigurationTool.Config
 {
-    public class XrtConfigForm : Form
-    {
-        public bool rebootNeeded;
-        public XrtConfigForm(MelderiaConnection c, bool showAdvancedTab) { }
-    }
-
     public class XrtUserIdConfig : Form
     {
         public bool rebootNeeded;

@@ -8,6 +8,7 @@ using System.Text.RegularExpressions;
 using System.Text;
 using System.Collections.Generic;
 using System.Drawing;
+using XrtConfigurationTool;
 namespace SollaTra.Config {
     public partial class MelderiaConfigForm : System.Windows.Forms.Form, IForceClose {
         private MelderiaConfig con = new MelderiaConfig();
