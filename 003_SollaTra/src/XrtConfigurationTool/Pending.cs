@@ -76,22 +76,8 @@ namespace SollaTra.SiteStatus
     }
 }
 
-namespace SollaTra.EventLogViewer
-{
-    public class NewEventViewer : Form
-    {
-        public NewEventViewer(MelderiaConnection con, UserRolesEnum role, string myPath, string tempPath, MelderiaConfig config) { }
-    }
-}
-
 namespace XrtConfigurationTool.Config
 {
-    public class XrtUserIdConfig : Form
-    {
-        public bool rebootNeeded;
-        public XrtUserIdConfig(MelderiaConnection c, MelderiaConfig config) { }
-    }
-
     public class XrtMelderiaNetConfigForm : Form
     {
         public bool disconnect;
