@@ -127,7 +127,7 @@ namespace NnmMessaging.FileXfer
             {
                 if(msg.OpCode == 65534)
                 {	//wait for acknowldege, don't proceed until received
-                    fileName = origFilePath.Remove(0, origFilePath.LastIndexOf(@"\") + 1);	//just to be safe
+                    fileName = Path.GetFileName(origFilePath);	//just to be safe
                     Console.WriteLine("fileName : " + fileName);
 
                     NnmFileXferHdr fileXferHdr = new NnmFileXferHdr(tmpId, fileName, fileSize);

@@ -27,7 +27,9 @@ namespace SollaTra.Firmware
         MelderiaConnection c;
         private Stopwatch sw = new Stopwatch(); // For Monitoring Progress Speed
         private List<MelderiaFileUpload> FileUploads = new List<MelderiaFileUpload>();
-        public bool disconnect;
+        // Read by the owner after closing: the site upgrade to send
+        public bool IsFirmwareUpgrade;
+        public string FirmwareUpgradeFileName;
         // Progress Monitoring variables
         int totalBytesSent = 0;
         int totalPacketsSent = 0;
@@ -433,9 +435,8 @@ namespace SollaTra.Firmware
         private void LegacyUpload(MelderiaFileUpload fileUpload)
         {
             NnmFirmwareFileUpload firmwareFileUpload = new NnmFirmwareFileUpload();
-            // Keeps the text after the last backslash, so "C:\fw\site.fir" gives "site.fir". With
-            // no backslash, LastIndexOf is -1 and nothing is removed.
-            firmwareFileUpload.FileName = fileUpload.origFilePath.Remove(0, fileUpload.origFilePath.LastIndexOf("\\") + 1);
+            // Keeps the name after the folder, so "C:\fw\site.fir" gives "site.fir".
+            firmwareFileUpload.FileName = Path.GetFileName(fileUpload.origFilePath);
             firmwareFileUpload.FileLen = (uint)fileUpload.fileSize;
             firmwareFileUpload.File = new byte[firmwareFileUpload.FileLen];
             // The stream is rewound so the whole file is read from its first byte, whatever
@@ -466,7 +467,7 @@ namespace SollaTra.Firmware
                     nak = (NnmNak)resMsg;
                 if (this.Visible)
                 {
-                    if (MessageBox.Show(String.Format("There was an error while uploading the firmware file. Retry?\n{0}", nak != null ? NakReason(nak.nackReason) : ""),
+                    if (MessageBox.Show(String.Format("There was an error while uploading the firmware file. Retry?\n{0}", nak != null ? NakReason(nak.NakReasonCode) : ""),
                         "Error uploading firmware file", MessageBoxButtons.RetryCancel) == DialogResult.Retry)
                     {
                         // A retry reads the file again and rebuilds the message.
@@ -593,7 +594,7 @@ namespace SollaTra.Firmware
             bool retryIfError = true;
             if (msg is NnmNak)
             {
-                if(((NnmNak)msg).nackReason == 12)
+                if(((NnmNak)msg).NakReasonCode == 12)
                 {
                     MessageBox.Show("Access Denied.");
                     retryIfError = false;
@@ -628,7 +629,7 @@ namespace SollaTra.Firmware
                             else if (resMsg is NnmNak)
                             {
                                 NnmNak nak = (NnmNak)resMsg;
-                                if (MessageBox.Show(String.Format("There was an error while removing the selected firmware file. Retry?\n{0}", NakReason(nak.nackReason)), "Error removing firmware file",
+                                if (MessageBox.Show(String.Format("There was an error while removing the selected firmware file. Retry?\n{0}", NakReason(nak.NakReasonCode)), "Error removing firmware file",
                                     MessageBoxButtons.RetryCancel) == DialogResult.Retry)
                                 {
                                     // A retry asks for confirmation again before resending.
@@ -664,24 +665,11 @@ namespace SollaTra.Firmware
                                 "Firmware file selected: " + lstFirmware.SelectedItems[0].Text + "\n\n" +
                                 "Are you sure you want to continue?", "WARNING SITE GOING DOWN!", MessageBoxButtons.YesNoCancel) == DialogResult.Yes)
                         {
-                            // Site Upgrade
-                            NnmTrans trans = new NnmTrans(c);
-                            NnmFirmwareUpgrade firmwareUpgrade = new NnmFirmwareUpgrade();
-                            firmwareUpgrade.FileName = lstFirmware.SelectedItems[0].Text;
-                            // Any reply other than a NAK, including no reply, is taken as
-                            // accepted. The form then closes with disconnect set.
-                            NnmNak nak = trans.SendWait(firmwareUpgrade) as NnmNak;
-                            if (nak == null)
-                            {
-                                // Read by the owner after closing to know that the site is going
-                                // down.
-                                disconnect = true;
-                                this.Close();
-                            }
-                            else
-                            {
-                                MessageBox.Show(String.Format("There was an error while upgrading the site with the selected firmware file.\n{0}", NakReason(nak.nackReason)), "Error upgrading site with firmware file");
-                            }
+                            // Site Upgrade: the owner sends it (MelderiaFirmwareUpgradeStatus)
+                            // once the form has closed, and disconnects when the site accepts it.
+                            FirmwareUpgradeFileName = lstFirmware.SelectedItems[0].Text;
+                            IsFirmwareUpgrade = true;
+                            this.Close();
                         }
                     }
                     else
@@ -693,7 +681,7 @@ namespace SollaTra.Firmware
                         NnmNak nak = trans.SendWait(firmwareUpgrade) as NnmNak;
                         if (nak != null)
                         {
-                            MessageBox.Show(String.Format("There was an error while upgrading the site with the selected firmware file.\n{0}", NakReason(nak.nackReason)), "Error upgrading site with firmware file");
+                            MessageBox.Show(String.Format("There was an error while upgrading the site with the selected firmware file.\n{0}", NakReason(nak.NakReasonCode)), "Error upgrading site with firmware file");
                         }
                         else
                         {
@@ -742,8 +730,15 @@ namespace SollaTra.Firmware
                             // Request MELDERIA Key
                             trans = new NnmTrans(c);
                             NnmMelderiaInfoReq req = new NnmMelderiaInfoReq();
-                            NnmMelderiaInfoResp resp = trans.SendWait(req) as NnmMelderiaInfoResp;
-                            if (resp == null)
+                            MelderiaNetMsg info = trans.SendWait(req);
+                            NnmMelderiaInfoResp resp = info as NnmMelderiaInfoResp;
+                            // The program's factory decodes the same reply as NnmXrtInfoResp.
+                            NnmXrtInfoResp xrtResp = info as NnmXrtInfoResp;
+                            if (xrtResp != null)
+                            {
+                                lblSerialNumber.Text += xrtResp.MelderiaKey;
+                            }
+                            else if (resp == null)
                             {
                                 // Appended to the designer text, so this must run only once per
                                 // form. It is only reached on a successful list reply.
@@ -796,11 +791,12 @@ namespace SollaTra.Firmware
         // Allows form to turn on or turn off main menu strips
         private void SetMainMenu(bool isEnable)
         {
-            // Null when the form is not an MDI child; the menus are then left alone.
-            Main main = (Main)MdiParent;
+            // Null when the form is not an MDI child of the main window; the menus are then left
+            // alone.
+            IMainFrm main = MdiParent as IMainFrm;
             if (main != null)
             {
-                main.ToggleMainMenuState(isEnable);
+                main.ToggleMainMenuStatePreserveX(isEnable);
             }
         }
     }

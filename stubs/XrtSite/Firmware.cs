@@ -1,0 +1,170 @@
+// Stand-in XRT 9000 site controller: Site Control > Reboot and > Firmware. A reboot is
+// acknowledged, counted, and drops the connections. The firmware files (data/firmware.txt names
+// those held at start) are kept in memory: listed, uploaded (NnmFirmwareFileUpload, or the file
+// transfer of file type 52: NnmFileXferHdr, then NnmFileBlockReq -> NnmFileBlockResp per block and
+// NnmFileXferComplete), removed, and upgraded to.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading;
+using NnmMessaging;
+using NnmMessaging.FileXfer;
+using NnmMessaging.Util;
+
+namespace XrtSite
+{
+    public partial class Site
+    {
+        public SortedDictionary<string, byte[]> FirmwareFiles = new SortedDictionary<string, byte[]>(StringComparer.Ordinal);
+        public string UpgradedTo;       /**< the firmware file of the last upgrade the site took */
+        private Dictionary<string, FirmwareUpload> firmwareUploads = new Dictionary<string, FirmwareUpload>();
+        private Timer goingDown;
+
+        private class FirmwareUpload
+        {
+            public string Name;
+            public ulong Size;
+            public ulong NextBlock;
+            public MemoryStream Data = new MemoryStream();
+        }
+
+        [OnLoad]
+        void LoadFirmware(string dataDir)
+        {
+            foreach (string line in File.ReadAllLines(Path.Combine(dataDir, "firmware.txt")))
+            {
+                if (line.Trim() != "" && !line.StartsWith("#"))
+                {
+                    FirmwareFiles[line.Trim()] = new byte[0];
+                }
+            }
+        }
+
+        [Handles(NnmReboot.OP_CODE)]
+        void Reboot(Session s, Request r)
+        {
+            s.Ack(r);
+            GoDown();
+        }
+
+        /// <summary>
+        /// The site restarts: one more reboot, and every connection drops once the answer is out.
+        /// </summary>
+        private void GoDown()
+        {
+            Reboots++;
+            Session[] sessions;
+            lock (Sessions)
+            {
+                sessions = Sessions.ToArray();
+            }
+            goingDown = new Timer(delegate
+            {
+                foreach (Session x in sessions)
+                {
+                    x.Close();
+                }
+            }, null, 500, Timeout.Infinite);
+        }
+
+        [Handles(NnmFirmwareFileListReq.OP_CODE)]
+        void FirmwareFileList(Session s, Request r)
+        {
+            NnmFirmwareFileListResp resp = new NnmFirmwareFileListResp();
+            resp.FileNames.AddRange(FirmwareFiles.Keys);
+            s.Reply(r, resp);
+        }
+
+        [Handles(NnmFirmwareFileUpload.OP_CODE)]
+        void FirmwareFileUpload(Session s, Request r)
+        {
+            NnmFirmwareFileUpload upload = r.Decode<NnmFirmwareFileUpload>();
+            FirmwareFiles[upload.FileName] = upload.File;
+            s.Ack(r);
+        }
+
+        [Handles(NnmFileXferHdr.OP_CODE)]
+        void FirmwareXferHdr(Session s, Request r)
+        {
+            NnmFileXferHdr hdr = r.Decode<NnmFileXferHdr>();
+            FirmwareUpload upload = new FirmwareUpload();
+            upload.Name = hdr.fileName;
+            upload.Size = hdr.fileSize;
+            firmwareUploads[hdr.fileId.ToString()] = upload;
+            NextFirmwareBlock(s, hdr.fileId, upload);
+        }
+
+        [Handles(NnmFileBlockResp.OP_CODE)]
+        void FirmwareBlock(Session s, Request r)
+        {
+            NnmFileBlockResp block = r.Decode<NnmFileBlockResp>();
+            FirmwareUpload upload;
+            if (firmwareUploads.TryGetValue(block.FileID.ToString(), out upload) && block.BlockNo == upload.NextBlock)
+            {
+                upload.Data.Write(block.Block, 0, block.BlockLen);
+                upload.NextBlock++;
+                NextFirmwareBlock(s, block.FileID, upload);
+            }
+        }
+
+        /// <summary>
+        /// Asks for the next block, or, with the whole file in, keeps it and ends the transfer.
+        /// </summary>
+        private void NextFirmwareBlock(Session s, Tuuid fileId, FirmwareUpload upload)
+        {
+            if ((ulong)upload.Data.Length < upload.Size)
+            {
+                NnmFileBlockReq req = new NnmFileBlockReq();
+                req.FileId = fileId;
+                req.BlockNo = upload.NextBlock;
+                s.Send(req);
+                return;
+            }
+            firmwareUploads.Remove(fileId.ToString());
+            FirmwareFiles[upload.Name] = upload.Data.ToArray();
+            NnmFileXferComplete done = new NnmFileXferComplete();
+            done.fileId = fileId;
+            s.Send(done);
+        }
+
+        [Handles(NnmFirmwareRemove.OP_CODE)]
+        void FirmwareRemove(Session s, Request r)
+        {
+            if (FirmwareFiles.Remove(r.Decode<NnmFirmwareRemove>().FileName))
+            {
+                s.Ack(r);
+            }
+            else
+            {
+                s.Nak(r, (int)NnmNak.NAK_REASONS.NR_FILE_MISSING);
+            }
+        }
+
+        /// <summary>
+        /// Only a site firmware file (.fir) it holds is taken; the site then installs it and goes
+        /// down. Versions before MINIMUM_VERSION_SUPPORTING_FIRMWARE_UPGRADE_ACK answer only a
+        /// refusal.
+        /// </summary>
+        [Handles(NnmFirmwareUpgrade.OP_CODE)]
+        void FirmwareUpgrade(Session s, Request r)
+        {
+            string name = r.Decode<NnmFirmwareUpgrade>().FileName;
+            if (!FirmwareFiles.ContainsKey(name))
+            {
+                s.Nak(r, (int)NnmNak.NAK_REASONS.NR_FILE_MISSING);
+                return;
+            }
+            if (Path.GetExtension(name) != ".fir")
+            {
+                s.Nak(r, (int)NnmNak.NAK_REASONS.NR_INCORRECT_FIRMWARE_FILE);
+                return;
+            }
+            if (Config.Version >= CommonConfig.MINIMUM_VERSION_SUPPORTING_FIRMWARE_UPGRADE_ACK)
+            {
+                s.Ack(r);
+            }
+            UpgradedTo = name;
+            GoDown();
+        }
+    }
+}
