@@ -21,7 +21,6 @@ using System.Reflection;
 using System.Threading;
 using XrtConfigurationTool.Backup;
 using XrtConfigurationTool.Config;
-using XrtConfigurationTool.Firmware;
 using NnmMessaging.Util;
 
 
@@ -1520,7 +1519,7 @@ namespace XrtConfigurationTool
         {
             if (this.CheckForOpenSettings())
             {
-                XrtFirmwareForm ff = new XrtFirmwareForm(con);
+                MelderiaFirmwareForm ff = new MelderiaFirmwareForm(con);
                 ff.Tag = AddWindowButton(ff);
                 ff.FormClosed += new FormClosedEventHandler(ff_FormClosed);
                 ff.MdiParent = this;
@@ -1532,7 +1531,7 @@ namespace XrtConfigurationTool
 
         private void ff_FormClosed(object sender, FormClosedEventArgs e)
         {
-            XrtFirmwareForm f = (XrtFirmwareForm)sender;
+            MelderiaFirmwareForm f = (MelderiaFirmwareForm)sender;
             // Hidden first so it stays out of view while the modal upgrade status runs.
             f.Hide();
             f.FormClosed -= new FormClosedEventHandler(ff_FormClosed);

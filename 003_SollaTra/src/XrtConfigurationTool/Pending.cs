@@ -50,24 +50,6 @@ namespace SollaTra.MelderiaDateTime
     }
 }
 
-namespace SollaTra.Reboot
-{
-    public class FrmRebootStatus : Form
-    {
-        public bool IsRebootSuccessful;
-        public FrmRebootStatus(MelderiaConnection c) { }
-    }
-}
-
-namespace SollaTra.Firmware
-{
-    public class MelderiaFirmwareUpgradeStatus : Form
-    {
-        public bool IsUpgradeSuccessful;
-        public MelderiaFirmwareUpgradeStatus(MelderiaConnection c, string fileName, MelderiaConfig config) { }
-    }
-}
-
 namespace SollaTra.SiteStatus
 {
     public class MelderiaSiteStatus : Form
@@ -111,15 +93,5 @@ namespace XrtConfigurationTool.Backup
     {
         public bool rebootNeeded;
         public XrtBackupStatus(MelderiaConnection c, string defaultOutputPath) { }
-    }
-}
-
-namespace XrtConfigurationTool.Firmware
-{
-    public class XrtFirmwareForm : Form
-    {
-        public bool IsFirmwareUpgrade;
-        public string FirmwareUpgradeFileName;
-        public XrtFirmwareForm(MelderiaConnection c) { }
     }
 }
