@@ -73,15 +73,17 @@ namespace SollaTra.Firmware
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(420, 137);
-            this.ControlBox = false;
             this.Controls.Add(this.lblStatus);
             this.Controls.Add(this.progressBar);
             this.Controls.Add(this.btnOK);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
             this.Name = "MelderiaFirmwareUpgradeStatus";
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "@MelderiaFirmwareUpgradeStatus_Title";
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.MelderiaFirmwareUpgradeStatus_FormClosing);
             this.Load += new System.EventHandler(this.MelderiaFirmwareUpgradeStatus_Load);
             this.Shown += new System.EventHandler(this.MelderiaFirmwareUpgradeStatus_Shown);
             this.ResumeLayout(false);

@@ -38,6 +38,12 @@ namespace SollaTra.Firmware
             lblStatus.Text = String.Format(Lang.Get("@MelderiaFirmwareUpgradeStatus_KEY_1"), fileName);
         }
 
+        private void MelderiaFirmwareUpgradeStatus_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            // The answer is waited for: it decides what the owner does next.
+            e.Cancel = upgradeWorker.IsBusy;
+        }
+
         private void MelderiaFirmwareUpgradeStatus_Shown(object sender, EventArgs e)
         {
             upgradeWorker.RunWorkerAsync();

@@ -32,6 +32,12 @@ namespace SollaTra.Reboot
             Lang.Translate(this);
         }
 
+        private void FrmRebootStatus_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            // The answer is waited for: it decides what the owner does next.
+            e.Cancel = rebootWorker.IsBusy;
+        }
+
         private void FrmRebootStatus_Shown(object sender, EventArgs e)
         {
             SendReboot();
