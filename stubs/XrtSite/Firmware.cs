@@ -1,14 +1,12 @@
 // Stand-in XRT 9000 site controller: Site Control > Reboot and > Firmware. A reboot is
 // acknowledged, counted, and drops the connections. The firmware files (data/firmware.txt names
 // those held at start) are kept in memory: listed, uploaded (NnmFirmwareFileUpload, or the file
-// transfer of file type 52: NnmFileXferHdr, then NnmFileBlockReq -> NnmFileBlockResp per block and
-// NnmFileXferComplete), removed, and upgraded to.
+// transfer of FileXfer.cs with file type 52), removed, and upgraded to.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using NnmMessaging;
-using NnmMessaging.FileXfer;
 using NnmMessaging.Util;
 
 namespace XrtSite
@@ -17,16 +15,7 @@ namespace XrtSite
     {
         public SortedDictionary<string, byte[]> FirmwareFiles = new SortedDictionary<string, byte[]>(StringComparer.Ordinal);
         public string UpgradedTo;       /**< the firmware file of the last upgrade the site took */
-        private Dictionary<string, FirmwareUpload> firmwareUploads = new Dictionary<string, FirmwareUpload>();
         private Timer goingDown;
-
-        private class FirmwareUpload
-        {
-            public string Name;
-            public ulong Size;
-            public ulong NextBlock;
-            public MemoryStream Data = new MemoryStream();
-        }
 
         [OnLoad]
         void LoadFirmware(string dataDir)
@@ -38,6 +27,7 @@ namespace XrtSite
                     FirmwareFiles[line.Trim()] = new byte[0];
                 }
             }
+            FileSinks[NnmFirmwareFileUpload.OP_CODE] = delegate(string name, byte[] data) { FirmwareFiles[name] = data; };
         }
 
         [Handles(NnmReboot.OP_CODE)]
@@ -81,50 +71,6 @@ namespace XrtSite
             NnmFirmwareFileUpload upload = r.Decode<NnmFirmwareFileUpload>();
             FirmwareFiles[upload.FileName] = upload.File;
             s.Ack(r);
-        }
-
-        [Handles(NnmFileXferHdr.OP_CODE)]
-        void FirmwareXferHdr(Session s, Request r)
-        {
-            NnmFileXferHdr hdr = r.Decode<NnmFileXferHdr>();
-            FirmwareUpload upload = new FirmwareUpload();
-            upload.Name = hdr.fileName;
-            upload.Size = hdr.fileSize;
-            firmwareUploads[hdr.fileId.ToString()] = upload;
-            NextFirmwareBlock(s, hdr.fileId, upload);
-        }
-
-        [Handles(NnmFileBlockResp.OP_CODE)]
-        void FirmwareBlock(Session s, Request r)
-        {
-            NnmFileBlockResp block = r.Decode<NnmFileBlockResp>();
-            FirmwareUpload upload;
-            if (firmwareUploads.TryGetValue(block.FileID.ToString(), out upload) && block.BlockNo == upload.NextBlock)
-            {
-                upload.Data.Write(block.Block, 0, block.BlockLen);
-                upload.NextBlock++;
-                NextFirmwareBlock(s, block.FileID, upload);
-            }
-        }
-
-        /// <summary>
-        /// Asks for the next block, or, with the whole file in, keeps it and ends the transfer.
-        /// </summary>
-        private void NextFirmwareBlock(Session s, Tuuid fileId, FirmwareUpload upload)
-        {
-            if ((ulong)upload.Data.Length < upload.Size)
-            {
-                NnmFileBlockReq req = new NnmFileBlockReq();
-                req.FileId = fileId;
-                req.BlockNo = upload.NextBlock;
-                s.Send(req);
-                return;
-            }
-            firmwareUploads.Remove(fileId.ToString());
-            FirmwareFiles[upload.Name] = upload.Data.ToArray();
-            NnmFileXferComplete done = new NnmFileXferComplete();
-            done.fileId = fileId;
-            s.Send(done);
         }
 
         [Handles(NnmFirmwareRemove.OP_CODE)]
