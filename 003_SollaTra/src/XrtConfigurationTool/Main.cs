@@ -22,7 +22,6 @@ using System.Threading;
 using XrtConfigurationTool.Backup;
 using XrtConfigurationTool.Config;
 using XrtConfigForm = SollaTra.Config.MelderiaConfigForm;
-using XrtConfigurationTool.Firmware;
 using NnmMessaging.Util;
 
 
@@ -1527,7 +1526,7 @@ namespace XrtConfigurationTool
         {
             if (this.CheckForOpenSettings())
             {
-                XrtFirmwareForm ff = new XrtFirmwareForm(con);
+                MelderiaFirmwareForm ff = new MelderiaFirmwareForm(con);
                 ff.Tag = AddWindowButton(ff);
                 ff.FormClosed += new FormClosedEventHandler(ff_FormClosed);
                 ff.MdiParent = this;
@@ -1539,7 +1538,7 @@ namespace XrtConfigurationTool
 
         private void ff_FormClosed(object sender, FormClosedEventArgs e)
         {
-            XrtFirmwareForm f = (XrtFirmwareForm)sender;
+            MelderiaFirmwareForm f = (MelderiaFirmwareForm)sender;
             // Hidden first so it stays out of view while the modal upgrade status runs.
             f.Hide();
             f.FormClosed -= new FormClosedEventHandler(ff_FormClosed);

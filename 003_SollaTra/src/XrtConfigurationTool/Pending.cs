@@ -15,19 +15,6 @@ namespace SollaTra
     }
 }
 
-namespace SollaTra.UserReg
-{
-    public class UserRegForm : Form, IForceClose
-    {
-        public ToolStrip ChildToolStrip = new ToolStrip();
-        public ToolStripTextBox ChildSearchBox = new ToolStripTextBox();
-        public DataGridView ChildListUsers = new DataGridView();
-        public UserRegForm(MelderiaConnection c, long version) { }
-        public bool LiveSearch(string text) { return false; }
-        public void ForceClose() { Close(); }
-    }
-}
-
 namespace SollaTra.MultiSite
 {
     public class MelderiaMultiSiteConfigForm : Form
@@ -47,24 +34,6 @@ namespace SollaTra.MelderiaDateTime
     public class DateTimeForm : Form
     {
         public DateTimeForm(MelderiaConnection c) { }
-    }
-}
-
-namespace SollaTra.Reboot
-{
-    public class FrmRebootStatus : Form
-    {
-        public bool IsRebootSuccessful;
-        public FrmRebootStatus(MelderiaConnection c) { }
-    }
-}
-
-namespace SollaTra.Firmware
-{
-    public class MelderiaFirmwareUpgradeStatus : Form
-    {
-        public bool IsUpgradeSuccessful;
-        public MelderiaFirmwareUpgradeStatus(MelderiaConnection c, string fileName, MelderiaConfig config) { }
     }
 }
 
@@ -91,15 +60,5 @@ namespace XrtConfigurationTool.Backup
     {
         public bool rebootNeeded;
         public XrtBackupStatus(MelderiaConnection c, string defaultOutputPath) { }
-    }
-}
-
-namespace XrtConfigurationTool.Firmware
-{
-    public class XrtFirmwareForm : Form
-    {
-        public bool IsFirmwareUpgrade;
-        public string FirmwareUpgradeFileName;
-        public XrtFirmwareForm(MelderiaConnection c) { }
     }
 }
