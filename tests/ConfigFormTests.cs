@@ -22,7 +22,7 @@ namespace Tests
         {
             string[] args = { site.Site.Tokens[0], "admin", "0", "127.0.0.1", site.Port.ToString(), "false" };
             Main m = main = Ui.OpenMain(args.Concat(more).ToArray());
-            Assert.True(Ui.PumpUntil(() => Ui.Item(m, "tssSiteNumber").Text != ""));
+            Assert.True(Ui.PumpUntil(() => Ui.LoggedIn(m)));
             Ui.Click(main, "configurationToolStripMenuItem");
             MelderiaConfigForm f = main.MdiChildren.OfType<MelderiaConfigForm>().Single();
             Assert.True(Ui.PumpUntil(() => f.Controls.Find("txtLocalSiteId", true)[0].Text != ""));

@@ -42,7 +42,7 @@ namespace Tests
             using (StandIn site = new StandIn())
             using (Main main = Ui.OpenMain(site.Site.Tokens[0], "admin", "0", "127.0.0.1", site.Port.ToString(), "false"))
             {
-                Assert.True(Ui.PumpUntil(() => SiteNumber(main) != ""));
+                Assert.True(Ui.PumpUntil(() => Ui.LoggedIn(main)));
                 Assert.Equal("Site Number: " + site.Site.Config.LOCAL_SITE_ID, SiteNumber(main));
                 Assert.True(Ui.Item(main, "settingsToolStripMenuItem").Enabled);
             }
@@ -55,7 +55,7 @@ namespace Tests
             using (Main main = Ui.OpenMain())
             {
                 ConnectAndLogIn(main, site, site.Site.Password);
-                Assert.True(Ui.PumpUntil(() => SiteNumber(main) != ""));
+                Assert.True(Ui.PumpUntil(() => Ui.LoggedIn(main)));
                 Assert.Equal("Site Number: " + site.Site.Config.LOCAL_SITE_ID, SiteNumber(main));
                 Assert.StartsWith("Site Firmware Version: ", Ui.Item(main, "tssSiteVersion").Text);
             }
@@ -84,7 +84,7 @@ namespace Tests
             using (Main main = Ui.OpenMain())
             {
                 ConnectAndLogIn(main, site, site.Site.Password);
-                Assert.True(Ui.PumpUntil(() => SiteNumber(main) != ""));
+                Assert.True(Ui.PumpUntil(() => Ui.LoggedIn(main)));
                 Ui.Click(main, "disconnectToolStripMenuItem1");
                 Assert.Equal(main.DefaultTitle, main.Text);
                 Assert.Equal("Disconnected", Ui.Item(main, "tssStatus").Text);

@@ -65,7 +65,7 @@ namespace Tests
             using (StandIn site = new StandIn())
             using (Main main = Ui.OpenMain(site.Site.Tokens[0], "admin", "0", "127.0.0.1", site.Port.ToString(), "false"))
             {
-                Assert.True(Ui.PumpUntil(() => Ui.Item(main, "tssSiteNumber").Text.Contains(site.Site.Config.LOCAL_SITE_ID.ToString())));
+                Assert.True(Ui.PumpUntil(() => Ui.LoggedIn(main)));
                 Ui.Click(main, "eventLogsToolStripMenuItem");
                 NewEventViewer viewer = main.MdiChildren.OfType<NewEventViewer>().Single();
                 Ui.Press(viewer, "btnDownloadEventLogs");
@@ -90,7 +90,7 @@ namespace Tests
             using (StandIn site = new StandIn())
             using (Main main = Ui.OpenMain(site.Site.Tokens[0], "admin", "0", "127.0.0.1", site.Port.ToString(), "false"))
             {
-                Assert.True(Ui.PumpUntil(() => Ui.Item(main, "tssSiteNumber").Text.Contains(site.Site.Config.LOCAL_SITE_ID.ToString())));
+                Assert.True(Ui.PumpUntil(() => Ui.LoggedIn(main)));
                 Ui.Click(main, "eventLogsToolStripMenuItem");
                 NewEventViewer viewer = main.MdiChildren.OfType<NewEventViewer>().Single();
                 Control saveButton = viewer.Controls.Find("btnSaveEvents", true)[0];

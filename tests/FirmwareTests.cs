@@ -18,7 +18,7 @@ namespace Tests
         static Main OpenConnected(StandIn site)
         {
             Main main = Ui.OpenMain(site.Site.Tokens[0], site.Site.UserName, "0", "127.0.0.1", site.Port.ToString(), "false");
-            Assert.True(Ui.PumpUntil(() => Ui.Item(main, "tssSiteNumber").Text.Contains(site.Site.Config.LOCAL_SITE_ID.ToString())));
+            Assert.True(Ui.PumpUntil(() => Ui.LoggedIn(main)));
             return main;
         }
 

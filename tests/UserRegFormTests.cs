@@ -39,7 +39,7 @@ namespace Tests
             using (Main main = Ui.OpenMain(site.Site.Tokens[0], "admin", "0", "127.0.0.1", site.Port.ToString(), "false"))
             using (Ui.AnswerMessageBox(DialogResult.Cancel, boxes))
             {
-                Assert.True(Ui.PumpUntil(() => Ui.Item(main, "tssSiteNumber").Text.Contains(site.Site.Config.LOCAL_SITE_ID.ToString())));
+                Assert.True(Ui.PumpUntil(() => Ui.LoggedIn(main)));
                 Ui.Click(main, "usersToolStripMenuItem");
                 UserRegForm ur = main.MdiChildren.OfType<UserRegForm>().Single();
                 Assert.True(Ui.PumpUntil(() => ur.ChildListUsers.Rows.Count == site.Site.Units.Count));

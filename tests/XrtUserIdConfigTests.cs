@@ -22,7 +22,7 @@ namespace Tests
             using (StandIn site = new StandIn())
             using (Main main = Ui.OpenMain(site.Site.Tokens[0], site.Site.UserName, "0", "127.0.0.1", site.Port.ToString(), "false"))
             {
-                Assert.True(Ui.PumpUntil(() => Ui.Item(main, "tssSiteNumber").Text.Contains(site.Site.Config.LOCAL_SITE_ID.ToString())));
+                Assert.True(Ui.PumpUntil(() => Ui.LoggedIn(main)));
                 Ui.Click(main, "poolIDConfigurationToolStripMenuItem");
                 XrtUserIdConfig form = main.MdiChildren.OfType<XrtUserIdConfig>().Single();
                 ListView list = Find<ListView>(form, "lstUser");
@@ -55,7 +55,7 @@ namespace Tests
             using (StandIn site = new StandIn())
             using (Main main = Ui.OpenMain(site.Site.Tokens[0], site.Site.UserName, "0", "127.0.0.1", site.Port.ToString(), "false"))
             {
-                Assert.True(Ui.PumpUntil(() => Ui.Item(main, "tssSiteNumber").Text.Contains(site.Site.Config.LOCAL_SITE_ID.ToString())));
+                Assert.True(Ui.PumpUntil(() => Ui.LoggedIn(main)));
                 Ui.Click(main, "poolIDConfigurationToolStripMenuItem");
                 XrtUserIdConfig form = main.MdiChildren.OfType<XrtUserIdConfig>().Single();
                 ListView list = Find<ListView>(form, "lstUser");

@@ -110,6 +110,15 @@ namespace Tests
             return Items(form).First(i => i.Name == name);
         }
 
+        /// <summary>
+        /// The site's details are shown and the menus enabled (EnableMenus runs last, after the
+        /// status bar is filled).
+        /// </summary>
+        public static bool LoggedIn(Main main)
+        {
+            return Item(main, "settingsToolStripMenuItem").Enabled;
+        }
+
         /// <summary>Clicks a menu item as a user does.</summary>
         public static void Click(Control form, string name)
         {
