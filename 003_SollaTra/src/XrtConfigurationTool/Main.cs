@@ -21,7 +21,7 @@ using System.Reflection;
 using System.Threading;
 using XrtConfigurationTool.Backup;
 using XrtConfigurationTool.Config;
-using XrtConfigurationTool.Firmware;
+using XrtConfigForm = SollaTra.Config.MelderiaConfigForm;
 using NnmMessaging.Util;
 
 
@@ -99,6 +99,11 @@ namespace XrtConfigurationTool
         private UserRole.UserRolesEnum defaultUserRole = UserRole.UserRolesEnum.ADMIN;
 
         /// <summary>
+        /// defaultUserRole by name, where the older SollaTra windows read the role.
+        /// </summary>
+        public static string Userrole;
+
+        /// <summary>
         /// Stores the type of network connection that has been made.
         /// </summary>
         MelderiaConnection con = null;
@@ -153,6 +158,7 @@ namespace XrtConfigurationTool
 
             // Set flag to identify this application is an XRT Config Tool.
             NnmMessaging.Util.XrtIdentifier.Instance.IsXrtApplication = true;
+            Userrole = defaultUserRole.ToString();
 
             CustomizeToolStrips();
             // Fills the primary screen's working area.
@@ -1520,7 +1526,7 @@ namespace XrtConfigurationTool
         {
             if (this.CheckForOpenSettings())
             {
-                XrtFirmwareForm ff = new XrtFirmwareForm(con);
+                MelderiaFirmwareForm ff = new MelderiaFirmwareForm(con);
                 ff.Tag = AddWindowButton(ff);
                 ff.FormClosed += new FormClosedEventHandler(ff_FormClosed);
                 ff.MdiParent = this;
@@ -1532,7 +1538,7 @@ namespace XrtConfigurationTool
 
         private void ff_FormClosed(object sender, FormClosedEventArgs e)
         {
-            XrtFirmwareForm f = (XrtFirmwareForm)sender;
+            MelderiaFirmwareForm f = (MelderiaFirmwareForm)sender;
             // Hidden first so it stays out of view while the modal upgrade status runs.
             f.Hide();
             f.FormClosed -= new FormClosedEventHandler(ff_FormClosed);

@@ -5,19 +5,6 @@ using NnmMessaging;
 using NnmMessaging.Connections;
 using NnmMessaging.UserRole;
 
-namespace SollaTra.UserReg
-{
-    public class UserRegForm : Form, IForceClose
-    {
-        public ToolStrip ChildToolStrip = new ToolStrip();
-        public ToolStripTextBox ChildSearchBox = new ToolStripTextBox();
-        public DataGridView ChildListUsers = new DataGridView();
-        public UserRegForm(MelderiaConnection c, long version) { }
-        public bool LiveSearch(string text) { return false; }
-        public void ForceClose() { Close(); }
-    }
-}
-
 namespace SollaTra.MultiSite
 {
     public class MelderiaMultiSiteConfigForm : Form
@@ -32,48 +19,11 @@ namespace SollaTra.MultiSite
     }
 }
 
-namespace SollaTra.Reboot
-{
-    public class FrmRebootStatus : Form
-    {
-        public bool IsRebootSuccessful;
-        public FrmRebootStatus(MelderiaConnection c) { }
-    }
-}
-
-namespace SollaTra.Firmware
-{
-    public class MelderiaFirmwareUpgradeStatus : Form
-    {
-        public bool IsUpgradeSuccessful;
-        public MelderiaFirmwareUpgradeStatus(MelderiaConnection c, string fileName, MelderiaConfig config) { }
-    }
-}
-
-namespace XrtConfigurationTool.Config
-{
-    public class XrtConfigForm : Form
-    {
-        public bool rebootNeeded;
-        public XrtConfigForm(MelderiaConnection c, bool showAdvancedTab) { }
-    }
-}
-
 namespace XrtConfigurationTool.Backup
 {
     public class XrtBackupStatus : Form
     {
         public bool rebootNeeded;
         public XrtBackupStatus(MelderiaConnection c, string defaultOutputPath) { }
-    }
-}
-
-namespace XrtConfigurationTool.Firmware
-{
-    public class XrtFirmwareForm : Form
-    {
-        public bool IsFirmwareUpgrade;
-        public string FirmwareUpgradeFileName;
-        public XrtFirmwareForm(MelderiaConnection c) { }
     }
 }
