@@ -133,19 +133,22 @@ namespace XrtSite
         /// <summary>
         /// NnmSiteStatus has no Encode; its body (version 2) is written here in the layout its
         /// Decode reads: version, site, connected, unit count (no units are registered here),
-        /// IP mismatch.
+        /// IP mismatch. The local site's links are up; its IP is mismatched when its record in the
+        /// site list (SiteRecords) gives another address than its network settings.
         /// </summary>
         [Handles(NnmSiteStatusReq.OP_CODE)]
         public void SiteStatusReq(Session s, Request r)
         {
             NnmSiteStatusReq req = r.Decode<NnmSiteStatusReq>();
-            bool connected = req.SiteNo == Config.LOCAL_SITE_ID || ConnectedSites.Contains(req.SiteNo);
+            bool local = req.SiteNo == Config.LOCAL_SITE_ID;
+            MelderiaSite record = SiteRecords.Find(x => x.SiteId == req.SiteNo);
+            bool mismatched = local && record != null && string.Join(".", record.IP) != HostIp;
             MemoryStream body = new MemoryStream();
             body.WriteByte(2);
             body.WriteByte((byte)req.SiteNo);
-            body.WriteByte((byte)(connected ? 1 : 0));
+            body.WriteByte((byte)(local || ConnectedSites.Contains(req.SiteNo) ? 1 : 0));
             ByteShift.PutUint32(0, body);
-            body.WriteByte(0);
+            body.WriteByte((byte)(mismatched ? 1 : 0));
             s.ReplyRaw(r, NnmSiteStatus.OP_CODE, body.ToArray());
         }
 
