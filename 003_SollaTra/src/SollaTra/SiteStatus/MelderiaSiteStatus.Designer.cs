@@ -53,7 +53,7 @@ namespace SollaTra.SiteStatus
             this.lstSites.Location = new System.Drawing.Point(0, 0);
             this.lstSites.MultiSelect = false;
             this.lstSites.Name = "lstSites";
-            this.lstSites.Size = new System.Drawing.Size(524, 262);
+            this.lstSites.Size = new System.Drawing.Size(604, 262);
             this.lstSites.TabIndex = 0;
             this.lstSites.UseCompatibleStateImageBehavior = false;
             this.lstSites.View = System.Windows.Forms.View.Details;
@@ -61,7 +61,7 @@ namespace SollaTra.SiteStatus
             // colSite
             // 
             this.colSite.Text = "@SiteStatusSite";
-            this.colSite.Width = 90;
+            this.colSite.Width = 100;
             // 
             // colName
             // 
@@ -71,12 +71,12 @@ namespace SollaTra.SiteStatus
             // colIp
             // 
             this.colIp.Text = "@SiteStatusIpAddress";
-            this.colIp.Width = 110;
+            this.colIp.Width = 100;
             // 
             // colStatus
             // 
             this.colStatus.Text = "@SiteStatusState";
-            this.colStatus.Width = 170;
+            this.colStatus.Width = 230;
             // 
             // pnlButtons
             // 
@@ -85,13 +85,13 @@ namespace SollaTra.SiteStatus
             this.pnlButtons.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.pnlButtons.Location = new System.Drawing.Point(0, 262);
             this.pnlButtons.Name = "pnlButtons";
-            this.pnlButtons.Size = new System.Drawing.Size(524, 36);
+            this.pnlButtons.Size = new System.Drawing.Size(604, 36);
             this.pnlButtons.TabIndex = 1;
             // 
             // btnRefresh
             // 
             this.btnRefresh.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.btnRefresh.Location = new System.Drawing.Point(356, 6);
+            this.btnRefresh.Location = new System.Drawing.Point(436, 6);
             this.btnRefresh.Name = "btnRefresh";
             this.btnRefresh.Size = new System.Drawing.Size(75, 23);
             this.btnRefresh.TabIndex = 0;
@@ -103,7 +103,7 @@ namespace SollaTra.SiteStatus
             // 
             this.btnClose.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.btnClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.btnClose.Location = new System.Drawing.Point(437, 6);
+            this.btnClose.Location = new System.Drawing.Point(517, 6);
             this.btnClose.Name = "btnClose";
             this.btnClose.Size = new System.Drawing.Size(75, 23);
             this.btnClose.TabIndex = 1;
@@ -116,7 +116,7 @@ namespace SollaTra.SiteStatus
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.CancelButton = this.btnClose;
-            this.ClientSize = new System.Drawing.Size(524, 298);
+            this.ClientSize = new System.Drawing.Size(604, 298);
             this.Controls.Add(this.lstSites);
             this.Controls.Add(this.pnlButtons);
             this.Name = "MelderiaSiteStatus";
