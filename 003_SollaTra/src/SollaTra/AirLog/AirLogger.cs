@@ -6,7 +6,8 @@ using System.Windows.Forms;
 using NnmMessaging;
 using NnmMessaging.Connections;
 using NnmMessaging.FileXfer;
-using SollaTra.RealTimeDisplay;
+using NnmMessaging.Util.ComEnum;
+using XrtConfigurationTool;
 
 namespace SollaTra.AirLog
 {
@@ -154,7 +155,7 @@ namespace SollaTra.AirLog
         {
             bool retVal = true;
             //Check to make sure we are allowed to receive the file list.
-            if (msg is NnmNak && ((NnmNak)msg).nackReason == 12)
+            if (msg is NnmNak && ((NnmNak)msg).NakReasonCode == 12)
             {
                 MessageBox.Show("Access Denied.");
                 retVal = false;
@@ -214,7 +215,7 @@ namespace SollaTra.AirLog
                                 // example, 140000 records give sheets of 65000, 65000 and 10000.
                                 for (int x = offset; x < atr.atrRecs.Count && i < 65000; i++, x++)
                                 {
-                                    MelderiaAirTimeRecord.AtrRec rec = atr.atrRecs[x];
+                                    MelderiaAirTimeRecord rec = atr.atrRecs[x];
                                     string hexCallId = "";
                                     // Two uppercase hex digits per byte: bytes 0x0A, 0xFF give
                                     // "0AFF".
@@ -231,7 +232,7 @@ namespace SollaTra.AirLog
                                         case 0xFF: sw.Write("Registration,"); break;
                                         case 0xFE: sw.Write("Deregistration,"); break;
                                         case 0xFD: sw.Write("BSI,"); break;
-                                        default: sw.Write(((SessionEnum.SessionType)rec.CallType).ToString() + ","); break;
+                                        default: sw.Write(((CallRequestTypeEnum)rec.CallType).ToString() + ","); break;
                                     }
                                     sw.Write(rec.RepeaterId.ToString() + ",");
                                     sw.Write(rec.RepeaterSlot.ToString() + ",");
@@ -241,7 +242,7 @@ namespace SollaTra.AirLog
                                         sw.Write(Main.JavaTimeToDateTime(rec.CallEndTime).ToString("MM/dd/yyyy hh:mm:ss:fff tt") + ",");
                                     }
                                     catch (Exception) { Console.WriteLine("Here at: " + x); }
-                                    sw.Write(((SessionEnum.SessionShutdown)rec.ShutdownReason).ToString() + ",");
+                                    sw.Write(((SessionShutdownEnum)rec.ShutdownReason).ToString() + ",");
                                     sw.Write(rec.ErrorDescription + "\r\n");
 
                                     // Write keyups.

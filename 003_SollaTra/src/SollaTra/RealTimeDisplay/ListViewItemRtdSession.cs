@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
+using NnmMessaging.Util.ComEnum;
 
 namespace SollaTra.RealTimeDisplay
 {
@@ -181,7 +182,7 @@ namespace SollaTra.RealTimeDisplay
             ShutdownReason = session.ShutdownReason.ToString();
             ShutdownDescription = session.ShutdownDescription;
             // Active sessions show the live runtime in both time columns.
-            if (session.SessionState != SessionEnum.SessionState.Shutdown)
+            if (session.SessionState != SessionStateEnum.Shutdown)
             {
                 RunTime = session.GetRunTime();
                 PendingTime = session.GetRunTime();
@@ -206,7 +207,7 @@ namespace SollaTra.RealTimeDisplay
             Tag = session;
         }
 
-        private System.Drawing.Color GetListViewItemColor(SessionEnum.SessionState sessionState, SessionEnum.SessionShutdown shutdownReason, SessionEnum.SessionType sessionType)
+        private System.Drawing.Color GetListViewItemColor(SessionStateEnum sessionState, SessionShutdownEnum shutdownReason, CallRequestTypeEnum sessionType)
         {
             Color color = new Color();
             color = Color.White;
@@ -217,9 +218,9 @@ namespace SollaTra.RealTimeDisplay
             if (MelderiaRealTimeDisplay.ColorCoding == true)
             {
                 // Emergency session types take priority over state colouring.
-                if (sessionType.Equals(SessionEnum.SessionType.EmergencyCall) ||
-                    sessionType.Equals(SessionEnum.SessionType.EmergencyCallUpdate) ||
-                    sessionType.Equals(SessionEnum.SessionType.EmergencyLocationUpdate))
+                if (sessionType.Equals(CallRequestTypeEnum.EmergencyCall) ||
+                    sessionType.Equals(CallRequestTypeEnum.EmergencyCallUpdate) ||
+                    sessionType.Equals(CallRequestTypeEnum.EmergencyLocationUpdate))
                 {
                     // The alpha byte of this argument is zero, so the colour is fully transparent.
                     color = Color.FromArgb(0xFFA500);
@@ -228,36 +229,36 @@ namespace SollaTra.RealTimeDisplay
                 {
                     switch (sessionState)
                     {
-                        case SessionEnum.SessionState.Initialized:
+                        case SessionStateEnum.Initialized:
                             color = Color.LightGreen;
                             break;
-                        case SessionEnum.SessionState.InCall:
+                        case SessionStateEnum.InCall:
                             color = Color.LightGreen;
                             break;
-                        case SessionEnum.SessionState.InCallDoneWithResource:
+                        case SessionStateEnum.InCallDoneWithResource:
                             color = Color.White;
                             break;
-                        case SessionEnum.SessionState.Denied:
+                        case SessionStateEnum.Denied:
                             color = Color.LightCoral;
                             break;
-                        case SessionEnum.SessionState.Pending:
+                        case SessionStateEnum.Pending:
                             color = Color.LightYellow;
                             break;
-                        case SessionEnum.SessionState.Shutdown:
-                            if (!shutdownReason.Equals(SessionEnum.SessionShutdown.Normal_Shutdown))
+                        case SessionStateEnum.Shutdown:
+                            if (!shutdownReason.Equals(SessionShutdownEnum.Normal_Shutdown))
                             {
                                 color = Color.LightCoral;
                             }
                             else
                                 color = Color.White;
                             break;
-                        case SessionEnum.SessionState.Unset:
+                        case SessionStateEnum.Unset:
                             color = Color.LightCoral;
                             break;
-                        case SessionEnum.SessionState.Waiting_For_Resource:
+                        case SessionStateEnum.Waiting_For_Resource:
                             color = Color.LightYellow;
                             break;
-                        case SessionEnum.SessionState.Place_In_Q:
+                        case SessionStateEnum.Place_In_Q:
                             color = Color.LightGreen;
                             break;
                         // Any unlisted state is shown in the error colour.

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using SollaTra.Properties;
+using XrtConfigurationTool.Properties;
 using System.Drawing;
 
 namespace SollaTra.RealTimeDisplay

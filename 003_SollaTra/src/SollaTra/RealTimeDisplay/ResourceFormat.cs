@@ -1,4 +1,5 @@
 using System;
+using NnmMessaging.Util.ComEnum;
 
 namespace SollaTra.RealTimeDisplay
 {
@@ -30,7 +31,7 @@ namespace SollaTra.RealTimeDisplay
             }
         }
         public string SessionType = "";
-        public SessionEnum.SessionState SessionState;
+        public SessionStateEnum SessionState;
         public string SourceId = "";
         public string TargetId = "";
         public bool RemoveResource;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using NnmMessaging.Connections;
 using NnmMessaging.rtd;
 using NnmMessaging;
+using NnmMessaging.Util.ComEnum;
 
 namespace SollaTra.RealTimeDisplay
 {
@@ -103,10 +104,10 @@ namespace SollaTra.RealTimeDisplay
 						session.msgStatus = RtdSession.MsgStatus.New;
 
 						// If we are already off, this is a finished session from the archive.
-						if ( session.ShutdownReason != SessionEnum.ShutdownReason.None )
+						if ( session.ShutdownReason != SessionShutdownEnum.Unset )
 							session.msgState = RtdSession.MsgState.Done;
 						// Else, session is in the buffer.
-						else if ( session.SessionState == SessionEnum.SessionState.Pending )
+						else if ( session.SessionState == SessionStateEnum.Pending )
 							session.msgState = RtdSession.MsgState.Busy;
 						else
 							session.msgState = RtdSession.MsgState.Active;
@@ -267,14 +268,14 @@ namespace SollaTra.RealTimeDisplay
 
 			if ( session.msgState == RtdSession.MsgState.Active )
 			{
-				if ( session.ShutdownReason != SessionEnum.ShutdownReason.None )
+				if ( session.ShutdownReason != SessionShutdownEnum.Unset )
 					retVal = RtdSession.ChangedMsg.ActiveToDone;
 			}
 			else if ( session.msgState == RtdSession.MsgState.Busy )
 			{
-				if ( session.SessionState != SessionEnum.SessionState.Pending )
+				if ( session.SessionState != SessionStateEnum.Pending )
 				{
-					if ( session.SessionState == SessionEnum.SessionState.Shutdown )
+					if ( session.SessionState == SessionStateEnum.Shutdown )
 					{
 						retVal = RtdSession.ChangedMsg.BusyToDone;
 						// msgState is advanced here, so a second call for the same message would

@@ -9,6 +9,7 @@ using Trident;
 using System.IO;
 using System.Security.Cryptography;
 using System.Collections.Generic;
+using XrtConfigurationTool;
 
 namespace SollaTra.UserRoles
 {
@@ -96,7 +97,7 @@ namespace SollaTra.UserRoles
         private bool CheckAccess(MelderiaNetMsg msg)
         {
             bool ok = true;
-            if (msg is NnmNak && ((NnmNak)msg).nackReason == 12)
+            if (msg is NnmNak && ((NnmNak)msg).NakReasonCode == 12)
             {
                 MessageBox.Show("Access Denied.");
                 ok = false;
