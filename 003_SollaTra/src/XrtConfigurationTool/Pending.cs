@@ -37,24 +37,6 @@ namespace SollaTra.MelderiaDateTime
     }
 }
 
-namespace SollaTra.Reboot
-{
-    public class FrmRebootStatus : Form
-    {
-        public bool IsRebootSuccessful;
-        public FrmRebootStatus(MelderiaConnection c) { }
-    }
-}
-
-namespace SollaTra.Firmware
-{
-    public class MelderiaFirmwareUpgradeStatus : Form
-    {
-        public bool IsUpgradeSuccessful;
-        public MelderiaFirmwareUpgradeStatus(MelderiaConnection c, string fileName, MelderiaConfig config) { }
-    }
-}
-
 namespace SollaTra.SiteStatus
 {
     public class MelderiaSiteStatus : Form
@@ -65,12 +47,6 @@ namespace SollaTra.SiteStatus
 
 namespace XrtConfigurationTool.Config
 {
-    public class XrtConfigForm : Form
-    {
-        public bool rebootNeeded;
-        public XrtConfigForm(MelderiaConnection c, bool showAdvancedTab) { }
-    }
-
     public class XrtMelderiaNetConfigForm : Form
     {
         public bool disconnect;
@@ -84,15 +60,5 @@ namespace XrtConfigurationTool.Backup
     {
         public bool rebootNeeded;
         public XrtBackupStatus(MelderiaConnection c, string defaultOutputPath) { }
-    }
-}
-
-namespace XrtConfigurationTool.Firmware
-{
-    public class XrtFirmwareForm : Form
-    {
-        public bool IsFirmwareUpgrade;
-        public string FirmwareUpgradeFileName;
-        public XrtFirmwareForm(MelderiaConnection c) { }
     }
 }
