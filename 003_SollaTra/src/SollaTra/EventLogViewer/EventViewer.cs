@@ -9,6 +9,7 @@ using NnmMessaging;
 using NnmMessaging.Connections;
 using NnmMessaging.EventLog;
 using NnmMessaging.FileXfer;
+using XrtConfigurationTool;
 
 
 namespace SollaTra.EventLogViewer
@@ -44,6 +45,7 @@ namespace SollaTra.EventLogViewer
             InitializeComponent();
 
             this.con = con;
+            EventArchiver.eventArchiveFolder = Main.myPath + "\\Event Logs\\";
 
             this.Load += new EventHandler(EventViewer_Load);
             this.Shown += new EventHandler(EventViewer_Shown);
@@ -345,8 +347,8 @@ namespace SollaTra.EventLogViewer
             // The shown text is a 12-hour string with milliseconds and would not sort by time as
             // text. Sorting and every date filter use the hidden DateTime column instead.
             dr[COL_TIMESTAMP_SHOWN] = ((DateTime)dr[COL_TIMESTAMP_HIDDEN]).ToString("MM/dd/yyyy hh:mm:ss:fff tt");
-            dr[COL_EVENTTYPE] = ne.GetTitle();
-            dr[COL_DETAILS] = ne.GetDetails();
+            dr[COL_EVENTTYPE] = ne.Title;
+            dr[COL_DETAILS] = ne.Details;
         }
                
         private void tvEvents_AfterSelect(object sender, TreeViewEventArgs e)
@@ -503,7 +505,7 @@ namespace SollaTra.EventLogViewer
                 UpdateProgressBar();
                 ClearProgress();
                 ClearArchiveInfo();
-                LoadEvents(MelderiaEventFactory.ProcessStream(fileTransfer.GetFileAsMS()));
+                LoadEvents(ProcessStream(fileTransfer.GetFileAsMS()));
                 // Cleared only after LoadEvents has read the file. The download button's guard
                 // needs it null before another transfer can start.
                 fileTransfer = null;
@@ -513,6 +515,24 @@ namespace SollaTra.EventLogViewer
             }
             downloadingInProgress = false;
         }       
+
+        /// <summary>
+        /// The events of a downloaded log file (header, then records), read from its start;
+        /// records that fail to decode are skipped.
+        /// </summary>
+        private static List<MelderiaEvent> ProcessStream(Stream s)
+        {
+            List<MelderiaEvent> events = new List<MelderiaEvent>();
+            s.Position = 0;
+            MelderiaEventFactory parser = s.Length > 0 ? MelderiaEventFactoryFactory.GetEventParser(s) : null;
+            while (parser != null && s.Position < s.Length)
+            {
+                MelderiaEvent ne = parser.DecodeEvent(s);
+                if (ne != null)
+                    events.Add(ne);
+            }
+            return events;
+        }
 
         private void ClearArchiveInfo()
         {
@@ -594,7 +614,7 @@ namespace SollaTra.EventLogViewer
                     }
                     else if (o is NnmNak)
                     {
-                        MessageBox.Show("An error occurred while clearing the event logs. Error Code: " + ((NnmNak)o).nackReason);
+                        MessageBox.Show("An error occurred while clearing the event logs. Error Code: " + ((NnmNak)o).NakReasonCode);
                         return;
                     }
                     // The log is now cleared on the device, so the local tree, grid and labels are
@@ -646,7 +666,7 @@ namespace SollaTra.EventLogViewer
                     {
                         // Events whose title contains "repeater", in any case, are left out of
                         // both grid and tree.
-                        if (!ne.GetTitle().ToLower().Contains("repeater"))
+                        if (!ne.Title.ToLower().Contains("repeater"))
                         {
                             DataRow dr = dtEvents.NewRow();
                             UpdateDataRowWithRecord(ne, dr);
