@@ -37,7 +37,7 @@ namespace XrtSite
         /// NameServer2, ConnectedSites as a comma-separated list of site numbers).
         /// </summary>
         [OnLoad]
-        public void LoadSiteControl(string dataDir)
+        void LoadSiteControl(string dataDir)
         {
             foreach (string line in File.ReadAllLines(Path.Combine(dataDir, "sitecontrol.txt")))
             {
@@ -66,7 +66,7 @@ namespace XrtSite
         }
 
         [Handles(NnmTimeGet.OP_CODE)]
-        public void TimeGet(Session s, Request r)
+        void TimeGet(Session s, Request r)
         {
             NnmTimeReturn ret = new NnmTimeReturn();
             ret.TimeString = (DateTime.Now + ClockOffset).ToString(TIME_FORMAT, CultureInfo.InvariantCulture);
@@ -74,7 +74,7 @@ namespace XrtSite
         }
 
         [Handles(NnmTimeSet.OP_CODE)]
-        public void TimeSet(Session s, Request r)
+        void TimeSet(Session s, Request r)
         {
             NnmTimeSet set = r.Decode<NnmTimeSet>();
             DateTime t;
@@ -88,7 +88,7 @@ namespace XrtSite
         }
 
         [Handles(NnmNetworkReq.OP_CODE)]
-        public void NetworkReq(Session s, Request r)
+        void NetworkReq(Session s, Request r)
         {
             NnmNetworkResp resp = new NnmNetworkResp();
             resp.HostIp = HostIp;
@@ -103,7 +103,7 @@ namespace XrtSite
         /// The address and mask must be dotted addresses; the gateway and name servers may be empty.
         /// </summary>
         [Handles(NnmSaveNetwork.OP_CODE)]
-        public void SaveNetwork(Session s, Request r)
+        void SaveNetwork(Session s, Request r)
         {
             NnmSaveNetwork save = r.Decode<NnmSaveNetwork>();
             string[] values = { save.HostIp, save.NetMask, save.Gateway, save.NameServer1, save.NameServer2 };
@@ -137,7 +137,7 @@ namespace XrtSite
         /// site list (SiteRecords) gives another address than its network settings.
         /// </summary>
         [Handles(NnmSiteStatusReq.OP_CODE)]
-        public void SiteStatusReq(Session s, Request r)
+        void SiteStatusReq(Session s, Request r)
         {
             NnmSiteStatusReq req = r.Decode<NnmSiteStatusReq>();
             bool local = req.SiteNo == Config.LOCAL_SITE_ID;
@@ -153,11 +153,17 @@ namespace XrtSite
         }
 
         /// <summary>
-        /// Only the site's user can change the password; the next login then takes only the new one.
+        /// A logged-in session can change its user's password; the next login then takes only the
+        /// new one.
         /// </summary>
         [Handles(NnmChangePasswordRequest.OP_CODE)]
-        public void ChangePassword(Session s, Request r)
+        void ChangePassword(Session s, Request r)
         {
+            if (s.User == null)
+            {
+                s.Nak(r, (int)NnmNak.NAK_REASONS.NR_ACCESS_DENIED);
+                return;
+            }
             NnmChangePasswordRequest req = r.Decode<NnmChangePasswordRequest>();
             NnmChangePasswordResponse resp = new NnmChangePasswordResponse();
             if (req.LoginCredentials.Username != UserName)
