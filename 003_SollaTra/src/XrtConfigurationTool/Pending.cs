@@ -5,16 +5,6 @@ using NnmMessaging;
 using NnmMessaging.Connections;
 using NnmMessaging.UserRole;
 
-namespace SollaTra
-{
-    public class FrmChangePassword : Form
-    {
-        public bool IsSuccessfulChange;
-        public EchoConnectorLoginCredentials NewLoginCredentials;
-        public FrmChangePassword(MelderiaConnection con, EchoConnectorLoginCredentials loginCredentials) { }
-    }
-}
-
 namespace SollaTra.MultiSite
 {
     public class MelderiaMultiSiteConfigForm : Form
@@ -26,64 +16,5 @@ namespace SollaTra.MultiSite
         public bool IsDisconnectNeeded;
         public MelderiaMultiSiteConfigForm(MelderiaConnection c, UserRolesEnum role, MelderiaConfig config) { }
         public bool LiveSearch(string text) { return false; }
-    }
-}
-
-namespace SollaTra.MelderiaDateTime
-{
-    public class DateTimeForm : Form
-    {
-        public DateTimeForm(MelderiaConnection c) { }
-    }
-}
-
-namespace SollaTra.Reboot
-{
-    public class FrmRebootStatus : Form
-    {
-        public bool IsRebootSuccessful;
-        public FrmRebootStatus(MelderiaConnection c) { }
-    }
-}
-
-namespace SollaTra.Firmware
-{
-    public class MelderiaFirmwareUpgradeStatus : Form
-    {
-        public bool IsUpgradeSuccessful;
-        public MelderiaFirmwareUpgradeStatus(MelderiaConnection c, string fileName, MelderiaConfig config) { }
-    }
-}
-
-namespace SollaTra.SiteStatus
-{
-    public class MelderiaSiteStatus : Form
-    {
-        public MelderiaSiteStatus(MelderiaConnection c, int siteId) { }
-    }
-}
-
-namespace XrtConfigurationTool.Config
-{
-    public class XrtConfigForm : Form
-    {
-        public bool rebootNeeded;
-        public XrtConfigForm(MelderiaConnection c, bool showAdvancedTab) { }
-    }
-
-    public class XrtMelderiaNetConfigForm : Form
-    {
-        public bool disconnect;
-        public XrtMelderiaNetConfigForm(MelderiaConnection c) { }
-    }
-}
-
-namespace XrtConfigurationTool.Firmware
-{
-    public class XrtFirmwareForm : Form
-    {
-        public bool IsFirmwareUpgrade;
-        public string FirmwareUpgradeFileName;
-        public XrtFirmwareForm(MelderiaConnection c) { }
     }
 }
