@@ -206,13 +206,14 @@ namespace XrtSite
         }
 
         /// <summary>
-        /// The package saved: one trap line per LF-ended line; it replaces the trap lines.
+        /// The package saved: one trap line per LF-ended line; it replaces the trap lines. A restore
+        /// sends back the package of NnmSnmpResp, a string led by its one-byte length.
         /// </summary>
         [Handles(NnmSnmpSave.OP_CODE)]
         void SnmpSave(Session s, Request r)
         {
-            NnmSnmpSave save = r.Decode<NnmSnmpSave>();
-            string text = save.filePackage != null ? Encoding.ASCII.GetString(save.filePackage) : "";
+            byte[] p = r.Decode<NnmSnmpSave>().filePackage ?? new byte[0];
+            string text = p.Length > 0 && p[0] == p.Length - 1 ? StringByteShift.GetString(new MemoryStream(p)) : Encoding.ASCII.GetString(p);
             SnmpTrapLines = new List<string>(text.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries));
             s.Ack(r);
         }
