@@ -23,9 +23,8 @@ namespace NnmMessaging
 
         public override void Encode(Stream s)
         {
-            // Each id counts as 16 bytes in the length; the one-byte count written after the
-            // header is not included here.
-            Len = (removeSites.Count * 16);
+            // The one-byte count, then 16 bytes per id.
+            Len = 1 + (removeSites.Count * 16);
             base.Encode(s);
             // The count is cast to a byte, so only the low eight bits of the list size are
             // written.

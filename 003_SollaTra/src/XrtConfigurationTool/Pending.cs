@@ -28,20 +28,6 @@ namespace SollaTra.UserReg
     }
 }
 
-namespace SollaTra.MultiSite
-{
-    public class MelderiaMultiSiteConfigForm : Form
-    {
-        public ToolStrip ChildToolStrip = new ToolStrip();
-        public ToolStripTextBox ChildSearchBox = new ToolStripTextBox();
-        public ListView ChildListUsers = new ListView();
-        public bool IsRebootNeeded;
-        public bool IsDisconnectNeeded;
-        public MelderiaMultiSiteConfigForm(MelderiaConnection c, UserRolesEnum role, MelderiaConfig config) { }
-        public bool LiveSearch(string text) { return false; }
-    }
-}
-
 namespace SollaTra.MelderiaDateTime
 {
     public class DateTimeForm : Form
