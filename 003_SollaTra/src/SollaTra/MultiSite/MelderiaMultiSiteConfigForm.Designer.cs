@@ -167,6 +167,8 @@ namespace SollaTra.MultiSite
             toolStripLabel1.Text = "@MultiSiteSearch";
             txtSearch.Name = "txtSearch";
             txtSearch.Size = new Size(150, 25);
+            // Mono lays a tool strip text box out at its text's width, whatever its Size says.
+            txtSearch.TextBox.MinimumSize = new Size(150, 0);
             // statusStrip1
             statusStrip1.Items.AddRange(new ToolStripItem[] {
             lblTotalSites});
