@@ -48,10 +48,9 @@ namespace Tests
                 Assert.Equal(before, Snapshot(s));
                 Assert.True(form.rebootNeeded);
 
-                bool rebootOffered = false;
-                Ui.WhenShown(f => f.GetType().Name == "FrmRebootStatus", f => { rebootOffered = true; f.Close(); });
+                ulong reboots = s.Reboots;
                 form.Close();
-                Assert.True(Ui.PumpUntil(() => rebootOffered));
+                Assert.True(Ui.PumpUntil(() => s.Reboots == reboots + 1));
             }
             Directory.Delete(dir, true);
         }
