@@ -3,7 +3,7 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Windows.Forms;
-using CPFormsControlsLib.Backup;
+using SollaTra.Backup;
 using NnmMessaging;
 using NnmMessaging.Adcc;
 using Trident;

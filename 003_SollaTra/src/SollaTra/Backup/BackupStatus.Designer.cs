@@ -1,4 +1,4 @@
-namespace CPFormsControlsLib.Backup
+namespace SollaTra.Backup
 {
 	partial class BackupStatus
 	{

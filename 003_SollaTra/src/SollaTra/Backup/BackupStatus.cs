@@ -13,7 +13,7 @@ using NnmMessaging.FileXfer;
 
 using static NnmMessaging.Translator;
 
-namespace CPFormsControlsLib.Backup
+namespace SollaTra.Backup
 {
 	/// <summary>
 	/// Backs a site's settings up to a file and restores them from one. The file is a GZip stream of

@@ -6,7 +6,7 @@ using Trident;
 
 using NnmMessaging;
 
-namespace CPFormsControlsLib.Backup
+namespace SollaTra.Backup
 {
 	public delegate void SmnpPackagedEventHandler(object sender, SmnpPackagedEventArgs args);
 	public delegate void SmnpRestoredEventHandler(object sender, SmnpRestoredEventArgs args);

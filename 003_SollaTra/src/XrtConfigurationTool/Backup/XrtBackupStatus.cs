@@ -10,7 +10,7 @@ using NnmMessaging;
 using NnmMessaging.Adcc;
 using NnmMessaging.Connections;
 
-using CPFormsControlsLib.Backup;
+using SollaTra.Backup;
 
 namespace XrtConfigurationTool.Backup
 {
