@@ -58,6 +58,12 @@ namespace SollaTra.MultiSite
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                // Mono leaves a tool strip's items to the finalizer, where a text box crashes
+                // the program as it ends; the search box may sit in Main's merged strip.
+                txtSearch.Dispose();
+            }
             base.Dispose(disposing);
         }
 
