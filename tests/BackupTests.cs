@@ -20,10 +20,9 @@ namespace Tests
         {
             string dir = Path.Combine(Path.GetTempPath(), "xrtbackup-" + Guid.NewGuid().ToString("N"));
             using (StandIn site = new StandIn())
-            using (Main main = Ui.OpenMain(site.Site.Tokens[0], site.Site.UserName, "0", "127.0.0.1", site.Port.ToString(), "false"))
+            using (Main main = Ui.OpenConnected(site))
             {
                 XrtSite.Site s = site.Site;
-                Assert.True(Ui.PumpUntil(() => Ui.LoggedIn(main)));
                 Ui.Click(main, "backupToolStripMenuItem");
                 XrtBackupStatus form = main.MdiChildren.OfType<XrtBackupStatus>().Single();
                 Ui.Type(form, "txtFolder", dir);

@@ -20,9 +20,7 @@ namespace Tests
         /// <summary>Main connected by command-line token; its configuration window opened from the menu.</summary>
         static MelderiaConfigForm Open(StandIn site, out Main main, params string[] more)
         {
-            string[] args = { site.Site.Tokens[0], "admin", "0", "127.0.0.1", site.Port.ToString(), "false" };
-            Main m = main = Ui.OpenMain(args.Concat(more).ToArray());
-            Assert.True(Ui.PumpUntil(() => Ui.LoggedIn(m)));
+            main = Ui.OpenConnected(site, more);
             Ui.Click(main, "configurationToolStripMenuItem");
             MelderiaConfigForm f = main.MdiChildren.OfType<MelderiaConfigForm>().Single();
             Assert.True(Ui.PumpUntil(() => f.Controls.Find("txtLocalSiteId", true)[0].Text != ""));

@@ -63,9 +63,8 @@ namespace Tests
         public void ViewerDownloadsAndShowsTheSitesEvents()
         {
             using (StandIn site = new StandIn())
-            using (Main main = Ui.OpenMain(site.Site.Tokens[0], "admin", "0", "127.0.0.1", site.Port.ToString(), "false"))
+            using (Main main = Ui.OpenConnected(site))
             {
-                Assert.True(Ui.PumpUntil(() => Ui.LoggedIn(main)));
                 Ui.Click(main, "eventLogsToolStripMenuItem");
                 NewEventViewer viewer = main.MdiChildren.OfType<NewEventViewer>().Single();
                 Ui.Press(viewer, "btnDownloadEventLogs");
@@ -88,9 +87,8 @@ namespace Tests
             string myPath = Main.myPath;
             Main.myPath = Path.Combine(Path.GetTempPath(), "xrt-ev-" + Guid.NewGuid().ToString("N"));
             using (StandIn site = new StandIn())
-            using (Main main = Ui.OpenMain(site.Site.Tokens[0], "admin", "0", "127.0.0.1", site.Port.ToString(), "false"))
+            using (Main main = Ui.OpenConnected(site))
             {
-                Assert.True(Ui.PumpUntil(() => Ui.LoggedIn(main)));
                 Ui.Click(main, "eventLogsToolStripMenuItem");
                 NewEventViewer viewer = main.MdiChildren.OfType<NewEventViewer>().Single();
                 Control saveButton = viewer.Controls.Find("btnSaveEvents", true)[0];

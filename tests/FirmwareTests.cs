@@ -15,13 +15,6 @@ namespace Tests
     /// </summary>
     public class FirmwareTests
     {
-        static Main OpenConnected(StandIn site)
-        {
-            Main main = Ui.OpenMain(site.Site.Tokens[0], site.Site.UserName, "0", "127.0.0.1", site.Port.ToString(), "false");
-            Assert.True(Ui.PumpUntil(() => Ui.LoggedIn(main)));
-            return main;
-        }
-
         static MelderiaFirmwareForm OpenFirmware(Main main, StandIn site)
         {
             Ui.Click(main, "firmwareToolStripMenuItem");
@@ -46,14 +39,14 @@ namespace Tests
             using (StandIn site = new StandIn())
             {
                 ulong reboots = site.Site.Reboots;
-                using (Main main = OpenConnected(site))
+                using (Main main = Ui.OpenConnected(site))
                 {
                     Ui.AnswerMessageBox(DialogResult.Yes);
                     Ui.Click(main, "rebootToolStripMenuItem");
                     Assert.True(Ui.PumpUntil(() => Ui.Item(main, "connectToolStripMenuItem").Available));
                     Assert.Equal(reboots + 1, site.Site.Reboots);
                 }
-                using (Main main = OpenConnected(site))
+                using (Main main = Ui.OpenConnected(site))
                 {
                     Assert.Equal("Number of site reboots: " + (reboots + 1), Ui.Item(main, "tssNumberOfReboots").Text);
                 }
@@ -66,7 +59,7 @@ namespace Tests
             string file = Path.Combine(Path.GetTempPath(), "xrt9000-9.9.9.fir");
             File.WriteAllBytes(file, Enumerable.Range(0, 3000).Select(i => (byte)i).ToArray());
             using (StandIn site = new StandIn())
-            using (Main main = OpenConnected(site))
+            using (Main main = Ui.OpenConnected(site))
             {
                 MelderiaFirmwareForm f = OpenFirmware(main, site);
                 Assert.Equal(site.Site.FirmwareFiles.Keys, Names(f));
@@ -101,7 +94,7 @@ namespace Tests
         public void UpgradeToAFileThatIsNoSiteFirmwareIsRefused()
         {
             using (StandIn site = new StandIn())
-            using (Main main = OpenConnected(site))
+            using (Main main = Ui.OpenConnected(site))
             {
                 site.Site.FirmwareFiles["notes.txt"] = new byte[1];
                 MelderiaFirmwareForm f = OpenFirmware(main, site);

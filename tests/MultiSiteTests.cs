@@ -22,13 +22,6 @@ namespace Tests
             return form;
         }
 
-        static Main Connected(StandIn site)
-        {
-            Main main = Ui.OpenMain(site.Site.Tokens[0], site.Site.UserName, "0", "127.0.0.1", site.Port.ToString(), "false");
-            Assert.True(Ui.PumpUntil(() => Ui.LoggedIn(main)));
-            return main;
-        }
-
         static MelderiaSite Held(StandIn site, int siteId)
         {
             return site.Site.SiteRecords.SingleOrDefault(s => s.SiteId == siteId);
@@ -40,7 +33,7 @@ namespace Tests
             // Every message box is answered Yes: a failure's box ends the step, not the test.
             List<string> boxes = new List<string>();
             using (StandIn site = new StandIn())
-            using (Main main = Connected(site))
+            using (Main main = Ui.OpenConnected(site))
             using (Ui.AnswerMessageBox(DialogResult.Yes, boxes, 5))
             {
                 MelderiaMultiSiteConfigForm form = Open(main);
@@ -76,7 +69,7 @@ namespace Tests
         public void NoSiteIsAddedPastTheVersionsLimit()
         {
             using (StandIn site = new StandIn())
-            using (Main main = Connected(site))
+            using (Main main = Ui.OpenConnected(site))
             {
                 int max = CommonConfig.GetMaxMultiSitesPerVersion(site.Site.Config.Version);
                 for (int id = 10; site.Site.SiteRecords.Count < max; id++)

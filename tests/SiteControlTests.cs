@@ -17,14 +17,6 @@ namespace Tests
     /// </summary>
     public class SiteControlTests
     {
-        /// <summary>Main connected by the command-line token, its menus enabled.</summary>
-        static Main Connected(StandIn site)
-        {
-            Main main = Ui.OpenMain(site.Site.Tokens[0], site.Site.UserName, "0", "127.0.0.1", site.Port.ToString(), "false");
-            Assert.True(Ui.PumpUntil(() => Ui.Item(main, "siteControlToolStripMenuItem").Enabled));
-            return main;
-        }
-
         static T Open<T>(Main main, string menuItem) where T : Form
         {
             Ui.Click(main, menuItem);
@@ -33,20 +25,15 @@ namespace Tests
             return form;
         }
 
-        static Control Find(Form form, string name)
-        {
-            return form.Controls.Find(name, true)[0];
-        }
-
         [Fact]
         public void StatusListsTheSitesAndTheirLinks()
         {
             using (StandIn site = new StandIn())
-            using (Main main = Connected(site))
+            using (Main main = Ui.OpenConnected(site))
             using (Ui.AnswerMessageBox(DialogResult.OK)) // no box is expected: this only keeps a failure from hanging
             {
                 MelderiaSiteStatus f = Open<MelderiaSiteStatus>(main, "statusToolStripMenuItem");
-                ListView sites = (ListView)Find(f, "lstSites");
+                ListView sites = (ListView)Ui.Find<Control>(f, "lstSites");
                 Assert.True(Ui.PumpUntil(() => sites.Items.Count > 0));
                 ListViewItem local = sites.Items.Cast<ListViewItem>().Single(i => i.Text.StartsWith(site.Site.Config.LOCAL_SITE_ID + " "));
                 Assert.Equal("Connected", local.SubItems[3].Text);
@@ -57,12 +44,12 @@ namespace Tests
         public void DateAndTimeSetOnTheSiteIsShownAgain()
         {
             using (StandIn site = new StandIn())
-            using (Main main = Connected(site))
+            using (Main main = Ui.OpenConnected(site))
             {
                 DateTimeForm f = Open<DateTimeForm>(main, "dateTimeToolStripMenuItem");
-                Control shown = Find(f, "txtSiteTime");
+                Control shown = Ui.Find<Control>(f, "txtSiteTime");
                 Assert.True(Ui.PumpUntil(() => shown.Text != ""));
-                ((DateTimePicker)Find(f, "dtpNewTime")).Value = new DateTime(2031, 2, 3, 4, 5, 6);
+                ((DateTimePicker)Ui.Find<Control>(f, "dtpNewTime")).Value = new DateTime(2031, 2, 3, 4, 5, 6);
                 Ui.Press(f, "btnSet");
                 Assert.StartsWith("2031-02-03 04:05:0", shown.Text);
                 Assert.InRange((DateTime.Now + site.Site.ClockOffset - new DateTime(2031, 2, 3, 4, 5, 6)).TotalSeconds, 0, 10);
@@ -73,10 +60,10 @@ namespace Tests
         public void NetworkSettingsRefuseANonAddressAndANewAddressDisconnects()
         {
             using (StandIn site = new StandIn())
-            using (Main main = Connected(site))
+            using (Main main = Ui.OpenConnected(site))
             {
                 XrtMelderiaNetConfigForm f = Open<XrtMelderiaNetConfigForm>(main, "settingsToolStripMenuItem1");
-                Assert.True(Ui.PumpUntil(() => Find(f, "txtHostIp").Text == site.Site.HostIp));
+                Assert.True(Ui.PumpUntil(() => Ui.Find<Control>(f, "txtHostIp").Text == site.Site.HostIp));
                 List<string> boxes = new List<string>();
                 Ui.AnswerMessageBox(DialogResult.OK, boxes, 2);
                 Ui.Type(f, "txtGateway", "10.0.0.256");
@@ -99,7 +86,7 @@ namespace Tests
         public void ChangePasswordRefusesTwoDifferentEntriesAndThenSetsTheSitesPassword()
         {
             using (StandIn site = new StandIn())
-            using (Main main = Connected(site))
+            using (Main main = Ui.OpenConnected(site))
             {
                 string old = site.Site.Password;
                 FrmChangePassword f = Open<FrmChangePassword>(main, "changePasswordToolStripMenuItem");

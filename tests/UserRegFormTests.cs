@@ -36,10 +36,9 @@ namespace Tests
         {
             List<string> boxes = new List<string>();
             using (StandIn site = new StandIn())
-            using (Main main = Ui.OpenMain(site.Site.Tokens[0], "admin", "0", "127.0.0.1", site.Port.ToString(), "false"))
+            using (Main main = Ui.OpenConnected(site))
             using (Ui.AnswerMessageBox(DialogResult.Cancel, boxes))
             {
-                Assert.True(Ui.PumpUntil(() => Ui.LoggedIn(main)));
                 Ui.Click(main, "usersToolStripMenuItem");
                 UserRegForm ur = main.MdiChildren.OfType<UserRegForm>().Single();
                 Assert.True(Ui.PumpUntil(() => ur.ChildListUsers.Rows.Count == site.Site.Units.Count));

@@ -11,34 +11,28 @@ namespace Tests
 {
     public class XrtUserIdConfigTests
     {
-        static T Find<T>(Form f, string name) where T : Control
-        {
-            return (T)f.Controls.Find(name, true).Single();
-        }
-
         [Fact]
         public void WindowListsTheSiteEchoUsersAndSavesANewOneToTheSite()
         {
             using (StandIn site = new StandIn())
-            using (Main main = Ui.OpenMain(site.Site.Tokens[0], site.Site.UserName, "0", "127.0.0.1", site.Port.ToString(), "false"))
+            using (Main main = Ui.OpenConnected(site))
             {
-                Assert.True(Ui.PumpUntil(() => Ui.LoggedIn(main)));
                 Ui.Click(main, "poolIDConfigurationToolStripMenuItem");
                 XrtUserIdConfig form = main.MdiChildren.OfType<XrtUserIdConfig>().Single();
-                ListView list = Find<ListView>(form, "lstUser");
+                ListView list = Ui.Find<ListView>(form, "lstUser");
                 Assert.True(Ui.PumpUntil(() => list.Items.Count == 2));
                 // the site lists them unsorted; the window sorts by username
                 Assert.Equal(new[] { "dispatch", "operator" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
 
-                Find<Button>(form, "btnNew").PerformClick();
-                Assert.Equal("2", Find<TextBox>(form, "txtUserId").Text);
-                Find<TextBox>(form, "txtUsername").Text = "console";
-                Find<TextBox>(form, "txtUserPassword").Text = "cons#le1";
-                Find<TextBox>(form, "txtMaxTalkpaths").Text = "3";
-                Find<TextBox>(form, "txtGroupTalkpaths").Text = "110-112";
+                Ui.Find<Button>(form, "btnNew").PerformClick();
+                Assert.Equal("2", Ui.Find<TextBox>(form, "txtUserId").Text);
+                Ui.Find<TextBox>(form, "txtUsername").Text = "console";
+                Ui.Find<TextBox>(form, "txtUserPassword").Text = "cons#le1";
+                Ui.Find<TextBox>(form, "txtMaxTalkpaths").Text = "3";
+                Ui.Find<TextBox>(form, "txtGroupTalkpaths").Text = "110-112";
                 List<string> prompts = new List<string>();
                 Ui.AnswerMessageBox(DialogResult.No, prompts);
-                Find<Button>(form, "btnSave").PerformClick();
+                Ui.Find<Button>(form, "btnSave").PerformClick();
 
                 Assert.Equal(new[] { "Reboot Required" }, prompts);
                 EchoUser saved = site.Site.EchoUsers.Single(u => u.Username == "console");
@@ -53,25 +47,24 @@ namespace Tests
         public void FieldsOutOfRangeAreRefusedAndNothingIsSent()
         {
             using (StandIn site = new StandIn())
-            using (Main main = Ui.OpenMain(site.Site.Tokens[0], site.Site.UserName, "0", "127.0.0.1", site.Port.ToString(), "false"))
+            using (Main main = Ui.OpenConnected(site))
             {
-                Assert.True(Ui.PumpUntil(() => Ui.LoggedIn(main)));
                 Ui.Click(main, "poolIDConfigurationToolStripMenuItem");
                 XrtUserIdConfig form = main.MdiChildren.OfType<XrtUserIdConfig>().Single();
-                ListView list = Find<ListView>(form, "lstUser");
+                ListView list = Ui.Find<ListView>(form, "lstUser");
                 Assert.True(Ui.PumpUntil(() => list.Items.Count == 2));
 
-                Find<Button>(form, "btnNew").PerformClick();
-                Find<TextBox>(form, "txtUsername").Text = "Operator";     // taken, whatever the case
-                Find<TextBox>(form, "txtUserPassword").Text = "abcde";    // no symbol
-                Find<TextBox>(form, "txtMaxTalkpaths").Text = "7";        // 2 + 1 + 7 is over the site's 8
-                Find<TextBox>(form, "txtGroupTalkpaths").Text = "1-x";
-                Find<Button>(form, "btnSave").PerformClick();
+                Ui.Find<Button>(form, "btnNew").PerformClick();
+                Ui.Find<TextBox>(form, "txtUsername").Text = "Operator";     // taken, whatever the case
+                Ui.Find<TextBox>(form, "txtUserPassword").Text = "abcde";    // no symbol
+                Ui.Find<TextBox>(form, "txtMaxTalkpaths").Text = "7";        // 2 + 1 + 7 is over the site's 8
+                Ui.Find<TextBox>(form, "txtGroupTalkpaths").Text = "1-x";
+                Ui.Find<Button>(form, "btnSave").PerformClick();
 
                 ErrorProvider errors = (ErrorProvider)typeof(XrtUserIdConfig).GetField("errProv", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
                 foreach (string box in new[] { "txtUsername", "txtUserPassword", "txtMaxTalkpaths", "txtGroupTalkpaths" })
                 {
-                    Assert.NotEqual("", errors.GetError(Find<TextBox>(form, box)));
+                    Assert.NotEqual("", errors.GetError(Ui.Find<TextBox>(form, box)));
                 }
                 Assert.Equal(2, site.Site.EchoUsers.Count);
             }

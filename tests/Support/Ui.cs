@@ -56,6 +56,18 @@ namespace Tests
             return main;
         }
 
+        /// <summary>
+        /// Main started with the command-line auto-connect to the stand-in (its token, socket,
+        /// the extra arguments after), once it has logged in.
+        /// </summary>
+        public static Main OpenConnected(StandIn site, params string[] more)
+        {
+            string[] args = { site.Site.Tokens[0], site.Site.UserName, "0", "127.0.0.1", site.Port.ToString(), "false" };
+            Main main = OpenMain(args.Concat(more).ToArray());
+            Xunit.Assert.True(PumpUntil(() => LoggedIn(main)));
+            return main;
+        }
+
         /// <summary>Runs the message loop until the condition holds; false when the time ran out.</summary>
         public static bool PumpUntil(Func<bool> condition, int timeoutMs = 10000)
         {
@@ -170,16 +182,22 @@ namespace Tests
             }, times);
         }
 
+        /// <summary>The form's control of that designer name.</summary>
+        public static T Find<T>(Form form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true).Single();
+        }
+
         /// <summary>Sets the text of the form's control of that designer name.</summary>
         public static void Type(Form form, string control, string text)
         {
-            form.Controls.Find(control, true)[0].Text = text;
+            Find<Control>(form, control).Text = text;
         }
 
         /// <summary>Clicks the form's button of that designer name.</summary>
         public static void Press(Form form, string button)
         {
-            ((Button)form.Controls.Find(button, true)[0]).PerformClick();
+            Find<Button>(form, button).PerformClick();
         }
     }
 }
