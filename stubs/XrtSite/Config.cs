@@ -24,14 +24,9 @@ namespace XrtSite
         [OnLoad]
         void LoadConfigArea(string dataDir)
         {
-            foreach (string line in File.ReadAllLines(Path.Combine(dataDir, "config.txt")))
+            foreach (string line in DataLines(Path.Combine(dataDir, "config.txt")))
             {
-                if (line.Trim() == "" || line.StartsWith("#"))
-                {
-                    continue;
-                }
-                string key = line.Substring(0, line.IndexOf('=')).Trim();
-                string v = line.Substring(line.IndexOf('=') + 1).Trim();
+                KeyValue(line, out string key, out string v);
                 switch (key)
                 {
                     case "SITE":

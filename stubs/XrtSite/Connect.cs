@@ -38,14 +38,9 @@ namespace XrtSite
         /// </summary>
         private void LoadSite(string dataDir)
         {
-            foreach (string line in File.ReadAllLines(Path.Combine(dataDir, "site.txt")))
+            foreach (string line in DataLines(Path.Combine(dataDir, "site.txt")))
             {
-                if (line.Trim() == "" || line.StartsWith("#"))
-                {
-                    continue;
-                }
-                string key = line.Substring(0, line.IndexOf('=')).Trim();
-                string v = line.Substring(line.IndexOf('=') + 1).Trim();
+                KeyValue(line, out string key, out string v);
                 switch (key)
                 {
                     case "USER": UserName = v; break;

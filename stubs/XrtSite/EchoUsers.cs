@@ -18,12 +18,8 @@ namespace XrtSite
         [OnLoad]
         void LoadEchoUsers(string dataDir)
         {
-            foreach (string line in File.ReadAllLines(Path.Combine(dataDir, "echousers.txt")))
+            foreach (string line in DataLines(Path.Combine(dataDir, "echousers.txt")))
             {
-                if (line.StartsWith("#") || line.Trim().Length == 0)
-                {
-                    continue;
-                }
                 if (line.StartsWith("SITE_ALL_CALL="))
                 {
                     SiteAllCallInUse = line.EndsWith("1");

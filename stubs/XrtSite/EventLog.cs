@@ -29,10 +29,8 @@ namespace XrtSite
             string path = Path.Combine(dataDir, "eventlog.txt");
             if (File.Exists(path))
             {
-                foreach (string line in File.ReadAllLines(path))
+                foreach (string line in DataLines(path))
                 {
-                    if (line.Trim().Length == 0 || line.StartsWith("#"))
-                        continue;
                     string[] f = line.Split('|');
                     MelderiaEvent e = NewEvent(f[1].Trim(), f[2].Trim());
                     DateTime dt = DateTime.SpecifyKind(DateTime.ParseExact(f[0].Trim(), "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture), DateTimeKind.Utc);

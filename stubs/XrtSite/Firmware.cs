@@ -20,12 +20,9 @@ namespace XrtSite
         [OnLoad]
         void LoadFirmware(string dataDir)
         {
-            foreach (string line in File.ReadAllLines(Path.Combine(dataDir, "firmware.txt")))
+            foreach (string line in DataLines(Path.Combine(dataDir, "firmware.txt")))
             {
-                if (line.Trim() != "" && !line.StartsWith("#"))
-                {
-                    FirmwareFiles[line.Trim()] = new byte[0];
-                }
+                FirmwareFiles[line.Trim()] = new byte[0];
             }
             FileSinks[NnmFirmwareFileUpload.OP_CODE] = delegate(string name, byte[] data) { FirmwareFiles[name] = data; };
         }

@@ -4,6 +4,7 @@
 // partial class Site holding its state, its [OnLoad] loader and its [Handles] handlers.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
@@ -43,6 +44,31 @@ namespace XrtSite
                     mi.Invoke(this, new object[] { dataDir });
                 }
             }
+        }
+
+        /// <summary>
+        /// The lines of a data file that hold something: blank lines and '#' comment lines are left
+        /// out.
+        /// </summary>
+        private static IEnumerable<string> DataLines(string path)
+        {
+            foreach (string line in File.ReadAllLines(path))
+            {
+                if (line.Trim().Length > 0 && !line.StartsWith("#"))
+                {
+                    yield return line;
+                }
+            }
+        }
+
+        /// <summary>
+        /// A KEY=value line: the key and the value, both trimmed.
+        /// </summary>
+        private static void KeyValue(string line, out string key, out string value)
+        {
+            int eq = line.IndexOf('=');
+            key = line.Substring(0, eq).Trim();
+            value = line.Substring(eq + 1).Trim();
         }
 
         /// <summary>

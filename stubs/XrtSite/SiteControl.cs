@@ -39,15 +39,13 @@ namespace XrtSite
         [OnLoad]
         void LoadSiteControl(string dataDir)
         {
-            foreach (string line in File.ReadAllLines(Path.Combine(dataDir, "sitecontrol.txt")))
+            foreach (string line in DataLines(Path.Combine(dataDir, "sitecontrol.txt")))
             {
-                int eq = line.IndexOf('=');
-                if (line.StartsWith("#") || eq < 0)
+                if (line.IndexOf('=') < 0)
                 {
                     continue;
                 }
-                string key = line.Substring(0, eq).Trim();
-                string val = line.Substring(eq + 1).Trim();
+                KeyValue(line, out string key, out string val);
                 switch (key)
                 {
                     case "HostIp": HostIp = val; break;

@@ -42,12 +42,8 @@ namespace XrtSite
             {
                 return;
             }
-            foreach (string line in File.ReadAllLines(path))
+            foreach (string line in DataLines(path))
             {
-                if (line.Trim().Length == 0 || line.StartsWith("#"))
-                {
-                    continue;
-                }
                 string[] f = line.Split('|');
                 MelderiaUnitRecord rec;
                 switch (f[0])
