@@ -26,6 +26,14 @@ namespace NnmMessaging
 
         public bool isMasterTimeServer = false;
 
+        /// <summary>
+        /// The key a site record takes from its IDs: network 10 and site 252 give "SITE:10:252".
+        /// </summary>
+        public static string MakeKey(int networkId, int siteId)
+        {
+            return "SITE:" + networkId + ":" + siteId;
+        }
+
         public MelderiaSite()
         {
             GenTimestamp();

@@ -37,7 +37,7 @@ namespace XrtSite
                         site.SiteId = int.Parse(f[2]);
                         site.IP = System.Net.IPAddress.Parse(f[3]).GetAddressBytes();
                         site.IPPort = int.Parse(f[4]);
-                        site.SiteKey = "SITE:" + site.NetworkId + ":" + site.SiteId;
+                        site.SiteKey = MelderiaSite.MakeKey(site.NetworkId, site.SiteId);
                         SiteRecords.Add(site);
                         break;
                     case "TRAP": SnmpTrapLines.Add(v); break;

@@ -356,7 +356,7 @@ namespace SollaTra.Config {
                             // The key is derived from the IDs: network 10 and site 252 give
                             // "SITE:10:252". A fresh UID goes with it, so the new record shares
                             // nothing with the deleted one.
-                            localSite.SiteKey = "SITE:" + localSite.NetworkId + ":" + localSite.SiteId;
+                            localSite.SiteKey = MelderiaSite.MakeKey(localSite.NetworkId, localSite.SiteId);
                             localSite.UID.val = new Tuuid().val;
                             NnmNewSite ns = new NnmNewSite(localSite);
                             t = new NnmTrans(c);

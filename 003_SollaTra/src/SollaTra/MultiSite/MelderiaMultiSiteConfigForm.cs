@@ -338,7 +338,7 @@ namespace SollaTra.MultiSite
             site.Alias = txtAlias.Text.Trim();
             site.SiteId = siteId;
             site.NetworkId = networkId;
-            site.SiteKey = "SITE:" + networkId + ":" + siteId;
+            site.SiteKey = MelderiaSite.MakeKey(networkId, siteId);
             site.IP = ip.GetAddressBytes();
             site.IPPort = port;
             site.NEIGHBOR_SITES = neighborIds;
