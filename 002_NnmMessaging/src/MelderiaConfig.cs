@@ -767,6 +767,11 @@ public class NnmTimeSet : MelderiaNetMsg
     public const int OP_CODE = 87;
     public override int OpCode { get { return OP_CODE; } }
 
+    /// <summary>
+    /// The form of TimeString, here and in NnmTimeReturn.
+    /// </summary>
+    public const string TIME_FORMAT = "yyyy-MM-dd HH:mm:ss";
+
     public string TimeString = "";
     public override void Encode(Stream s)
     {

@@ -12,11 +12,6 @@ namespace XrtSite
     public partial class Site
     {
         /// <summary>
-        /// The form of the time string of NnmTimeGet/NnmTimeSet, both ways.
-        /// </summary>
-        public const string TIME_FORMAT = "yyyy-MM-dd HH:mm:ss";
-
-        /// <summary>
         /// The site's clock, as its difference from this machine's.
         /// </summary>
         public TimeSpan ClockOffset = TimeSpan.Zero;
@@ -67,7 +62,7 @@ namespace XrtSite
         void TimeGet(Session s, Request r)
         {
             NnmTimeReturn ret = new NnmTimeReturn();
-            ret.TimeString = (DateTime.Now + ClockOffset).ToString(TIME_FORMAT, CultureInfo.InvariantCulture);
+            ret.TimeString = (DateTime.Now + ClockOffset).ToString(NnmTimeSet.TIME_FORMAT, CultureInfo.InvariantCulture);
             s.Reply(r, ret);
         }
 
@@ -76,7 +71,7 @@ namespace XrtSite
         {
             NnmTimeSet set = r.Decode<NnmTimeSet>();
             DateTime t;
-            if (!DateTime.TryParseExact(set.TimeString, TIME_FORMAT, CultureInfo.InvariantCulture, DateTimeStyles.None, out t))
+            if (!DateTime.TryParseExact(set.TimeString, NnmTimeSet.TIME_FORMAT, CultureInfo.InvariantCulture, DateTimeStyles.None, out t))
             {
                 s.Nak(r, (int)NnmNak.NAK_REASONS.NR_ERROR_PARSING_MESSAGE);
                 return;

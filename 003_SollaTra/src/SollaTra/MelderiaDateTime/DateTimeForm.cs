@@ -13,18 +13,13 @@ namespace SollaTra.MelderiaDateTime
     /// </summary>
     public partial class DateTimeForm : Form
     {
-        /// <summary>
-        /// The form in which the time string travels both ways.
-        /// </summary>
-        public const string TIME_FORMAT = "yyyy-MM-dd HH:mm:ss";
-
         private MelderiaConnection con;
 
         public DateTimeForm(MelderiaConnection con)
         {
             InitializeComponent();
             this.con = con;
-            dtpNewTime.CustomFormat = TIME_FORMAT;
+            dtpNewTime.CustomFormat = NnmTimeSet.TIME_FORMAT;
         }
 
         /// <summary>
@@ -41,7 +36,7 @@ namespace SollaTra.MelderiaDateTime
             }
             txtSiteTime.Text = ret.TimeString;
             DateTime siteTime;
-            if (DateTime.TryParseExact(ret.TimeString, TIME_FORMAT, CultureInfo.InvariantCulture, DateTimeStyles.None, out siteTime))
+            if (DateTime.TryParseExact(ret.TimeString, NnmTimeSet.TIME_FORMAT, CultureInfo.InvariantCulture, DateTimeStyles.None, out siteTime))
             {
                 dtpNewTime.Value = siteTime;
             }
@@ -50,7 +45,7 @@ namespace SollaTra.MelderiaDateTime
         private void btnSet_Click(object sender, EventArgs e)
         {
             NnmTimeSet set = new NnmTimeSet();
-            set.TimeString = dtpNewTime.Value.ToString(TIME_FORMAT, CultureInfo.InvariantCulture);
+            set.TimeString = dtpNewTime.Value.ToString(NnmTimeSet.TIME_FORMAT, CultureInfo.InvariantCulture);
             NnmTrans t = new NnmTrans(con);
             MelderiaNetMsg ret = t.SendWait(set);
             if (ret is NnmAck)
