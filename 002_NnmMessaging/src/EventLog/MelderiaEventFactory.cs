@@ -27,6 +27,27 @@ namespace NnmMessaging.EventLog
             isCancel = true;
         }
 
+        /// <summary>
+        /// The events of a whole log file (file header, then records), read from its start with the
+        /// parser its header names; records that fail to decode are skipped, and an empty file or
+        /// one of an unknown encoder version gives none.
+        /// </summary>
+        public static List<MelderiaEvent> ProcessStream(Stream s)
+        {
+            List<MelderiaEvent> events = new List<MelderiaEvent>();
+            s.Position = 0;
+            MelderiaEventFactory parser = s.Length > 0 ? MelderiaEventFactoryFactory.GetEventParser(s) : null;
+            while (parser != null && s.Position < s.Length)
+            {
+                MelderiaEvent ne = parser.DecodeEvent(s);
+                if (ne != null)
+                {
+                    events.Add(ne);
+                }
+            }
+            return events;
+        }
+
         protected MelderiaEvent ParseEventIdToEvent(Stream s)
         {
             MelderiaEvent e = null;

@@ -18,17 +18,10 @@ namespace SollaTra.EventLogViewer
 
 		public static List<MelderiaEvent> LoadFromDisk(string fileName)
 		{
-			// OpenOrCreate means a missing name yields an empty file on disk and an empty list.
+			// OpenOrCreate means a missing name yields an empty file on disk and, from the stream,
+			// whatever the factory returns for zero bytes.
 			FileStream f = File.Open(EventArchiver.eventArchiveFolder + fileName, FileMode.OpenOrCreate);
-			List<MelderiaEvent> retList = new List<MelderiaEvent>();
-			// The file header picks the parser; records that fail to decode are skipped.
-			MelderiaEventFactory parser = f.Length > 0 ? MelderiaEventFactoryFactory.GetEventParser(f) : null;
-			while (parser != null && f.Position < f.Length)
-			{
-				MelderiaEvent ne = parser.DecodeEvent(f);
-				if (ne != null)
-					retList.Add(ne);
-			}
+			List<MelderiaEvent> retList = MelderiaEventFactory.ProcessStream(f);
 			f.Close();
 			return retList;
 		}

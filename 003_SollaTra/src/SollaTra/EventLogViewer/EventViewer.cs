@@ -505,7 +505,7 @@ namespace SollaTra.EventLogViewer
                 UpdateProgressBar();
                 ClearProgress();
                 ClearArchiveInfo();
-                LoadEvents(ProcessStream(fileTransfer.GetFileAsMS()));
+                LoadEvents(MelderiaEventFactory.ProcessStream(fileTransfer.GetFileAsMS()));
                 // Cleared only after LoadEvents has read the file. The download button's guard
                 // needs it null before another transfer can start.
                 fileTransfer = null;
@@ -515,24 +515,6 @@ namespace SollaTra.EventLogViewer
             }
             downloadingInProgress = false;
         }       
-
-        /// <summary>
-        /// The events of a downloaded log file (header, then records), read from its start;
-        /// records that fail to decode are skipped.
-        /// </summary>
-        private static List<MelderiaEvent> ProcessStream(Stream s)
-        {
-            List<MelderiaEvent> events = new List<MelderiaEvent>();
-            s.Position = 0;
-            MelderiaEventFactory parser = s.Length > 0 ? MelderiaEventFactoryFactory.GetEventParser(s) : null;
-            while (parser != null && s.Position < s.Length)
-            {
-                MelderiaEvent ne = parser.DecodeEvent(s);
-                if (ne != null)
-                    events.Add(ne);
-            }
-            return events;
-        }
 
         private void ClearArchiveInfo()
         {
