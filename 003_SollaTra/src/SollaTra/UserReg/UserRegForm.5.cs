@@ -514,16 +514,6 @@ namespace SollaTra.UserReg
             }
         }
 
-        /// <summary>
-        /// Disposes the search box once the FormClosed handlers (the main window's among them)
-        /// have taken its tool strip back: Mono's ToolStrip does not dispose its items, and a
-        /// text box left to the finalizer fails when the program ends.
-        /// </summary>
-        protected override void OnFormClosed(FormClosedEventArgs e)
-        {
-            base.OnFormClosed(e);
-            txtSearch.Dispose();
-        }
 
         private void btnCancelUser_Click(object sender, EventArgs e)
         {

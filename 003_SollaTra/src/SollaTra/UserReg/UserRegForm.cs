@@ -318,6 +318,9 @@ namespace SollaTra.UserReg
                 // prevents a NullReferenceException.
                 if(components != null)
                     components.Dispose();
+                // Mono leaves a tool strip's items to the finalizer, where a text box crashes the
+                // program as it ends; the search box may sit in Main's merged strip.
+                txtSearch.Dispose();
             }
             // Runs on both paths so that Form can release the window handle and its own resources.
             base.Dispose(disposing);
