@@ -1,41 +1,20 @@
-using System.IO;
-using Trident;
-
 namespace NnmMessaging
 {
     /// <summary>
-    /// Creates a group or multigroup record; the group counterpart of NnmNewUser, next to
-    /// NnmSaveGroup (24) and NnmDeleteGroup (25).
+    /// Creates a group or multigroup record; the group counterpart of NnmNewUser. Same body as
+    /// NnmSaveGroup (24) under its own op code, next to it and NnmDeleteGroup (25).
     /// </summary>
-    public class NnmNewGroup : MelderiaNetMsg
+    public class NnmNewGroup : NnmSaveGroup
     {
-        public const int OP_CODE = 23;
-
-        public int groupId;
-        public int groupLen;
-        public byte[] group;
+        public new const int OP_CODE = 23;
 
         public NnmNewGroup()
         {
         }
 
         public NnmNewGroup(MelderiaUnitRecord r)
+            : base(r)
         {
-            MemoryStream ms = new MemoryStream();
-            r.Encode(ms);
-            group = ms.ToArray();
-            groupLen = group.Length;
-            groupId = r.Id;
-        }
-
-        public override void Encode(Stream s)
-        {
-            // A 3-byte group id, a 2-byte length and the record bytes.
-            Len = group.Length + 5;
-            base.Encode(s);
-            ByteShift.PutUint24InBuf(groupId, s);
-            ByteShift.PutUint16(groupLen, s);
-            s.Write(group, 0, groupLen);
         }
 
         public override int OpCode
