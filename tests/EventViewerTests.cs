@@ -42,16 +42,8 @@ namespace Tests
             Ui.LoadPack();
             EventDataMgr mgr = new EventDataMgr(path);
             mgr.Start();
-            WaitFor(() => mgr.RowCount > 0 && mgr.RetrieveElement(0, 0) != "");
+            Assert.True(Ui.PumpUntil(() => mgr.RowCount > 0 && mgr.RetrieveElement(0, 0) != ""));
             return mgr;
-        }
-
-        static void WaitFor(Func<bool> done)
-        {
-            DateTime end = DateTime.Now.AddSeconds(10);
-            while (!done() && DateTime.Now < end)
-                Thread.Sleep(20);
-            Assert.True(done());
         }
 
         static string Time(int i)
@@ -140,12 +132,12 @@ namespace Tests
             EventDataMgr mgr = StartMgr(MakeLog(9));
             // rows start in time order; the time column's order flips it
             mgr.ChangeSortOrder(EVENT_SORT_ORDERS.DESCENDING);
-            WaitFor(() => mgr.RetrieveElement(0, 0) == Time(8));
+            Assert.True(Ui.PumpUntil(() => mgr.RetrieveElement(0, 0) == Time(8)));
             Assert.Equal(Time(0), mgr.RetrieveElement(8, 0));
 
             // by type: Login rows (6) before Reboot rows (3), each type kept in time order
             mgr.ChangeSortColumn(EVENT_DATA_COLUMNS.COL_EVENTTYPE, EVENT_SORT_ORDERS.ASCENDING);
-            WaitFor(() => mgr.RetrieveElement(0, 0) == Time(0));
+            Assert.True(Ui.PumpUntil(() => mgr.RetrieveElement(0, 0) == Time(0)));
             string login = mgr.RetrieveElement(0, 1);
             string reboot = mgr.RetrieveElement(8, 1);
             Assert.NotEqual(login, reboot);
@@ -161,7 +153,7 @@ namespace Tests
             mgr.IndexingCompleted += (s, e) => indexed.Set();
             mgr.ChangeSortColumn(EVENT_DATA_COLUMNS.COL_DETAILS, EVENT_SORT_ORDERS.DESCENDING);
             Assert.True(indexed.WaitOne(10000));
-            WaitFor(() => mgr.RetrieveElement(0, 0) != "");
+            Assert.True(Ui.PumpUntil(() => mgr.RetrieveElement(0, 0) != ""));
             List<string> details = new List<string>();
             for (int row = 0; row < 9; row++)
                 details.Add(mgr.RetrieveElement(row, 2));
@@ -177,7 +169,7 @@ namespace Tests
             EventDataMgr mgr = StartMgr(MakeLog(12));
             // events 4..7 fall on 2014-01-02
             Assert.True(mgr.ChangeScope(Day0.AddDays(1), Day0.AddDays(1).AddHours(23)));
-            WaitFor(() => mgr.RowCount == 4);
+            Assert.True(Ui.PumpUntil(() => mgr.RowCount == 4));
             for (int row = 0; row < 4; row++)
                 Assert.Equal(Time(4 + row), mgr.RetrieveElement(row, 0));
 
@@ -187,14 +179,14 @@ namespace Tests
             mgr.ExportCurrentEventsToCSV(csv);
             Assert.True(exported.WaitOne(10000));
             // the file is closed just after the completion event
-            WaitFor(() => File.ReadAllLines(csv).Length == 5);
+            Assert.True(Ui.PumpUntil(() => File.ReadAllLines(csv).Length == 5));
             string[] lines = File.ReadAllLines(csv);
             Assert.StartsWith(Time(4) + ",", lines[1]);
             Assert.StartsWith(Time(7) + ",", lines[4]);
 
             // a range after the last event shows nothing
             Assert.True(mgr.ChangeScope(Day0.AddDays(10), Day0.AddDays(11)));
-            WaitFor(() => mgr.RowCount == 0);
+            Assert.True(Ui.PumpUntil(() => mgr.RowCount == 0));
         }
     }
 }
