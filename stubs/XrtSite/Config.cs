@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
 using NnmMessaging;
 using NnmMessaging.Adcc;
@@ -134,7 +135,7 @@ namespace XrtSite
         {
             Tuuid uid = ReadUid(r);
             List<MelderiaSite> sites = SiteRecords;
-            if (Convert.ToBase64String(uid.val) != Convert.ToBase64String(NnmGetSite.ALL_SITES))
+            if (!uid.val.SequenceEqual(NnmGetSite.ALL_SITES))
             {
                 sites = SiteRecords.FindAll(x => x.UID.Equals(uid));
                 if (sites.Count == 0)

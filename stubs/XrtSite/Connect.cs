@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Security.Cryptography;
 using NnmMessaging;
@@ -95,7 +96,7 @@ namespace XrtSite
         void ChallengeAnswer(Session s, Request r)
         {
             NnmChallengeResponse resp = new NnmChallengeResponse();
-            resp.ChallengeAccepted = s.Challenge != null && Convert.ToBase64String(r.Body) == Convert.ToBase64String(new Tea().Encrypt(s.Challenge));
+            resp.ChallengeAccepted = s.Challenge != null && r.Body.SequenceEqual(new Tea().Encrypt(s.Challenge));
             s.Challenged = resp.ChallengeAccepted;
             s.Reply(r, resp);
         }
