@@ -32,7 +32,7 @@ namespace Tests
         }
 
         [Fact]
-        public void UsersListsTheSiteRecordsAndSavesANewUserOnTheSite()
+        public void UsersListsTheSiteRecordsSavesThemOnTheSiteAndSearchesThem()
         {
             List<string> boxes = new List<string>();
             using (StandIn site = new StandIn())
@@ -54,6 +54,27 @@ namespace Tests
                 Assert.Empty(boxes);
                 Assert.Equal("Van 7", site.Site.Units[MelderiaSu.MakeKey(1)].Alias);
                 Assert.Equal("037TJA4895", ((MelderiaSu)site.Site.Units[MelderiaSu.MakeKey(1)]).SerialNo);
+
+                // Another record clicked and saved, then Main's search box typed into letter by
+                // letter until one row is left, and cleared
+                DataGridView grid = ur.ChildListUsers;
+                grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["Alias"].Value == "Truck 12").Cells["Alias"];
+                Get<TextBox>(ur, "txtUserNotes").Text = "Night shift crew";
+                Get<Button>(ur, "btnUserSave").PerformClick();
+                Assert.Equal("Night shift crew", site.Site.Units[MelderiaSu.MakeKey(102)].Notes);
+                foreach (string typed in new[] { "n", "ni", "nig" })
+                {
+                    ur.ChildSearchBox.Text = typed;
+                }
+                Assert.Equal(1, grid.Rows.Count);
+                Assert.Equal("Truck 12", Get<TextBox>(ur, "txtUserAlias").Text);
+                ur.ChildSearchBox.Text = "";
+                Assert.Equal(site.Site.Units.Count, grid.Rows.Count);
+                Assert.Equal(grid.SelectedRows[0].Cells["Alias"].Value, Get<TextBox>(ur, "txtUserAlias").Text);
+
+                // Closed, it leaves nothing in Main's tool strip
+                ur.Close();
+                Assert.Empty(Ui.Find<ToolStrip>(main, "toolStrip1").Items);
             }
         }
 

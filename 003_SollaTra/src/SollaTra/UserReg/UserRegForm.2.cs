@@ -772,7 +772,8 @@ namespace SollaTra.UserReg
             else
             {
                 if (this.dgvUsers.SelectedRows.Count > 0
-                    && this.dgvUsers.SelectedRows[0].Cells[COL_KEY].Value != DBNull.Value)
+                    && this.dgvUsers.SelectedRows[0].Cells[COL_KEY].Value != DBNull.Value
+                    && this.dgvUsers.SelectedRows[0].Cells[COL_KEY].Value != null)
                 {
                     lstUsersCurIndex = this.dgvUsers.SelectedRows[0].Index;
 
