@@ -53,6 +53,7 @@ namespace Tests
                 Ui.Press(form, "btnSave");
                 Assert.True(Ui.PumpUntil(() => Held(site, 3).Note == "hill top"));
                 form.Close();
+                Assert.Empty(Ui.Find<ToolStrip>(main, "toolStrip1").Items);
                 form = Open(main);
                 form.ChildSearchBox.Text = "VALLEY";
                 Assert.Equal(new[] { "South Valley" }, form.ChildListUsers.Items.Cast<ListViewItem>().Select(i => i.Text));

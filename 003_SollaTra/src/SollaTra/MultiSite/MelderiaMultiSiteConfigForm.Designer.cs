@@ -60,8 +60,14 @@ namespace SollaTra.MultiSite
             }
             if (disposing)
             {
-                // Mono leaves a tool strip's items to the finalizer, where a text box crashes
-                // the program as it ends; the search box may sit in Main's merged strip.
+                // Mono disposes the window before Main's FormClosed handler reverts the merge, and a
+                // box disposed in Main's strip would stay there, so it leaves its strip first. Mono
+                // also leaves a tool strip's items to the finalizer, where a text box crashes the
+                // program as it ends.
+                if (txtSearch.GetCurrentParent() != null)
+                {
+                    txtSearch.GetCurrentParent().Items.Remove(txtSearch);
+                }
                 txtSearch.Dispose();
             }
             base.Dispose(disposing);

@@ -318,8 +318,14 @@ namespace SollaTra.UserReg
                 // prevents a NullReferenceException.
                 if(components != null)
                     components.Dispose();
-                // Mono leaves a tool strip's items to the finalizer, where a text box crashes the
-                // program as it ends; the search box may sit in Main's merged strip.
+                // Mono disposes the window before Main's FormClosed handler reverts the merge, and a
+                // box disposed in Main's strip would stay there, so it leaves its strip first. Mono
+                // also leaves a tool strip's items to the finalizer, where a text box crashes the
+                // program as it ends.
+                if (txtSearch.GetCurrentParent() != null)
+                {
+                    txtSearch.GetCurrentParent().Items.Remove(txtSearch);
+                }
                 txtSearch.Dispose();
             }
             // Runs on both paths so that Form can release the window handle and its own resources.
