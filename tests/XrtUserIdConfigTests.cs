@@ -1,6 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using NnmMessaging.Adcc;
 using XrtConfigurationTool;
@@ -11,6 +13,18 @@ namespace Tests
 {
     public class XrtUserIdConfigTests
     {
+        static void Raise(Control c, string on, EventArgs e)
+        {
+            typeof(ListView).GetMethod(on, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { e });
+        }
+
+        /// <summary>A user's click on the row: it becomes the selected one, then the list's Click.</summary>
+        static void Click(ListView list, ListViewItem item)
+        {
+            item.Selected = true;
+            Raise(list, "OnClick", EventArgs.Empty);
+        }
+
         [Fact]
         public void WindowListsTheSiteEchoUsersAndSavesANewOneToTheSite()
         {
@@ -23,6 +37,14 @@ namespace Tests
                 Assert.True(Ui.PumpUntil(() => list.Items.Count == 2));
                 // the site lists them unsorted; the window sorts by username
                 Assert.Equal(new[] { "dispatch", "operator" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+
+                // operator clicked, the list sorted by username the other way round, then dispatch
+                // clicked, where operator stood before the sort
+                Click(list, list.Items[1]);
+                Raise(list, "OnColumnClick", new ColumnClickEventArgs(0));
+                Assert.Equal(new[] { "operator", "dispatch" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+                Click(list, list.Items[1]);
+                Assert.Equal("dispatch", Ui.Find<TextBox>(form, "txtUsername").Text);
 
                 Ui.Find<Button>(form, "btnNew").PerformClick();
                 Assert.Equal("2", Ui.Find<TextBox>(form, "txtUserId").Text);

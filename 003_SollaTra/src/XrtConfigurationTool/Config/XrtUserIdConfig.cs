@@ -852,6 +852,11 @@ namespace XrtConfigurationTool.Config
 
                 //Perform the sort with these new sort options.
                 this.lstUser.Sort();
+                // The loaded user's row moves with the sort, so prevSelectedIndex follows it.
+                if (this.prevSelectedIndex > -1 && this.lstUser.SelectedItems.Count > 0)
+                {
+                    this.prevSelectedIndex = this.lstUser.SelectedItems[0].Index;
+                }
             }
 
         }
