@@ -181,6 +181,7 @@ namespace XrtConfigurationTool
                 }
                 SecurityToken = args[0];
                 Username = args[1];
+                loginCredentials.Username = Username;
                 // The username goes into the title before the version suffix added below.
                 DefaultTitle += string.Format(Lang.Get("@Main_KEY_2"), Username);
 
