@@ -1,8 +1,8 @@
 namespace SollaTra.RealTimeDisplay
 {
     /// <summary>
-    /// The real-time display window is not in the first commit; this holds only its settings that
-    /// the display's rows read (ListViewItemRtdSession, ResourceFormat).
+    /// The real-time display's settings that its rows read (ListViewItemRtdSession,
+    /// ResourceFormat).
     /// </summary>
     public class MelderiaRealTimeDisplay
     {
