@@ -13,9 +13,9 @@ namespace Tests
 {
     public class XrtUserIdConfigTests
     {
-        static void Raise(Control c, string on, EventArgs e)
+        static void Raise(ListView list, string on, EventArgs e)
         {
-            typeof(ListView).GetMethod(on, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { e });
+            typeof(ListView).GetMethod(on, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { e });
         }
 
         /// <summary>A user's click on the row: it becomes the selected one, then the list's Click.</summary>
