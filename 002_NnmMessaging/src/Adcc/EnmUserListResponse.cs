@@ -26,7 +26,14 @@ namespace NnmMessaging.Adcc
             // The buffer is sized from the header Len, so Decode relies on base.Decode having set
             // it.
             userIds = new byte[Len];
-            s.Read(userIds, 0, userIds.Length);
+            int read = 0;
+            while (read < userIds.Length)
+            {
+                int n = s.Read(userIds, read, userIds.Length - read);
+                if (n == 0)
+                    throw new EndOfStreamException();
+                read += n;
+            }
         }
 
         public override int OpCode
