@@ -179,7 +179,7 @@ namespace NnmMessaging.AlertsAlarms
 					emailFromAddress.Equals(notification.FromAddress) &&
 					emailRecipients.Equals(notification.EmailRecipients) &&
 					EmailSubjectPrefix.Equals(notification.EmailSubjectPrefix) &&
-					Triggers.Equals(notification.Triggers) )
+					Triggers.Flags == notification.Triggers.Flags )
 				{
 					equal = true;
 				}
