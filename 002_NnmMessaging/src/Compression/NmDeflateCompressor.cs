@@ -83,7 +83,7 @@ namespace NnmMessaging.Compression
                             Directory.CreateDirectory(Path.GetDirectoryName(outputPath));
                         }
 
-                        if (outputPath.Contains(".exe"))
+                        if (string.Equals(Path.GetExtension(outputPath), ".exe", StringComparison.OrdinalIgnoreCase))
                         {
                             NmExeDecompressFileName = Path.GetFileName(outputPath);
                         }
@@ -134,7 +134,7 @@ namespace NnmMessaging.Compression
 
                     foreach (FileInfo fileInfo in directory.GetFiles())
                     {
-                        string filePath = fileInfo.FullName.Replace(folderToCompress, "");
+                        string filePath = fileInfo.FullName.Substring(Path.GetFullPath(folderToCompress).TrimEnd(Path.DirectorySeparatorChar).Length);
                         filePath = filePath.Trim(Path.DirectorySeparatorChar);
 
                         byte[] filePathBuf = Encoding.ASCII.GetBytes(filePath);
