@@ -9,12 +9,11 @@ namespace NnmMessaging.Connections
         public int SwitchPortDelay;
 
         /// <summary>
-        /// Copies only the modem-specific fields; serial, security and base settings keep their
-        /// defaults in the copy.
+        /// Copies all fields, including serial, security and base settings, into the copy.
         /// </summary>
         public object Clone()
         {
-            MelderiaModemConnectionArgs modemArgs = new MelderiaModemConnectionArgs();
+            MelderiaModemConnectionArgs modemArgs = (MelderiaModemConnectionArgs)this.MemberwiseClone();
             if (this.DialNumber != null)
             {
                 modemArgs.DialNumber = (string)this.DialNumber.Clone();
