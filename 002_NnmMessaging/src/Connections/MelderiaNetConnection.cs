@@ -328,6 +328,8 @@ namespace NnmMessaging.Connections
                 }
                 connectionStartTime = DateTime.Now;
                 ChangeStatus(NncStatus.WaitForChallenge);
+                connection.NnmReceived -= new NnmHandler(con_NnmReceived);
+                connection.NnmConnectionLoss -= new NnmConnectionStatus(con_NnmConnectionLoss);
                 connection.NnmReceived += new NnmHandler(con_NnmReceived);
                 connection.NnmConnectionLoss += new NnmConnectionStatus(con_NnmConnectionLoss);
 
@@ -907,10 +909,11 @@ namespace NnmMessaging.Connections
                 }
                 isTokenRenewal = false;
 
-                bSuccess = true;
+                bSuccess = tokenResp != null;
             }
             catch (Exception e)
             {
+                isTokenRenewal = false;
                 Console.WriteLine("UpdateToken()-exception : " + e.ToString());
             }
 
