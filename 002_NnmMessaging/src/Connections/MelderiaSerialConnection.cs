@@ -121,7 +121,7 @@ namespace NnmMessaging.Connections
                     else
                     {
                         // Reads only what is already buffered, capped by the 4096-byte buffer.
-                        len = sp.Read(buf, 0, sp.BytesToRead);
+                        len = sp.Read(buf, 0, Math.Min(sp.BytesToRead, buf.Length));
                         if (this.msgFac.Read(buf, 0, len))
                         {
                             MelderiaNetMsg[] msgs = null;
