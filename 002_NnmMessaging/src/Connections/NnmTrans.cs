@@ -63,6 +63,7 @@ namespace NnmMessaging.Connections
 
         private void SetupEvents()
         {
+            TearDownEvents();
             c.NnmReceived += new NnmHandler(c_NnmReceived);
             c.NnmSent += new NnmTransferProgress(c_NnmSent);
             c.msgFac.MessageByteReceived += new MsgProgressHandler(msgFac_MessageByteReceived);
@@ -70,6 +71,7 @@ namespace NnmMessaging.Connections
 
         public MelderiaNetMsg SendWait(MelderiaNetMsg m)
         {
+            Received = null;
             SetupEvents();
             int attempts = 0;
             do
@@ -97,6 +99,7 @@ namespace NnmMessaging.Connections
 
         void t_Elapsed(object sender, ElapsedEventArgs e)
         {
+            t.Stop();
             ChangeState(NnmTransState.TIMEOUT);
        }
 
