@@ -27,7 +27,7 @@ namespace NnmMessaging.EventLog
         public override void EncodeBody(Stream os)
         {
             os.WriteByte(MAGIC_NUMBER);
-            os.WriteByte((byte)Version);
+            os.WriteByte(1);
             ByteShift.PutUint16(RepeaterNo, os);
             os.WriteByte((byte)ErrorCode);
         }
