@@ -102,11 +102,19 @@ namespace NnmMessaging.EventLog
             outputTempFile = new NnmMessaging.Util.TempFile();
 
             // Opening the files happens outside Convert's try block, so a failure to open
-            // propagates on the worker thread and no ended event is raised.
-            using (FileStream inputStream = new FileStream(inputFilePath, FileMode.Open, FileAccess.Read))
-            using (FileStream outputStream = new FileStream(outputTempFile.FilePath, FileMode.Create, FileAccess.ReadWrite))
+            // is caught here and reported as a failed conversion through the ended event.
+            try
             {
-                Convert(inputStream, outputStream);
+                using (FileStream inputStream = new FileStream(inputFilePath, FileMode.Open, FileAccess.Read))
+                using (FileStream outputStream = new FileStream(outputTempFile.FilePath, FileMode.Create, FileAccess.ReadWrite))
+                {
+                    Convert(inputStream, outputStream);
+                }
+            }
+            catch (System.Exception)
+            {
+                SetConversionState(EvLgConversionStates.FAILURE);
+                SetConversionErrorState(EvLgConversionErrorStates.PARSING_ERROR);
             }
 
             if (FileConversionEndedEvent != null)
