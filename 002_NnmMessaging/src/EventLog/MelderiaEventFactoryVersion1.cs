@@ -165,10 +165,10 @@ namespace NnmMessaging.EventLog
 
                                 if (stageCount == 1)
                                 {
-                                    // Recorded after the first type byte is consumed, so it points
-                                    // one byte past the start of the type field. A header CRC
-                                    // failure resumes scanning from here.
-                                    this.eventTypeStartPosition = s.Position;
+                                    // Recorded after the first type byte is consumed, stepping back
+                                    // one byte so it points at the start of the type field. A header
+                                    // CRC failure resumes scanning from here.
+                                    this.eventTypeStartPosition = s.Position - 1;
                                 }
 
                                 if (stageCount == EVENT_TYPE_SIZE)
