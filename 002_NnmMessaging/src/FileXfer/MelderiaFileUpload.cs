@@ -70,7 +70,7 @@ namespace NnmMessaging.FileXfer
 
             if (File.Exists(origFilePath))
             {
-                FileStream origfile = new FileStream(origFilePath, FileMode.Open);
+                FileStream origfile = new FileStream(origFilePath, FileMode.Open, FileAccess.Read);
                 byte[] fileArray = new byte[origfile.Length];
 
                 origfile.Read(fileArray, 0, fileArray.Length);
@@ -80,6 +80,10 @@ namespace NnmMessaging.FileXfer
 
                 this.fileStream = new MemoryStream(fileArray);
                 this.fileSize = this.fileStream.Length; //file length temporarily stored here                
+            }
+            else
+            {
+                this.fileStream = new MemoryStream();
             }
 
             if (BytesUploaded != null)
