@@ -118,7 +118,7 @@ namespace NnmMessaging
         /// </summary>
         private void GenTimestamp()
         {
-            timestamp = (ulong)DotNetTicksToJavaTime(DateTime.Now.Ticks);
+            timestamp = (ulong)DotNetTicksToJavaTime(DateTime.UtcNow.Ticks);
         }
 
         /// <summary>
