@@ -313,9 +313,9 @@ namespace NnmMessaging
             }
 
             base.Encode(s);
-            if (recVersion == 2)
+            if (recVersion < 3)
             {
-                // Version 2 writes a four-byte ESN in place of the serial string.
+                // Versions before 3 write a four-byte ESN in place of the serial string.
                 ByteShift.PutUIntInBuff(Esn, s, ProcType.BigEndian);
             }
             if (recVersion >= 3)
@@ -343,12 +343,15 @@ namespace NnmMessaging
                 ByteShift.PutUint24InBuf(EmergencyRevertGroupId, s);
             }
 
-            // The restricted site list is written for every version, while Decode reads it only
-            // from version 5; each id and the count are truncated to one byte.
-            s.WriteByte((byte)RestrictedSites.Count);
-            foreach (int siteId in RestrictedSites)
+            // The restricted site list is written only from version 5, matching Decode; each id
+            // and the count are truncated to one byte.
+            if (recVersion >= 5)
             {
-                s.WriteByte((byte)siteId);
+                s.WriteByte((byte)RestrictedSites.Count);
+                foreach (int siteId in RestrictedSites)
+                {
+                    s.WriteByte((byte)siteId);
+                }
             }
         }
 

@@ -22,8 +22,7 @@ namespace XrtSite
         public Dictionary<string, MelderiaUnitRecord> Units = new Dictionary<string, MelderiaUnitRecord>();
 
         /// <summary>
-        /// The record version the site keeps. Below it a user record is written with a byte that
-        /// its own Decode does not read, so the site turns every record it stores into this one.
+        /// The record version the site keeps; the site turns every record it stores into this one.
         /// </summary>
         public const int UNIT_RECORD_VERSION = 5;
 
