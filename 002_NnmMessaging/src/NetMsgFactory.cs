@@ -106,7 +106,7 @@ namespace NnmMessaging
                 }
             }
 
-            for (int i = 0; i < len; i++)
+            for (int i = start; i < start + len; i++)
             {
                 switch (state)
                 {
@@ -167,7 +167,10 @@ namespace NnmMessaging
                                 }
                                 else
                                 {
-                                    this.ProcessMsg();
+                                    if (this.ProcessMsg() == true)
+                                    {
+                                        msgRead = true;
+                                    }
                                     this.ResetState();
                                 }
                             }

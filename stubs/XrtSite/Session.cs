@@ -49,7 +49,7 @@ namespace XrtSite
                 while ((n = sock.Receive(buf)) > 0)
                 {
                     reader.Read(buf, 0, n);
-                    // Drained whatever Read returns: it reports frames with a body only
+                    // Drained whatever Read returns
                     while (reader.Frames.Count > 0)
                     {
                         site.Dispatch(this, new Request(reader.Frames.Dequeue()));
