@@ -69,9 +69,20 @@ namespace NnmMessaging.NmLaunchComm
             if (channel != null)
             {
                 IClientChannel iClientChannel = channel as IClientChannel;
-                if (iClientChannel.State != CommunicationState.Closed)
+                try
                 {
-                    iClientChannel.Close(this.alottedCloseTs);
+                    if (iClientChannel.State != CommunicationState.Closed)
+                    {
+                        iClientChannel.Close(this.alottedCloseTs);
+                    }
+                }
+                catch (CommunicationException)
+                {
+                    iClientChannel.Abort();
+                }
+                catch (TimeoutException)
+                {
+                    iClientChannel.Abort();
                 }
 
                 ((IDisposable)this.channel).Dispose();
