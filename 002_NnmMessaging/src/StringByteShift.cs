@@ -17,7 +17,7 @@ namespace NnmMessaging
             // and the array allocation throws.
             int len = s.ReadByte();
             byte[] b = new byte[len];
-            s.Read(b, 0, b.Length);
+            for (int n = 0, r; n < b.Length && (r = s.Read(b, n, b.Length - n)) > 0; n += r) { }
 
             return System.Text.Encoding.ASCII.GetString(b);
         }
@@ -37,7 +37,7 @@ namespace NnmMessaging
         {
             int len = ByteShift.GetUShortFromBuff(s, ProcType.BigEndian);
             byte[] b = new byte[len];
-            s.Read(b, 0, b.Length);
+            for (int n = 0, r; n < b.Length && (r = s.Read(b, n, b.Length - n)) > 0; n += r) { }
 
             return System.Text.Encoding.ASCII.GetString(b);
         }
@@ -123,7 +123,7 @@ namespace NnmMessaging
             String uniString = "";
             int len = ByteShift.GetUint16(s);
             byte[] buf = new byte[len];
-            s.Read(buf, 0, len);
+            for (int n = 0, r; n < len && (r = s.Read(buf, n, len - n)) > 0; n += r) { }
             uniString = System.Text.Encoding.Unicode.GetString(buf);
             return uniString;
         }
