@@ -560,7 +560,7 @@ namespace Trident
             int numOctets = 1, startPos = -1;
             for (int i = 0; i < tmp7.Length - 1; i++)
             {
-                if (tmp7[i] > 0)
+                if (tmp7[i] > 0 || startPos != -1)
                 {
                     numOctets++;
                     if (startPos == -1) startPos = i;
@@ -746,6 +746,10 @@ namespace Trident
             }
 
             byte[] remainderBuf = EncodeVlUint(number);
+            for (int i = remainderBuf.Length; i < octetPercision; i++)
+            {
+                tmpStream.WriteByte(0x80);
+            }
             tmpStream.Write(remainderBuf, 0, remainderBuf.Length);
 
             tmpStream.Flush();
