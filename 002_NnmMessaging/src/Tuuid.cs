@@ -33,8 +33,19 @@ namespace NnmMessaging
         }
 
         /// <summary>
-        /// GetHashCode is not overridden, so equal ids can hash differently in dictionaries.
+        /// Computed from the bytes, so equal ids hash the same in dictionaries.
         /// </summary>
+        public override int GetHashCode()
+        {
+            unchecked
+            {
+                int hash = 17;
+                foreach (byte b in val)
+                    hash = hash * 31 + b;
+                return hash;
+            }
+        }
+
         public override bool Equals(Object obj)
         {
             bool result = false;
