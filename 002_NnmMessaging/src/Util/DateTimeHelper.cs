@@ -25,7 +25,8 @@ namespace NnmMessaging.Util
         /// <returns></returns>
         public static ulong DateTimeToUnixTimestamp(DateTime dt)
         {
-            return (ulong)Math.Floor((dt - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds);
+            DateTime utc = dt.Kind == DateTimeKind.Local ? dt.ToUniversalTime() : dt;
+            return (ulong)Math.Floor((utc - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds);
         }
 
         public static string GetElapsedTimeString(long milliseconds)
