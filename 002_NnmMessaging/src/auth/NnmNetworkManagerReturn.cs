@@ -21,7 +21,14 @@ namespace NnmMessaging.auth
 				throw new InvalidDataException("File package length exceeds message length.");
 			}
 			filePackage = new byte[rxLen];
-			s.Read(filePackage, 0, filePackage.Length);
+			int offset = 0;
+			while (offset < filePackage.Length) {
+				int n = s.Read(filePackage, offset, filePackage.Length - offset);
+				if (n <= 0) {
+					throw new EndOfStreamException("Stream ended before file package was complete.");
+				}
+				offset += n;
+			}
 		}
 
 		public override int OpCode {
