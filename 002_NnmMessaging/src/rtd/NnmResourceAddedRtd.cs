@@ -31,16 +31,16 @@ namespace NnmMessaging.rtd
             Len = 2;
             base.Encode(os);
             os.WriteByte((byte)ResourceType);
-            os.WriteByte((byte)PeerMode);
+            os.WriteByte((byte)(((int)PeerMode << 6) & PM_PEER_STATUS_MASK));
         }
         public override void Decode(System.IO.Stream ios)
         {
             base.Decode(ios);
-            if (ios.Length > 1)
+            if (!ios.CanSeek || ios.Length - ios.Position > 1)
             {
                 ResourceType = ios.ReadByte();
-                isExitMode = true;
                 int peerMode = ios.ReadByte();
+                isExitMode = peerMode > -1;
                 if (peerMode > -1)
                 {
                     PeerMode = (RepeaterStatus)((peerMode & PM_PEER_STATUS_MASK) >> 6);
@@ -51,7 +51,10 @@ namespace NnmMessaging.rtd
                 }
             }
             else
+            {
                 ResourceType = ios.ReadByte();
+                PeerMode = RepeaterStatus.PM_PS_ENABLED;
+            }
         }
 
         public override int OpCode
