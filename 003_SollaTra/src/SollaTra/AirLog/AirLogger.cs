@@ -21,6 +21,9 @@ namespace SollaTra.AirLog
         private int totalBytesRecd = 0;
         private int totalPacketsRecd = 0;
         private int fileLen = 0;
+        private int sheetEx = 1;
+        private int keySheetEx = 0;
+        private bool declarersStarted = false;
         /// <summary>
         /// Index into lnaf of the archive file now being downloaded. It starts at 0 and advances
         /// after each file is saved.
@@ -189,9 +192,9 @@ namespace SollaTra.AirLog
                         try
                         {
                             // Now write the stream to the file.
-                            int fileEx = 1;
+                            int fileEx = sheetEx;
                             int offset = 0;
-                            int empKeyFile = 0;
+                            int empKeyFile = keySheetEx;
                             string empKeyF = "";
                             StreamWriter empKeyFSW = null;
                             FileStream empKeyFS = null;
@@ -203,10 +206,10 @@ namespace SollaTra.AirLog
                             do
                             {
                                 // "log.csv" becomes "log-Sheet1.csv", "log-Sheet2.csv" and so on.
-                                // Files open in Append mode, so later archive files add to the
-                                // same sheets.
+                                // Sheet numbers carry on across archive files, so each sheet is
+                                // a new file.
                                 String filenameW = alSave.FileName.Replace(".csv", string.Format("-Sheet{0}.csv", fileEx));
-                                FileStream fs = new FileStream(filenameW, FileMode.Append);
+                                FileStream fs = new FileStream(filenameW, FileMode.Create);
                                 StreamWriter sw = new StreamWriter(fs);
                                 sw.WriteLine("CALL ID,SOURCE ID,TARGET ID,CALL TYPE,REPEATER ID,REPEATER SLOT,START TIME,END TIME,SHUTDOWN REASON,ERROR DESCRIPTION");
                                 //Record Entries.
@@ -246,30 +249,34 @@ namespace SollaTra.AirLog
                                     sw.Write(rec.ErrorDescription + "\r\n");
 
                                     // Write keyups.
-                                    if (empKeyDecFSW == null || keyCount >= 65000)
+                                    int k = 0;
+                                    do
                                     {
-                                        // Close any previous FileStream opened.
-                                        if(empKeyDecFSW != null)
+                                        if (empKeyDecFSW == null || keyCount >= 65000)
                                         {
-                                            empKeyDecFSW.Flush();
-                                            empKeyDecFSW.Close();
+                                            // Close any previous FileStream opened.
+                                            if(empKeyDecFSW != null)
+                                            {
+                                                empKeyDecFSW.Flush();
+                                                empKeyDecFSW.Close();
+                                            }
+                                            // Key-time sheets are numbered separately from the call
+                                            // sheets, as "log-KEYTIME-Sheet1.csv" and up.
+                                            empKeyFile++;
+                                            empKeyDecF = alSave.FileName.Replace(".csv", string.Format("-KEYTIME-Sheet{0}.csv", empKeyFile));
+                                            empKeyDecFS = new FileStream(empKeyDecF, FileMode.Create);
+                                            empKeyDecFSW = new StreamWriter(empKeyDecFS);
+                                            empKeyDecFSW.WriteLine("CALL ID,UNIT ID,KEY TIME (ms)");
+                                            keyCount = 0;
                                         }
-                                        // Key-time sheets are numbered separately from the call
-                                        // sheets, as "log-KEYTIME-Sheet1.csv" and up.
-                                        empKeyFile++;
-                                        empKeyDecF = alSave.FileName.Replace(".csv", string.Format("-KEYTIME-Sheet{0}.csv", empKeyFile));
-                                        empKeyDecFS = new FileStream(empKeyDecF, FileMode.Append);
-                                        empKeyDecFSW = new StreamWriter(empKeyDecFS);
-                                        empKeyDecFSW.WriteLine("CALL ID,UNIT ID,KEY TIME (ms)");
-                                        keyCount = 0;
-                                    }
-                                    for (int y = 0; y < rec.keyups.Count && keyCount < 65000; keyCount++, y++)
-                                    {
-                                        MelderiaAirTimeRecord.Keyups current = rec.keyups[y];
-                                        empKeyDecFSW.Write(hexCallId + ",");
-                                        empKeyDecFSW.Write(current.UnitId.ToString() + ",");
-                                        empKeyDecFSW.Write(current.KeyTime.ToString() + "\r\n");
-                                    }
+                                        for (; k < rec.keyups.Count && keyCount < 65000; keyCount++, k++)
+                                        {
+                                            MelderiaAirTimeRecord.Keyups current = rec.keyups[k];
+                                            empKeyDecFSW.Write(hexCallId + ",");
+                                            empKeyDecFSW.Write(current.UnitId.ToString() + ",");
+                                            empKeyDecFSW.Write(current.KeyTime.ToString() + "\r\n");
+                                        }
+                                    } while (k < rec.keyups.Count);
 
                                     // Write emergency declarers for this call.
                                     for (int y = 0; y < rec.emergencyDeclarers.Count; y++)
@@ -279,9 +286,11 @@ namespace SollaTra.AirLog
                                         if (empKeyFSW == null)
                                         {
                                             empKeyF = alSave.FileName.Replace(".csv", "-EMERGENCYDECLARERS.csv");
-                                            empKeyFS = new FileStream(empKeyF, FileMode.Append);
+                                            empKeyFS = new FileStream(empKeyF, declarersStarted ? FileMode.Append : FileMode.Create);
                                             empKeyFSW = new StreamWriter(empKeyFS);
-                                            empKeyFSW.WriteLine("CALL ID,UNIT ID");
+                                            if (!declarersStarted)
+                                                empKeyFSW.WriteLine("CALL ID,UNIT ID");
+                                            declarersStarted = true;
                                         }
                                         empKeyFSW.Write(hexCallId + ",");
                                         empKeyFSW.Write(rec.emergencyDeclarers[y].ToString() + "\r\n");
@@ -293,6 +302,8 @@ namespace SollaTra.AirLog
                                 fileEx++;
                                 offset += i;
                             } while (offset < atr.atrRecs.Count);
+                            sheetEx = fileEx;
+                            keySheetEx = empKeyFile;
 
                             empKeyDecFSW.Flush();
                             empKeyDecFSW.Close();
@@ -315,7 +326,7 @@ namespace SollaTra.AirLog
 
                         try
                         {
-                            FileStream fs = new FileStream(alSave.FileName, FileMode.Append);
+                            FileStream fs = new FileStream(alSave.FileName, fi == 0 ? FileMode.Create : FileMode.Append);
                             fs.Write(fileTransfer.GetFileAsMS().ToArray(), 0, fileTransfer.GetFileAsMS().ToArray().Length);
                             fs.Flush();
                             fs.Close();
@@ -467,6 +478,11 @@ namespace SollaTra.AirLog
                 fileTransfer.PacketReceived += new FileTransferPacketHandler(fileTransfer_PacketReceived);
                 fileTransfer.Start();
                 stopWatch.Start();
+            }
+            else
+            {
+                MessageBox.Show("An error occurred while getting air time logs.");
+                FormClose();
             }
         }
     }
