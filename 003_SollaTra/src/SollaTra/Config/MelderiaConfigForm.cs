@@ -217,9 +217,11 @@ namespace SollaTra.Config {
             {
                 MemoryStream ms = new MemoryStream(p);
                 List<string> ips = new List<string>();
-                string[] lines = Regex.Split(StringByteShift.GetString(ms), "\r\n");
+                string[] lines = Regex.Split(StringByteShift.GetString(ms), "\r?\n");
                 foreach (string l in lines)
                 {
+                    if (l.Trim().Length == 0)
+                        continue;
                     ips.Add(l.Split(' ')[1]);
                 }
                 
@@ -372,7 +374,12 @@ namespace SollaTra.Config {
                                 NnmGetSite gets = new NnmGetSite();
                                 gets.UID.val = NnmGetSite.ALL_SITES;
                                 NnmSiteReturn ret2 = t.SendWait(gets) as NnmSiteReturn;
-                                List<MelderiaSite> records = MelderiaSite.ParseRecords(ret2.recs);
+                                List<MelderiaSite> records = new List<MelderiaSite>();
+                                if (ret2 != null)
+                                    records = MelderiaSite.ParseRecords(ret2.recs);
+                                else
+                                    MessageBox.Show("Error updating Multisites with new Network ID. Use the Multisite Manager to change the Network ID on each to match the new Local Network ID: "
+                                        + con.LOCAL_NET_ID, "Error updating network ID for Multisites");
                                 MelderiaNetMsg r = null;
                                 bool multiFound = false;
                                 foreach (MelderiaSite site in records)
@@ -406,13 +413,13 @@ namespace SollaTra.Config {
                             {
                                 NnmSaveSite ss = new NnmSaveSite(localSite);
                                 t = new NnmTrans(c);
-                                ret = t.SendWait(ss) as NnmAck;
+                                snack = ret = t.SendWait(ss) as NnmAck;
                             }
                         }
 
                         
-                        // snack already holds the configuration ack, so this failure shows only
-                        // when that ack was absent and no site save was made.
+                        // snack holds the reply to the last site request, or the configuration
+                        // ack when no site request was made, so this failure shows when that reply was absent.
                         if (snack == null && ret == null)
                         {
                             MessageBox.Show("Failure sending site configuration!");
@@ -796,8 +803,8 @@ namespace SollaTra.Config {
 
         /// <summary>
         /// Ports 4444, 8005, 8009 and 50505 are refused, and so is equality between the TCP control
-        /// port and the PN listen port. The other field's text goes through Convert.ToInt32, which
-        /// throws on non-numeric input.
+        /// port and the PN listen port. Non-numeric text in the other field skips the equality
+        /// check.
         /// </summary>
         private bool CheckTcpPort(TextBox t) {
             int val;
@@ -816,14 +823,14 @@ namespace SollaTra.Config {
             }
             if (t.Name == "txtTcpControlPort")
             {
-                int val2 = Convert.ToInt32(tbPnListenPort.Text);
-                if(val == val2)
+                int val2;
+                if(Int32.TryParse(tbPnListenPort.Text, out val2) && val == val2)
                     error = true;
             }
             else if (t.Name == "tbPnListenPort")
             {
-                int val2 = Convert.ToInt32(txtTcpControlPort.Text);
-                if(val == val2)
+                int val2;
+                if(Int32.TryParse(txtTcpControlPort.Text, out val2) && val == val2)
                     error = true;
             }
             if (error) {
