@@ -176,9 +176,9 @@ namespace SollaTra.EventLogViewer
                 {
                     endIndex = ~endIndex;
                     endIndex = endIndex - 1; //complement should be the next item index-1
-                    // When endDt falls before every entry, endIndex is clamped to 0 while
-                    // startIndex is also 0, so the result still holds the first item.
-                    if (endIndex < 0) endIndex = 0; //ensure not to go below zero
+                    // When endDt falls before every entry, endIndex stays at -1 while
+                    // startIndex is 0, so the result is empty.
+                    if (endIndex < -1) endIndex = -1; //ensure not to go below minus one
                 }
 
                 if (startIndex >= dateItemList.Count)
