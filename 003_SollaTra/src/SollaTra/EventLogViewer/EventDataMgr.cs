@@ -41,6 +41,8 @@ namespace SollaTra.EventLogViewer
 
         private EventDataPage[] cachedPages;
 
+        private readonly object cacheLock = new object();
+
         private string dataFilePath = "";
 
         /// <summary>
@@ -214,12 +216,12 @@ namespace SollaTra.EventLogViewer
             // pages at once, before the old pages disappear.
             this.isIndexing = true;
 
-            // The null check and the lock use the field's current array. After it is set to null,
+            // The field is cleared under cacheLock, which readers also hold. After it is set to null,
             // the next read rebuilds the cache from the re-indexed data.
             if (this.cachedPages != null)
             {
                 //clear out the cache so we don't show stale data
-                lock (this.cachedPages)
+                lock (this.cacheLock)
                 {   
                     this.cachedPages = null;
                 }
@@ -258,15 +260,15 @@ namespace SollaTra.EventLogViewer
 
         private void dataRetriever_IndexingCompleted(object sender, EventArgs e)
         {
+            this.isIndexing = false;
+
             //broadcast indexes event to the whole world
             if (this.IndexingCompleted != null)
             {
-                // Subscribers are notified while isIndexing is still true. Cell reads made inside
-                // their handlers therefore still return empty strings.
+                // Subscribers are notified after isIndexing is cleared, so cell reads made inside
+                // their handlers return the indexed data.
                 this.IndexingCompleted(this, e);
             }
-
-            this.isIndexing = false;
         }
 
         private void dataRetriever_SortingStarted(object sender, EventArgs e)
@@ -453,64 +455,66 @@ namespace SollaTra.EventLogViewer
         {
             MelderiaEvent evt = null;
 
-            if (this.cachedPages != null)
+            lock (this.cacheLock)
             {
-                // The page array itself is the lock object. Indexing start sets the field to null
-                // while holding this same array, so the cache is dropped and readers stop locking
-                // it from then on.
-                lock (this.cachedPages)
-                {   
-                    // The loop does not stop at the first hit. If two cached pages both report the
-                    // row, the one in the higher slot supplies the event.
-                    for (int i = 0; i < this.cachedPages.Length; i++)
-                    {
-                        //grab a reference to the correct event if it's in one of our cached pages
-                        if (this.cachedPages[i] != null && this.cachedPages[i].IsRowCached(rowIndex))
-                        {
-                            evt = this.cachedPages[i].GetEventAtIndex(rowIndex);
-                        }
-                    }
-
-                    //the requested row is not in the cached pages, get a new page and replace out the one we're currently furthest away from
-                    if (evt == null)
-                    {
-                        // The replacement page is aligned to the page boundary that the retriever
-                        // computes for the row, not started at the row itself. GetEventAtIndex
-                        // then picks the row out of that page.
-                        int pageIndex = getIndexToUnusedPage(rowIndex);                        
-                        this.cachedPages[pageIndex] = this.dataRetriever.GetDataPage(this.dataRetriever.GetPageStartIndex(rowIndex, ROWS_PER_PAGE), ROWS_PER_PAGE);
-                        if (this.cachedPages[pageIndex] != null)
-                        {
-                            evt = this.cachedPages[pageIndex].GetEventAtIndex(rowIndex);
-                        }       
-                    }
-                }   
-            }
-            else
-            {
-                // The start index is taken before the array exists. The array is then created and
-                // locked, so the first two pages are filled while the lock is held.
-                int pageStartIndex = this.dataRetriever.GetPageStartIndex(rowIndex, ROWS_PER_PAGE);
-                this.cachedPages = new EventDataPage[MAX_CACHED_PAGES];
-                lock (this.cachedPages)
+                if (this.cachedPages != null)
                 {
-                    //preload the current and the next page in case user is scrolling downward through the list
-                    this.cachedPages[0] = this.dataRetriever.GetDataPage(pageStartIndex, ROWS_PER_PAGE);
-                    // The following page is loaded as well, so scrolling down past one page
-                    // boundary finds its rows already in memory.
-                    this.cachedPages[1] = this.dataRetriever.GetDataPage(pageStartIndex + ROWS_PER_PAGE, ROWS_PER_PAGE);
-                    
-                    // If the first page could not be loaded, null is returned and the caller shows
-                    // an empty cell.
-                    if (this.cachedPages[0] != null)
+                    // Readers and indexing start both hold cacheLock, so the field cannot be cleared
+                    // or replaced while this array is in use.
+                    lock (this.cachedPages)
+                    {   
+                        // The loop does not stop at the first hit. If two cached pages both report the
+                        // row, the one in the higher slot supplies the event.
+                        for (int i = 0; i < this.cachedPages.Length; i++)
+                        {
+                            //grab a reference to the correct event if it's in one of our cached pages
+                            if (this.cachedPages[i] != null && this.cachedPages[i].IsRowCached(rowIndex))
+                            {
+                                evt = this.cachedPages[i].GetEventAtIndex(rowIndex);
+                            }
+                        }
+
+                        //the requested row is not in the cached pages, get a new page and replace out the one we're currently furthest away from
+                        if (evt == null)
+                        {
+                            // The replacement page is aligned to the page boundary that the retriever
+                            // computes for the row, not started at the row itself. GetEventAtIndex
+                            // then picks the row out of that page.
+                            int pageIndex = getIndexToUnusedPage(rowIndex);                        
+                            this.cachedPages[pageIndex] = this.dataRetriever.GetDataPage(this.dataRetriever.GetPageStartIndex(rowIndex, ROWS_PER_PAGE), ROWS_PER_PAGE);
+                            if (this.cachedPages[pageIndex] != null)
+                            {
+                                evt = this.cachedPages[pageIndex].GetEventAtIndex(rowIndex);
+                            }       
+                        }
+                    }   
+                }
+                else
+                {
+                    // The start index is taken before the array exists. The array is then created and
+                    // locked, so the first two pages are filled while the lock is held.
+                    int pageStartIndex = this.dataRetriever.GetPageStartIndex(rowIndex, ROWS_PER_PAGE);
+                    this.cachedPages = new EventDataPage[MAX_CACHED_PAGES];
+                    lock (this.cachedPages)
                     {
-                        evt = this.cachedPages[0].GetEventAtIndex(rowIndex);
-                    }
-                    else
-                    {
-                        Console.WriteLine("ERROR!");
-                    }
+                        //preload the current and the next page in case user is scrolling downward through the list
+                        this.cachedPages[0] = this.dataRetriever.GetDataPage(pageStartIndex, ROWS_PER_PAGE);
+                        // The following page is loaded as well, so scrolling down past one page
+                        // boundary finds its rows already in memory.
+                        this.cachedPages[1] = this.dataRetriever.GetDataPage(pageStartIndex + ROWS_PER_PAGE, ROWS_PER_PAGE);
                     
+                        // If the first page could not be loaded, null is returned and the caller shows
+                        // an empty cell.
+                        if (this.cachedPages[0] != null)
+                        {
+                            evt = this.cachedPages[0].GetEventAtIndex(rowIndex);
+                        }
+                        else
+                        {
+                            Console.WriteLine("ERROR!");
+                        }
+                    
+                    }
                 }
             }
             return evt;
