@@ -290,6 +290,8 @@ namespace SollaTra.EventLogViewer
                         find[0].Nodes.Insert(ptr, date, dateDay);
                         break;
                     }
+                    if (!find[0].Nodes.ContainsKey(date))
+                        find[0].Nodes.Add(date, dateDay);
                 }
                 else find[0].Nodes.Add(date, dateDay);
             }
@@ -313,6 +315,8 @@ namespace SollaTra.EventLogViewer
                         find[0].Nodes.Insert(ptr, dateYear + @"/" + dateMonth, GetMonthName(dateMonth));
                         break;
                     }
+                    if (!find[0].Nodes.ContainsKey(dateYear + @"/" + dateMonth))
+                        find[0].Nodes.Add(dateYear + @"/" + dateMonth, GetMonthName(dateMonth));
                 }
             }
             
@@ -335,6 +339,8 @@ namespace SollaTra.EventLogViewer
                     tvEvents.Nodes[0].Nodes.Insert(ptr, dateYear, dateYear);
                     break;
                 }
+                if (!tvEvents.Nodes[0].Nodes.ContainsKey(dateYear))
+                    tvEvents.Nodes[0].Nodes.Add(dateYear, dateYear);
             }
         }
 
@@ -461,6 +467,8 @@ namespace SollaTra.EventLogViewer
                     else
                     {
                         downloadingInProgress = false;
+                        MessageBox.Show("There was an error retrieving events from XRT 9000.");
+                        panel1.Enabled = true;
                     }
                 }
                 else if (remoteSize == -1)
@@ -512,6 +520,13 @@ namespace SollaTra.EventLogViewer
                 lblRemoteCount.Text = ((List<MelderiaEvent>)dgvEventDetails.Tag).Count.ToString();
                 lblStatus.Text = "Currently viewing events from XRT 9000";
                 btnSaveEvents.Enabled = true;
+            }
+            else
+            {
+                fileTransfer = null;
+                ClearProgress();
+                MessageBox.Show("There was an error retrieving events from XRT 9000.");
+                panel1.Enabled = true;
             }
             downloadingInProgress = false;
         }       
@@ -656,9 +671,9 @@ namespace SollaTra.EventLogViewer
                             DateTime tempDate = (DateTime)dr[COL_TIMESTAMP_HIDDEN];
                             if (tempDate < fromDate)
                                 fromDate = tempDate;
-                            else if (tempDate > toDate)
+                            if (tempDate > toDate)
                                 toDate = tempDate;
-                            string dateOnly= tempDate.ToString("MM/dd/yyyy");
+                            string dateOnly= tempDate.ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture);
                             AddNewTreeNodeDate(dateOnly);
                         }
                     }
@@ -832,7 +847,7 @@ namespace SollaTra.EventLogViewer
             {
                 // Cells 2, 3 and 4 are the shown timestamp, event type and details, following the
                 // column order set in LoadEventLogControls.
-                sw.WriteLine("{0},{1},{2}", dr.Cells[2].Value, dr.Cells[3].Value, dr.Cells[4].Value);
+                sw.WriteLine("{0},{1},{2}", CsvField(dr.Cells[2].Value), CsvField(dr.Cells[3].Value), CsvField(dr.Cells[4].Value));
                 // Percent of rows written. Math.Round rounds halves to even, so row 3 of 8 (37.5)
                 // reports 38 and row 1 of 8 (12.5) reports 12.
                 roundedUp = Math.Round(((++rowNum) / ((double)dgvEventDetails.Rows.Count * 1.0)*100), 0);
@@ -841,6 +856,14 @@ namespace SollaTra.EventLogViewer
             }
             sw.Flush();
             sw.Close();
+        }
+
+        private static string CsvField(object value)
+        {
+            string s = Convert.ToString(value);
+            if (s.IndexOfAny(new char[] { ',', '"', '\r', '\n' }) >= 0)
+                s = "\"" + s.Replace("\"", "\"\"") + "\"";
+            return s;
         }
 
         private void backgroundWorkerCSVExport_ProgressChanged(object sender, ProgressChangedEventArgs e)
@@ -858,7 +881,10 @@ namespace SollaTra.EventLogViewer
         {
             // Opens the folder holding the exported file, taking the path up to its last
             // backslash.
-            System.Diagnostics.Process.Start(csvExportFilePath.Remove(csvExportFilePath.LastIndexOf(@"\")));
+            if (e.Error != null)
+                MessageBox.Show("There was an error while exporting the events.", "Error");
+            else
+                System.Diagnostics.Process.Start(csvExportFilePath.Remove(csvExportFilePath.LastIndexOf(@"\")));
             this.Cursor = Cursors.Default;
             panel2.Enabled = true;
             Application.DoEvents();
