@@ -219,6 +219,8 @@ namespace SollaTra.EventLogViewer {
                         fileTransfer.Start();
                     } else {
                         downloadingInProgress = false;
+                        MessageBox.Show("There was an error retrieving events from XRT 9000.");
+                        panel2.Enabled = true;
                     }
                 } else if (fileLen == -1) {
                     downloadingInProgress = false;
@@ -269,6 +271,10 @@ namespace SollaTra.EventLogViewer {
                 // The view now shows downloaded data, so the archive labels no longer apply.
                 ClearArchiveInfo();
                 eventDataMgr.Start();
+            } else {
+                ClearProgress();
+                downloadingInProgress = false;
+                panel2.Enabled = true;
             }
         }
 
@@ -654,7 +660,7 @@ namespace SollaTra.EventLogViewer {
         /// <param name="dt">The <see cref="System.DateTime"/> key to parse.</param>
         private void AddNewTreeNodeDate(DateTime dt) {
 
-            string date = dt.ToString("MM/dd/yyyy");
+            string date = dt.ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture);
 
             // find the key, if not present continue with building the tree
             TreeNode[] n = tvEvents.Nodes.Find(date, true);
