@@ -421,6 +421,7 @@ namespace SollaTra.EventLogViewer
                     {
                         // Going backwards, each tick lights the current box and hides the one to
                         // its right.
+                        currentBoxIndex = Math.Min(currentBoxIndex, totalBoxesCount - 1);
                         if (currentBoxIndex >= 0)
                         {
                             this.panelProgress.Controls[currentBoxIndex].Visible = true;
