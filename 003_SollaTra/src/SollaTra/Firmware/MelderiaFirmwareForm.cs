@@ -274,6 +274,8 @@ namespace SollaTra.Firmware
                 this.sw.Stop();
                 fileUpload.StopUpload();
             }
+            if (this.updateTimer != null)
+                this.updateTimer.Dispose();
             if (this.sendingMsg != null)
             {
                 // sendingMsg is only set by LegacyUpload, so this cancels an in-flight legacy
@@ -362,7 +364,7 @@ namespace SollaTra.Firmware
                     MessageBox.Show("There was an error while uploading the firmware file. Retry?", "Error uploading firmware file", MessageBoxButtons.RetryCancel) == DialogResult.Retry)
                 {
                     // A retry builds a fresh upload from the original path.
-                    this.StartUpload(origFilePath);
+                    this.BeginInvoke(new MethodInvoker(delegate { this.StartUpload(origFilePath); }));
                 }
             }
         }
