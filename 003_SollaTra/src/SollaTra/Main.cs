@@ -209,7 +209,7 @@ namespace SollaTra
                         // an error.
                         if (!(Int32.TryParse(args[4], out serialArgs.BaudRate))) serialError = true;
                         if (!(Boolean.TryParse(args[5], out serialArgs.EnableModem))) serialError = true;
-                        serialArgs.PhoneNumber = args[6];
+                        if (args.Length > 6) serialArgs.PhoneNumber = args[6];
 
                         if (!serialError)
                             autoConnectSerial = true;
