@@ -91,7 +91,7 @@ namespace SollaTra
                 }
                 else
                 {
-                    int sz = sp.Read(buf, 0, sp.BytesToRead);
+                    int sz = sp.Read(buf, 0, Math.Min(buf.Length, sp.BytesToRead));
 
                     // msgFac can hold a partial frame across calls; only completed messages reach
                     // readMsgs.
