@@ -173,13 +173,14 @@ namespace SollaTra.RealTimeDisplay
             SmallImageList = icons;
         }
 
+        private bool flag = false;
+
         /// <summary>
         /// Base processing runs first, so scroll listeners see the list after it has moved.
         /// </summary>
         protected override void WndProc(ref Message m)
         {
             base.WndProc(ref m);
-            bool flag = false;
 
             // Both vertical and horizontal scroll messages are handled; WParam 5 raises OnScroll
             // with true.
@@ -197,11 +198,14 @@ namespace SollaTra.RealTimeDisplay
                 }
             }
 
-            // flag is set and tested within the same message, so the false event needs a message
-            // that is both a scroll with WParam 8 and 0x2a2; as written that never happens.
-            if (m.Msg == 0x2a2)
-                if (flag && eh != null)
+            // flag is kept across messages, so the false event is raised on the 0x2a2 that follows
+            // a scroll with WParam 8.
+            if (m.Msg == 0x2a2 && flag)
+            {
+                flag = false;
+                if (eh != null)
                     eh(this, new ScrollEventArgs(false));
+            }
         }
 
         public Label PauseLabel;
