@@ -227,6 +227,8 @@ namespace SollaTra.RealTimeDisplay
 					if ( sessionList.TryGetValue(Convert.ToBase64String(msg.oldSessionId.val), out session) )
 					{
 						session.UpdateSessionId(msg);
+						session.msgStatus = RtdSession.MsgStatus.Change;
+						session.changedMsg = RtdSession.ChangedMsg.Unset;
 
 						// Now, let's fix some lookups!
 						sessionList.Remove(Convert.ToBase64String(msg.oldSessionId.val));
@@ -255,8 +257,8 @@ namespace SollaTra.RealTimeDisplay
 				}
 			}
 
-			// A session returned for UpdateSessionId keeps whatever msgStatus it last had, so it
-			// can raise NewSession or SessionChanged again.
+			// A session returned for UpdateSessionId is reported as a change with no state
+			// transition.
 			return session;
 		}
 
