@@ -71,14 +71,19 @@ namespace NnmMessaging.Connections
                 }
 
                 // Blocks the caller until DialWorker reports a result. Without the dial thread,
-                // dialStatus never leaves Empty and this loop never ends.
+                // dialStatus is set to NoModem so this loop ends.
                 retVal = base.Connect(args);
                 Thread.Sleep(500);
 
+                dialStatus = DialEventStatus.Empty;
                 if (sp.IsOpen)
                 {
                     dialThread = new Thread(new ThreadStart(DialWorker));
                     dialThread.Start();
+                }
+                else
+                {
+                    dialStatus = DialEventStatus.NoModem;
                 }
                 while (dialStatus == DialEventStatus.Empty)
                 {
@@ -139,10 +144,19 @@ namespace NnmMessaging.Connections
                     switch (abort)
                     {
                         case "CONNECT":
-                            // Waits for carrier detect with no time limit before the link is used.
-                            while (!sp.CDHolding) //(dcd)
+                            // Waits for carrier detect, up to the current askTimeout interval,
+                            // before the link is used.
+                            timeOut = false;
+                            askTimeout.Start();
+                            while (!sp.CDHolding && !timeOut) //(dcd)
                             {
                                 Thread.Sleep(50);
+                            }
+                            askTimeout.Stop();
+                            if (!sp.CDHolding)
+                            {
+                                FireDialEvent(DialEventStatus.NoCarrier);
+                                break;
                             }
 
                             if (isSp)
