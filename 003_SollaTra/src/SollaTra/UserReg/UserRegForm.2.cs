@@ -151,11 +151,15 @@ namespace SollaTra.UserReg
                 // Just because nothing is returned, we don't want to just
                 // shut it down. We will try again if there is an exception,
                 // otherwise we want it to return here...
-                if (msg != null && CheckAccess(msg))
+                if (msg == null || CheckAccess(msg))
                 {
                     // A file-transfer header means the controller sends the records as a file. Any
                     // other reply falls back to asking for users and then groups with NnmGetUser.
-                    if (msg is NnmFileXferHdr)
+                    if (msg == null)
+                    {
+                        exceptionReceived = true;
+                    }
+                    else if (msg is NnmFileXferHdr)
                     {
                         // If file size is greater than 0, pop up the
                         // progress bar and download it
@@ -476,14 +480,32 @@ namespace SollaTra.UserReg
         private void fileTransfer_TransferCompleted()
         {
             stopWatch.Stop();
-            // A failed transfer leaves the grid empty and the form disabled. Nothing here
-            // re-enables the form.
+            // A failed transfer leaves the grid empty; the user is offered a retry or a close.
             if (fileTransfer.TransferSuccessful)
             {
                 byte[] ebufPase = fileTransfer.GetFileAsMS().ToArray();
                 List<MelderiaUnitRecord> tempUrecs = null;
                 tempUrecs = MelderiaUnitRecord.ParseRecords(ebufPase);
                 UpdateLv(tempUrecs);
+            }
+            else
+            {
+                this.BeginInvoke(new MethodInvoker(delegate
+                {
+                    // FormClosing disables the form before stopping the transfer.
+                    if (!this.Enabled)
+                        return;
+                    pnlWaiting.Visible = false;
+                    if (MessageBox.Show("There was an error while loading users. Retry?",
+                                        "Error loading users", MessageBoxButtons.RetryCancel) == DialogResult.Retry)
+                    {
+                        FormLoadUsers();
+                    }
+                    else
+                    {
+                        this.Close();
+                    }
+                }));
             }
         }
 
@@ -612,9 +634,9 @@ namespace SollaTra.UserReg
                     else
                     {
                         // The grid still has no columns here only when cancelUpdateListView
-                        // stopped the wait, so this call runs the whole rebuild again with the
-                        // same records.
-                        UpdateLv(tempUrecs);
+                        // stopped the wait, so the rebuild is not repeated while closing.
+                        if (!cancelUpdateListView)
+                            UpdateLv(tempUrecs);
                     }
                 }
                 else
