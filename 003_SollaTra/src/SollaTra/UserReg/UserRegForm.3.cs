@@ -954,6 +954,11 @@ namespace SollaTra.UserReg
                     }
                 }
             }
+            else if (MessageBox.Show("Failure creating a new user. Retry?", "Error", MessageBoxButtons.RetryCancel)
+                     == DialogResult.Retry)
+            {
+                SaveNewUser();
+            }
         }
         /// <summary>
         /// Update the user model according to the DropDown Menu and the UI
