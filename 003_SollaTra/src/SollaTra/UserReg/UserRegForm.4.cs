@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Data;
+using System.Text;
 
 using NnmMessaging;
 using NnmMessaging.Util;
@@ -105,7 +106,6 @@ namespace SollaTra.UserReg
             NnmNewGroup createUser = new NnmNewGroup(group);
             NnmTrans trans = new NnmTrans(c);
             MelderiaNetMsg resp = trans.SendWait(createUser);
-            // A null reply ends the save silently: no message, no retry, and the state stays New.
             if (resp != null)
             {
                 if (resp is NnmAck)
@@ -144,6 +144,10 @@ namespace SollaTra.UserReg
                 {
                     SaveNewGroup();
                 }
+            }
+            else if (MessageBox.Show("Failure creating a new group. Retry?", "Error", MessageBoxButtons.RetryCancel) == DialogResult.Retry)
+            {
+                SaveNewGroup();
             }
         }
         /// <summary>
@@ -406,7 +410,7 @@ namespace SollaTra.UserReg
                     // Single quotes are doubled so that text such as O'Brien does not end the
                     // string literal in the filter expression.
                     dvUsers.RowFilter = String.Format("[{1}] LIKE '*{0}*' OR [{2}] LIKE '*{0}*' OR [{3}] LIKE '*{0}*' OR [{4}] LIKE '*{0}*' OR [{5}] LIKE '*{0}*' OR [{6}] LIKE '*{0}*'", 
-                        s.Replace("'", "''"),
+                        EscapeLikeValue(s).Replace("'", "''"),
                         COL_HIDDEN_ID,
                         COL_HIDDEN_MULTIGROUP_ID,
                         COL_ALIAS,
@@ -470,7 +474,7 @@ namespace SollaTra.UserReg
                     // Placeholders 1 to 6 are the searched columns, 7 is the key type column, and
                     // 8 is the type number, which is written unquoted as a numeric comparison.
                     dvUsers.RowFilter = String.Format("[{7}] = {8} AND ([{1}] LIKE '*{0}*' OR [{2}] LIKE '*{0}*' OR [{3}] LIKE '*{0}*' OR [{4}] LIKE '*{0}*' OR [{5}] LIKE '*{0}*' OR [{6}] LIKE '*{0}*')",
-                        s.Replace("'", "''"),
+                        EscapeLikeValue(s).Replace("'", "''"),
                         COL_HIDDEN_ID,
                         COL_HIDDEN_MULTIGROUP_ID,
                         COL_ALIAS,
@@ -506,6 +510,25 @@ namespace SollaTra.UserReg
                 }
             }
             return retVal;
+        }
+        /// <summary>
+        /// Wraps LIKE pattern characters in brackets so that they match literally.
+        /// </summary>
+        private static String EscapeLikeValue(String value)
+        {
+            StringBuilder sb = new StringBuilder(value.Length);
+            foreach (Char c in value)
+            {
+                if (c == '*' || c == '%' || c == '[' || c == ']')
+                {
+                    sb.Append('[').Append(c).Append(']');
+                }
+                else
+                {
+                    sb.Append(c);
+                }
+            }
+            return sb.ToString();
         }
         private void tsbtnNew_Click(object sender, EventArgs e)
         {
