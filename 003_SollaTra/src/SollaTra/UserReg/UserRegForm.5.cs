@@ -171,6 +171,14 @@ namespace SollaTra.UserReg
                     }
                 }
             }
+            else
+            {
+                if (MessageBox.Show("Failure creating a new Multigroup. Retry?", "Error",
+                    MessageBoxButtons.RetryCancel) == DialogResult.Retry)
+                {
+                    SaveNewMultiGroup();
+                }
+            }
         }
 
         /// <summary>
@@ -708,7 +716,10 @@ namespace SollaTra.UserReg
                             // row. Otherwise that reselection raises SelectionChanged again,
                             // re-enters this method and shows the discard prompt a second time.
                             dgvUsers.SelectionChanged -= new EventHandler(dgvUsers_SelectionChanged);
-                            dgvUsers.Rows[lstUsersCurIndex].Selected = true;
+                            if (lstUsersCurIndex >= 0)
+                            {
+                                dgvUsers.Rows[lstUsersCurIndex].Selected = true;
+                            }
                             dgvUsers.SelectionChanged += new EventHandler(dgvUsers_SelectionChanged);
                         }
                     }
