@@ -154,7 +154,7 @@ namespace SollaTra.UserRoles
             var req = new NnmUserRolesSave { users = PackageUsers() };
             var m = t.SendWait(req);
 
-            if (m != null && CheckAccess(m))
+            if (m == null || CheckAccess(m))
             {
                 if (m is NnmAck)
                     users = req.users;
@@ -203,7 +203,7 @@ namespace SollaTra.UserRoles
 
         private void addNewUserToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (currentUser.UserType == UserRole.RoleType.Admin)
+            if (currentUser != null && currentUser.UserType == UserRole.RoleType.Admin)
             {
                 var existingUsers = new List<UserRole>();
                 foreach (ListViewItem item in lstUsers.Items)
