@@ -108,7 +108,7 @@ namespace XrtConfigurationTool.Backup
 		{
 			RestoreXrt retData = new RestoreXrt();
 
-			using (FileStream fsIn = new FileStream(restoreFilePath, FileMode.Open))
+			using (FileStream fsIn = new FileStream(restoreFilePath, FileMode.Open, FileAccess.Read))
 			{
 				using (GZipStream inStream = new GZipStream(fsIn, CompressionMode.Decompress))
 				{
@@ -135,17 +135,17 @@ namespace XrtConfigurationTool.Backup
 					// file ends up in the catch below.
 					len = ByteShift.GetUint24FromBuf(s);
 					recs = new byte[len];
-					s.Read(recs, 0, len);
+					ReadFully(s, recs, len);
 					resConfig = new NnmMessaging.MelderiaConfig(new MemoryStream(recs));
 					
 					len = ByteShift.GetUint24FromBuf(s);
 					recs = new byte[len];
-					s.Read(recs, 0, len);
+					ReadFully(s, recs, len);
 					resSiteList = MelderiaSite.ParseRecords(recs);
 					
 					len = ByteShift.GetUint24FromBuf(s);
 					recs = new byte[len];
-					s.Read(recs, 0, len);
+					ReadFully(s, recs, len);
 					resAllRecords = NnmMessaging.MelderiaUnitRecord.ParseRecords(recs);
 
 					// Everything after the third section is copied out so its presence can be
@@ -189,6 +189,20 @@ namespace XrtConfigurationTool.Backup
 					this.errorRestoreMelderia = true;
 				}
 			}
+
+			private static void ReadFully(Stream s, byte[] buf, int count)
+			{
+				int off = 0;
+				while (off < count)
+				{
+					int n = s.Read(buf, off, count - off);
+					if (n <= 0)
+					{
+						throw new EndOfStreamException();
+					}
+					off += n;
+				}
+			}
 		}
 
 		private void XrtBackupStatus_SmnpRestored(object sender, SmnpRestoredEventArgs args)
@@ -200,7 +214,7 @@ namespace XrtConfigurationTool.Backup
 
 			if(errors == false)
 			{
-				if(restoredData.adccConfigPackage != null)
+				if(restoredData.adccConfigPackage != null && restoredData.adccConfigPackage.Length > 0)
 				{
 					NnmTrans trans = new NnmTrans(con);
 					trans.SatisfyTimerOnMsgType = NnmAck.thisType;
@@ -212,6 +226,7 @@ namespace XrtConfigurationTool.Backup
 					if (AdccAck == null)
 					{
 						errors = true;
+						args.IsErrorsFound = true;
 					}
 
 					// The user list is sent only after the dispatch configuration is acknowledged,
