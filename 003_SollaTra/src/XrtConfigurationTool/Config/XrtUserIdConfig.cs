@@ -132,11 +132,11 @@ namespace XrtConfigurationTool.Config
 		}
 		
 		/// <summary>
-		/// Only an NnmAck counts as success, and then the sent bytes become the baseline that
+		/// Only an NnmAck counts as success and returns true; the sent bytes then become the baseline that
 		/// RevertChanges restores. Any other reply offers Retry, which recurses, or Cancel, which
 		/// reverts the list to that baseline.
 		/// </summary>
-		private void SaveUserIds()
+		private bool SaveUserIds()
 		{
 			NnmTrans trans = new NnmTrans(this.c);
 
@@ -144,17 +144,18 @@ namespace XrtConfigurationTool.Config
             ((EnmUserListResponse)save).userIds = PackageUserIds();
 			MelderiaNetMsg ret = trans.SendWait(save);
 
-            if (ret != null && this.CheckAccess(ret) == true)
+            if (ret == null || this.CheckAccess(ret) == true)
             {
                 if (ret is NnmAck)
                 {
                     this.userIds = ((EnmUserListResponse)save).userIds;
+                    return true;
                 }
                 else
                 {
                     if (MessageBox.Show(Lang.Get("@XrtUserIdConfig_KEY_3"), Lang.Get("@XrtUserIdConfig_KEY_4"), MessageBoxButtons.RetryCancel) == DialogResult.Retry)
                     {
-                        this.SaveUserIds();
+                        return this.SaveUserIds();
                     }
                     else
                     {
@@ -162,6 +163,7 @@ namespace XrtConfigurationTool.Config
                     }
                 }
             }
+            return false;
 		}
 
 		/// <summary>
@@ -321,7 +323,7 @@ namespace XrtConfigurationTool.Config
                 this.btnDelete.Enabled = true;
                 this.btnNew.Enabled = true;
                 btnDelete.BringToFront();
-                this.SaveUserIds();
+                bool saved = this.SaveUserIds();
                 // The snapshot is retaken after saving, so the just-saved values count as clean.
                 this.userDirty = this.GetUserString();
                 this.CheckUserDirty();
@@ -333,7 +335,8 @@ namespace XrtConfigurationTool.Config
                     lvi.Selected = true;
                 }
                 lstUser.SelectedIndexChanged += this.lstUser_SelectedIndexChanged;
-                PromptForSaveReboot();
+                if (saved)
+                    PromptForSaveReboot();
             }
 		}
 
@@ -533,7 +536,7 @@ namespace XrtConfigurationTool.Config
             string userName = this.txtUsername.Text;
             string previousName = "";
 
-            if (lstUser.SelectedItems.Count > 0)
+            if (lstUser.SelectedItems.Count > 0 && ((EchoUser)lstUser.SelectedItems[0].Tag).Id.ToString() == this.txtUserId.Text)
             {
                 ListViewItem lvi = lstUser.SelectedItems[0];
                 previousName = lvi.Text;
@@ -595,7 +598,7 @@ namespace XrtConfigurationTool.Config
                 // device copy is written after the removal because PackageUserIds reads lstUser.
                 this.prevSelectedIndex = -1;
 				lstUser.Items.Remove(lstUser.SelectedItems[0]);
-                this.SaveUserIds();
+                bool saved = this.SaveUserIds();
                 this.txtUsername.Clear();
                 this.txtUserPassword.Clear();
                 this.txtMaxTalkpaths.Clear();
@@ -613,7 +616,8 @@ namespace XrtConfigurationTool.Config
                     lstUser.Items[0].Selected = true;
                     CheckForNewSelection();
                 }
-                PromptForDeleteReboot();
+                if (saved)
+                    PromptForDeleteReboot();
 			}
 		}
 
