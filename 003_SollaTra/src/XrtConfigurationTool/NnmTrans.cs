@@ -126,6 +126,7 @@ namespace XrtConfigurationTool {
         }
 
         private void t_Elapsed(Object sender, System.Timers.ElapsedEventArgs e) {
+            t.Stop();
             ChangeState(NnmTransState.TIMEOUT);
         }
 
