@@ -25,12 +25,11 @@ namespace SollaTra
         #region ICloneable Members
 
         /// <summary>
-        /// Copies only the modem and switch-port fields. PortName, BaudRate, EnableModem and
-        /// PhoneNumber keep their defaults in the copy.
+        /// Copies all fields, including PortName, BaudRate, EnableModem and PhoneNumber.
         /// </summary>
         public object Clone()
         {
-            ControllerConnectionModemArgs args = new ControllerConnectionModemArgs();
+            ControllerConnectionModemArgs args = (ControllerConnectionModemArgs)this.MemberwiseClone();
             if (DialNumber != null)
             {
                 args.DialNumber = (string)DialNumber.Clone();
