@@ -35,7 +35,7 @@ namespace NnmMessaging.MelderiaDebug
         {
             bool haveMessage = false;
 
-            for(int i=start;i<len;i++)
+            for(int i=start;i<start+len;i++)
             {
                 switch (state)
                 {
