@@ -57,7 +57,7 @@ namespace SollaTra.Backup
 		{
 			RestoreMelderia retData = new RestoreMelderia();
 
-			using (FileStream fsIn = new FileStream(restoreFilePath, FileMode.Open))
+			using (FileStream fsIn = new FileStream(restoreFilePath, FileMode.Open, FileAccess.Read))
 			{
 				using (GZipStream inStream = new GZipStream(fsIn, CompressionMode.Decompress))
 				{
