@@ -195,9 +195,9 @@ namespace SollaTra.EventLogViewer
                                 if (ne != null)
                                 {
                                     writer.WriteLine("{0},{1},{2}",
-                                        GetEventColValue(ne, EVENT_DATA_COLUMNS.COL_TIMESTAMP),
-                                        GetEventColValue(ne, EVENT_DATA_COLUMNS.COL_EVENTTYPE),
-                                        GetEventColValue(ne, EVENT_DATA_COLUMNS.COL_DETAILS));
+                                        CsvField(GetEventColValue(ne, EVENT_DATA_COLUMNS.COL_TIMESTAMP)),
+                                        CsvField(GetEventColValue(ne, EVENT_DATA_COLUMNS.COL_EVENTTYPE)),
+                                        CsvField(GetEventColValue(ne, EVENT_DATA_COLUMNS.COL_DETAILS)));
                                 }
 
                                 broadcastCSVItemOutput();
@@ -248,9 +248,9 @@ namespace SollaTra.EventLogViewer
                                 if (ne != null)
                                 {
                                     writer.WriteLine("{0},{1},{2}",
-                                        GetEventColValue(ne, EVENT_DATA_COLUMNS.COL_TIMESTAMP),
-                                        GetEventColValue(ne, EVENT_DATA_COLUMNS.COL_EVENTTYPE),
-                                        GetEventColValue(ne, EVENT_DATA_COLUMNS.COL_DETAILS));
+                                        CsvField(GetEventColValue(ne, EVENT_DATA_COLUMNS.COL_TIMESTAMP)),
+                                        CsvField(GetEventColValue(ne, EVENT_DATA_COLUMNS.COL_EVENTTYPE)),
+                                        CsvField(GetEventColValue(ne, EVENT_DATA_COLUMNS.COL_DETAILS)));
                                 }
 
                                 broadcastCSVItemOutput();
@@ -384,6 +384,14 @@ namespace SollaTra.EventLogViewer
             }
         }
         #endregion
+
+        internal static string CsvField(object value)
+        {
+            string s = Convert.ToString(value);
+            if (s.IndexOfAny(new char[] { ',', '"', '\r', '\n' }) >= 0)
+                s = "\"" + s.Replace("\"", "\"\"") + "\"";
+            return s;
+        }
 
         public string GetEventColValue(MelderiaEvent ne, EVENT_DATA_COLUMNS col)
         {

@@ -847,7 +847,7 @@ namespace SollaTra.EventLogViewer
             {
                 // Cells 2, 3 and 4 are the shown timestamp, event type and details, following the
                 // column order set in LoadEventLogControls.
-                sw.WriteLine("{0},{1},{2}", CsvField(dr.Cells[2].Value), CsvField(dr.Cells[3].Value), CsvField(dr.Cells[4].Value));
+                sw.WriteLine("{0},{1},{2}", EventDataRetriever.CsvField(dr.Cells[2].Value), EventDataRetriever.CsvField(dr.Cells[3].Value), EventDataRetriever.CsvField(dr.Cells[4].Value));
                 // Percent of rows written. Math.Round rounds halves to even, so row 3 of 8 (37.5)
                 // reports 38 and row 1 of 8 (12.5) reports 12.
                 roundedUp = Math.Round(((++rowNum) / ((double)dgvEventDetails.Rows.Count * 1.0)*100), 0);
@@ -856,14 +856,6 @@ namespace SollaTra.EventLogViewer
             }
             sw.Flush();
             sw.Close();
-        }
-
-        private static string CsvField(object value)
-        {
-            string s = Convert.ToString(value);
-            if (s.IndexOfAny(new char[] { ',', '"', '\r', '\n' }) >= 0)
-                s = "\"" + s.Replace("\"", "\"\"") + "\"";
-            return s;
         }
 
         private void backgroundWorkerCSVExport_ProgressChanged(object sender, ProgressChangedEventArgs e)
