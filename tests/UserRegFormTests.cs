@@ -68,6 +68,9 @@ namespace Tests
                 }
                 Assert.Equal(1, grid.Rows.Count);
                 Assert.Equal("Truck 12", Get<TextBox>(ur, "txtUserAlias").Text);
+                // a pattern character is searched for as it is
+                ur.ChildSearchBox.Text = "[";
+                Assert.Equal(0, grid.Rows.Count);
                 ur.ChildSearchBox.Text = "";
                 Assert.Equal(site.Site.Units.Count, grid.Rows.Count);
                 Assert.Equal(grid.SelectedRows[0].Cells["Alias"].Value, Get<TextBox>(ur, "txtUserAlias").Text);
