@@ -76,6 +76,8 @@ namespace Tests
                 ListView list = Ui.Find<ListView>(form, "lstUser");
                 Assert.True(Ui.PumpUntil(() => list.Items.Count == 2));
 
+                // operator still selected when New is clicked
+                Click(list, list.Items[1]);
                 Ui.Find<Button>(form, "btnNew").PerformClick();
                 Ui.Find<TextBox>(form, "txtUsername").Text = "Operator";     // taken, whatever the case
                 Ui.Find<TextBox>(form, "txtUserPassword").Text = "abcde";    // no symbol
