@@ -167,6 +167,11 @@ namespace Tests
         public void NarrowingToADateRangeShowsAndExportsOnlyThatRange()
         {
             EventDataMgr mgr = StartMgr(MakeLog(12));
+            // a range before the first event shows nothing
+            Assert.True(mgr.ChangeScope(Day0.AddDays(-5), Day0.AddDays(-4)));
+            Assert.True(Ui.PumpUntil(() => mgr.RowCount != 12));
+            Assert.Equal(0, mgr.RowCount);
+
             // events 4..7 fall on 2014-01-02
             Assert.True(mgr.ChangeScope(Day0.AddDays(1), Day0.AddDays(1).AddHours(23)));
             Assert.True(Ui.PumpUntil(() => mgr.RowCount == 4));
