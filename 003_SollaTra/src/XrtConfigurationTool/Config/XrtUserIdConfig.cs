@@ -782,7 +782,6 @@ namespace XrtConfigurationTool.Config
         private void lstUser_SelectedIndexChanged(object sender, System.EventArgs e)
         {
         }
-        //Begin: Adding Columnsort feature as part of US14725
          private void lstUser_ColumnClick(object sender, System.Windows.Forms.ColumnClickEventArgs e)
         {
             try
@@ -797,7 +796,6 @@ namespace XrtConfigurationTool.Config
                 Console.WriteLine("Colum Sort Exception : " + ex.ToString());
             }
         }
-        //End: Adding Columnsort feature as part of US14725
         private void lstUser_ColumnWidthChanging(object sender, ColumnWidthChangingEventArgs e)
         {
             // Keeps the NWAC column at width 0 on versions below R01_05_00 by refusing any resize
@@ -809,7 +807,6 @@ namespace XrtConfigurationTool.Config
             }
         }
 
-        //Begin: Added to fix Issue 1279
         private void cbNWACEnable_CheckedChanged(object sender, System.EventArgs e)
         {
             // The device is only queried when the box becomes checked. The warning appears only
@@ -826,8 +823,6 @@ namespace XrtConfigurationTool.Config
 
             this.CheckUserDirty();
         }
-        //End: Added to fix Issue 1279
-        //Begin: Adding Columnsort feature as part of US14725
        private void SortListView(ColumnClickEventArgs e, bool sortNormal)
         {
             // A column already being sorted flips direction, and a newly clicked column always
@@ -864,7 +859,6 @@ namespace XrtConfigurationTool.Config
             }
 
         }
-        //End: Adding Columnsort feature as part of US14725
         private void UpdateListView()
         {
             // Column order must match the subitem indices used elsewhere: 1 max talk paths, 2
@@ -1069,7 +1063,7 @@ namespace XrtConfigurationTool.Config
 
         public bool rebootNeeded = false;
 
-        //US14725 - Varaible to store info about current sorted column. Initialized in the Constructor.
+        // Variable to store info about current sorted column. Initialized in the Constructor.
         private ListViewColumnSorter userConfigListSorter;
 
         private NnmMessaging.Connections.MelderiaConnection c;
