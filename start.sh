@@ -6,9 +6,9 @@ set -euo pipefail
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
 
-EXE=003_SollaTra/bin/Debug/XrtConfigurationTool.exe
+EXE=SollaTra/bin/Debug/XrtConfigurationTool.exe
 SITE=stubs/XrtSite/bin/Debug/XrtSite.exe
-if [ ! -f "$EXE" ] || [ ! -f "$SITE" ] || [ -n "$(find 001_ConnectPlusI18N 002_NnmMessaging 003_SollaTra stubs \( -name '*.cs' -o -name '*.csproj' -o -name '*.resx' \) -newer "$EXE" 2>/dev/null | head -1)" ]; then
+if [ ! -f "$EXE" ] || [ ! -f "$SITE" ] || [ -n "$(find ConnectPlusI18N NnmMessaging SollaTra stubs \( -name '*.cs' -o -name '*.csproj' -o -name '*.resx' \) -newer "$EXE" 2>/dev/null | head -1)" ]; then
     dotnet build XrtConfigurationTool.slnx -nologo -v:q
 fi
 
@@ -16,8 +16,8 @@ fi
 DATA=/usr/share/XrtConfigurationTool/XrtConfigurationTool
 mkdir -p "$DATA/Language" "$DATA/Help Files"
 rm -f "$DATA"/Language/*
-cp 003_SollaTra/Language/* "$DATA/Language/"
-cp "003_SollaTra/Help Files/Help.html" "$DATA/Help Files/"
+cp SollaTra/Language/* "$DATA/Language/"
+cp "SollaTra/Help Files/Help.html" "$DATA/Help Files/"
 
 mono "$SITE" 4445 &
 SITE_PID=$!

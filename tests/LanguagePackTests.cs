@@ -9,7 +9,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// The program's English pack (every file of 003_SollaTra/Language) against the built code:
+    /// The program's English pack (every file of SollaTra/Language) against the built code:
     /// every "@" key that a built source file passes to Lang.Get or GetCSharpGenerated, or puts in
     /// a Text that Lang.Translate meets, must be in the pack, so none reaches the screen as a key.
     /// </summary>
@@ -39,7 +39,7 @@ namespace Tests
         {
             CpLang lang = new CpLang(Ui.PackFolder);
             List<string> missing = new List<string>();
-            foreach (string project in new[] { "002_NnmMessaging/NnmMessaging.csproj", "003_SollaTra/XrtConfigurationTool.csproj" })
+            foreach (string project in new[] { "NnmMessaging/NnmMessaging.csproj", "SollaTra/XrtConfigurationTool.csproj" })
             {
                 foreach (string file in BuiltSources(Path.Combine(Ui.RepoRoot, project)))
                 {

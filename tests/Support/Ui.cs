@@ -34,7 +34,7 @@ namespace Tests
 
         public static string PackFolder
         {
-            get { return Path.Combine(RepoRoot, "003_SollaTra", "Language"); }
+            get { return Path.Combine(RepoRoot, "SollaTra", "Language"); }
         }
 
         /// <summary>Loads the program's English pack into Translator.Lang, as Program does.</summary>
