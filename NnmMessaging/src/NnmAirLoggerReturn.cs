@@ -28,14 +28,7 @@ namespace NnmMessaging
 			if (recsLen < 0 || recsLen > int.MaxValue || (s.CanSeek && recsLen > s.Length - s.Position))
 				throw new InvalidDataException("Air logger record length exceeds the message data.");
 			recs = new byte[recsLen];
-			int got = 0;
-			while (got < recsLen)
-			{
-				int n = s.Read (recs, got, (int)recsLen - got);
-				if (n <= 0)
-					throw new EndOfStreamException("Air logger records end before the stated length.");
-				got += n;
-			}
+			ByteShift.ReadFully (s, recs, recs.Length);
 		}
 	}
 }

@@ -26,14 +26,7 @@ namespace NnmMessaging.Adcc
             // The buffer is sized from the header Len, so Decode relies on base.Decode having set
             // it.
             userIds = new byte[Len];
-            int read = 0;
-            while (read < userIds.Length)
-            {
-                int n = s.Read(userIds, read, userIds.Length - read);
-                if (n == 0)
-                    throw new EndOfStreamException();
-                read += n;
-            }
+            Trident.ByteShift.ReadFully(s, userIds, userIds.Length);
         }
 
         public override int OpCode

@@ -15,6 +15,24 @@ namespace Trident
         /// </summary>
         ByteShift() {}
 
+        /// <summary>
+        /// Reads exactly count bytes into buf, over as many reads as the stream needs; a stream
+        /// that ends first throws EndOfStreamException.
+        /// </summary>
+        public static void ReadFully(Stream s, byte[] buf, int count)
+        {
+            int off = 0;
+            while (off < count)
+            {
+                int n = s.Read(buf, off, count - off);
+                if (n <= 0)
+                {
+                    throw new EndOfStreamException();
+                }
+                off += n;
+            }
+        }
+
         public static ushort GetUShortFromBuff(Stream ios, ProcType procType)
         {
             // If the stream gives fewer than 2 bytes, the unread positions stay 0 and are decoded

@@ -21,14 +21,7 @@ namespace NnmMessaging.auth
 				throw new InvalidDataException("File package length exceeds message length.");
 			}
 			filePackage = new byte[rxLen];
-			int offset = 0;
-			while (offset < filePackage.Length) {
-				int n = s.Read(filePackage, offset, filePackage.Length - offset);
-				if (n <= 0) {
-					throw new EndOfStreamException("Stream ended before file package was complete.");
-				}
-				offset += n;
-			}
+			ByteShift.ReadFully(s, filePackage, filePackage.Length);
 		}
 
 		public override int OpCode {

@@ -135,17 +135,17 @@ namespace XrtConfigurationTool.Backup
 					// file ends up in the catch below.
 					len = ByteShift.GetUint24FromBuf(s);
 					recs = new byte[len];
-					ReadFully(s, recs, len);
+					ByteShift.ReadFully(s, recs, len);
 					resConfig = new NnmMessaging.MelderiaConfig(new MemoryStream(recs));
 					
 					len = ByteShift.GetUint24FromBuf(s);
 					recs = new byte[len];
-					ReadFully(s, recs, len);
+					ByteShift.ReadFully(s, recs, len);
 					resSiteList = MelderiaSite.ParseRecords(recs);
 					
 					len = ByteShift.GetUint24FromBuf(s);
 					recs = new byte[len];
-					ReadFully(s, recs, len);
+					ByteShift.ReadFully(s, recs, len);
 					resAllRecords = NnmMessaging.MelderiaUnitRecord.ParseRecords(recs);
 
 					// Everything after the third section is copied out so its presence can be
@@ -187,20 +187,6 @@ namespace XrtConfigurationTool.Backup
 				catch (Exception)
 				{
 					this.errorRestoreMelderia = true;
-				}
-			}
-
-			private static void ReadFully(Stream s, byte[] buf, int count)
-			{
-				int off = 0;
-				while (off < count)
-				{
-					int n = s.Read(buf, off, count - off);
-					if (n <= 0)
-					{
-						throw new EndOfStreamException();
-					}
-					off += n;
 				}
 			}
 		}
