@@ -877,75 +877,13 @@ namespace SollaTra.UserReg
             NnmNewUser newUser = new NnmNewUser(user);
             NnmTrans trans = new NnmTrans(c);
             MelderiaNetMsg returnMsg = trans.SendWait(newUser);
-            if (returnMsg != null)
+            //MelderiaSer returns Ack
+            if (returnMsg is NnmAck)
             {
-                //MelderiaSer returns Ack
-                if (returnMsg is NnmAck)
-                {
-                    NnmAck ack = returnMsg as NnmAck;
-                    // After the "is NnmAck" test this cast cannot give null, so this retry branch
-                    // is not reached.
-                    if (ack == null)
-                    {
-                        if (MessageBox.Show("Failure creating a new user. Retry?", "Error", MessageBoxButtons.RetryCancel)
-                             == DialogResult.Retry)
-                        {
-                            SaveNewUser();
-                        }
-                    }
-                    else
-                    {
-                        UpdateDataRecords(user, false);
-                        txtUserId.Enabled = false;
-
-                        // Return to Clean State
-                        us = RecordStatus.Clean;
-                        btnUserSave.Enabled = false;
-                        txtUserId.Enabled = false;
-                        btnUserDelete.Enabled = true;
-
-                        userDirty = GetUserString();
-                        // The new row is located by key so it can be selected. Find returns -1
-                        // when the key is absent, and the code then falls back to the first row.
-                        bs.Position = bs.Find(COL_KEY, user.GetKey());
-                        // If not found, it will be -1 instead of other negative value
-                        if (bs.Position < 0)
-                        {
-                            bs.Position = 0;
-                        }
-
-                        dgvUsers.Rows[bs.Position].Selected = true;
-
-                        UserRecordHasChangedFromXRT(user);
-
-                    }
-                }
-                // MelderiaSer returns Nak
-                else if (returnMsg is NnmNak)
-                {
-                    // Record has been added
-                    if (((NnmNak)returnMsg).NakReasonCode == 2)
-                    {
-                        //Msg to notice of Record updated
-                        MessageBox.Show(this, "This Radio ID has been added by another user. Please refresh your user registry.", "Error", MessageBoxButtons.OK);
-                        return;
-                    }
-                    // Max users reached or database too fragmented
-                    else if (((NnmNak)returnMsg).NakReasonCode == 9 ||
-                             ((NnmNak)returnMsg).NakReasonCode == 14)
-                    {
-                        //Msg to noitce that reach the max of User records or DB failure.
-                        MessageBox.Show(this, "Failure creating a new user. The User Registry is full.", "Error", MessageBoxButtons.OK);
-                        return;
-                    }
-                    else
-                    {
-                        //Msg to notice of saving failure
-                        MessageBox.Show(this, "Failure creating a new user", "Error", MessageBoxButtons.OK);
-                        return;
-                    }
-                }
-                else
+                NnmAck ack = returnMsg as NnmAck;
+                // After the "is NnmAck" test this cast cannot give null, so this retry branch
+                // is not reached.
+                if (ack == null)
                 {
                     if (MessageBox.Show("Failure creating a new user. Retry?", "Error", MessageBoxButtons.RetryCancel)
                          == DialogResult.Retry)
@@ -953,11 +891,65 @@ namespace SollaTra.UserReg
                         SaveNewUser();
                     }
                 }
+                else
+                {
+                    UpdateDataRecords(user, false);
+                    txtUserId.Enabled = false;
+
+                    // Return to Clean State
+                    us = RecordStatus.Clean;
+                    btnUserSave.Enabled = false;
+                    txtUserId.Enabled = false;
+                    btnUserDelete.Enabled = true;
+
+                    userDirty = GetUserString();
+                    // The new row is located by key so it can be selected. Find returns -1
+                    // when the key is absent, and the code then falls back to the first row.
+                    bs.Position = bs.Find(COL_KEY, user.GetKey());
+                    // If not found, it will be -1 instead of other negative value
+                    if (bs.Position < 0)
+                    {
+                        bs.Position = 0;
+                    }
+
+                    dgvUsers.Rows[bs.Position].Selected = true;
+
+                    UserRecordHasChangedFromXRT(user);
+
+                }
             }
-            else if (MessageBox.Show("Failure creating a new user. Retry?", "Error", MessageBoxButtons.RetryCancel)
-                     == DialogResult.Retry)
+            // MelderiaSer returns Nak
+            else if (returnMsg is NnmNak)
             {
-                SaveNewUser();
+                // Record has been added
+                if (((NnmNak)returnMsg).NakReasonCode == 2)
+                {
+                    //Msg to notice of Record updated
+                    MessageBox.Show(this, "This Radio ID has been added by another user. Please refresh your user registry.", "Error", MessageBoxButtons.OK);
+                    return;
+                }
+                // Max users reached or database too fragmented
+                else if (((NnmNak)returnMsg).NakReasonCode == 9 ||
+                         ((NnmNak)returnMsg).NakReasonCode == 14)
+                {
+                    //Msg to noitce that reach the max of User records or DB failure.
+                    MessageBox.Show(this, "Failure creating a new user. The User Registry is full.", "Error", MessageBoxButtons.OK);
+                    return;
+                }
+                else
+                {
+                    //Msg to notice of saving failure
+                    MessageBox.Show(this, "Failure creating a new user", "Error", MessageBoxButtons.OK);
+                    return;
+                }
+            }
+            else
+            {
+                if (MessageBox.Show("Failure creating a new user. Retry?", "Error", MessageBoxButtons.RetryCancel)
+                     == DialogResult.Retry)
+                {
+                    SaveNewUser();
+                }
             }
         }
         /// <summary>

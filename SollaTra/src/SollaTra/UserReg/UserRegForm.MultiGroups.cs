@@ -99,76 +99,65 @@ namespace SollaTra.UserReg
 
             NnmTrans transaction = new NnmTrans(c);
             MelderiaNetMsg response = transaction.SendWait(message);
-            if (response != null)
+            if (response as NnmAck != null)
             {
-                if (response as NnmAck != null)
-                {
-                    NnmAck ackResponse = response as NnmAck;
+                NnmAck ackResponse = response as NnmAck;
 
-                    if (ackResponse == null)
-                    {
-                        if (MessageBox.Show("Failure creating a new Multigroup. Retry?", "Error",
-                            MessageBoxButtons.RetryCancel) == DialogResult.Retry)
-                        {
-                            // Retry calls this method again. Each Retry adds one nested call, and
-                            // the loop ends only when the operator chooses Cancel or the save
-                            // succeeds.
-                            SaveNewMultiGroup();
-                        }
-                    }
-                    else
-                    {
-                        // The new record is added to the local data before it is looked up by key
-                        // below.
-                        UpdateDataRecords(multiGroup, false);
-
-                        // Controls
-                        btnMultiGenId.Enabled = false;
-                        txtMultiGroupId.Enabled = false;
-
-                        // Buttons
-                        ms = RecordStatus.Clean;
-                        btnMultiSave.Enabled = false;
-                        btnMultiDelete.Enabled = true;
-
-                        multiDirty = GetMultiString();
-
-                        // Move the binding source to the row whose key matches the new record,
-                        // then select that row so the grid shows what was just created.
-                        bs.Position = bs.Find(COL_KEY, multiGroup.GetKey());
-                        dgvUsers.Rows[bs.Position].Selected = true;
-
-                        // Get the Record from XRT - default enabled
-                        MultiGroupRecordHasChangedFromXRT(multiGroup);
-                    }
-                }
-                else if (response as NnmNak != null)
-                {
-                    // Only the nack reasons handled here get their own message. Any other reason
-                    // gets the general failure text and no retry offer.
-                    if (((NnmNak)response).NakReasonCode == 2)
-                    {
-                        MessageBox.Show(this, "This Multigroup ID has been added by another user. " +
-                            "Please refresh your user registry.", "Error", MessageBoxButtons.OK);
-                    }
-                    else if (((NnmNak)response).NakReasonCode == 9 ||
-                        ((NnmNak)response).NakReasonCode == 15)
-                    {
-                        MessageBox.Show(this, "Failure creating a new multigroup. The User Registry is full.",
-                            "Error", MessageBoxButtons.OK);
-                    }
-                    else
-                    {
-                        MessageBox.Show(this, "Failure creating a new multigroup", "Error", MessageBoxButtons.OK);
-                    }
-                }
-                else
+                if (ackResponse == null)
                 {
                     if (MessageBox.Show("Failure creating a new Multigroup. Retry?", "Error",
                         MessageBoxButtons.RetryCancel) == DialogResult.Retry)
                     {
+                        // Retry calls this method again. Each Retry adds one nested call, and
+                        // the loop ends only when the operator chooses Cancel or the save
+                        // succeeds.
                         SaveNewMultiGroup();
                     }
+                }
+                else
+                {
+                    // The new record is added to the local data before it is looked up by key
+                    // below.
+                    UpdateDataRecords(multiGroup, false);
+
+                    // Controls
+                    btnMultiGenId.Enabled = false;
+                    txtMultiGroupId.Enabled = false;
+
+                    // Buttons
+                    ms = RecordStatus.Clean;
+                    btnMultiSave.Enabled = false;
+                    btnMultiDelete.Enabled = true;
+
+                    multiDirty = GetMultiString();
+
+                    // Move the binding source to the row whose key matches the new record,
+                    // then select that row so the grid shows what was just created.
+                    bs.Position = bs.Find(COL_KEY, multiGroup.GetKey());
+                    dgvUsers.Rows[bs.Position].Selected = true;
+
+                    // Get the Record from XRT - default enabled
+                    MultiGroupRecordHasChangedFromXRT(multiGroup);
+                }
+            }
+            else if (response as NnmNak != null)
+            {
+                // Only the nack reasons handled here get their own message. Any other reason
+                // gets the general failure text and no retry offer.
+                if (((NnmNak)response).NakReasonCode == 2)
+                {
+                    MessageBox.Show(this, "This Multigroup ID has been added by another user. " +
+                        "Please refresh your user registry.", "Error", MessageBoxButtons.OK);
+                }
+                else if (((NnmNak)response).NakReasonCode == 9 ||
+                    ((NnmNak)response).NakReasonCode == 15)
+                {
+                    MessageBox.Show(this, "Failure creating a new multigroup. The User Registry is full.",
+                        "Error", MessageBoxButtons.OK);
+                }
+                else
+                {
+                    MessageBox.Show(this, "Failure creating a new multigroup", "Error", MessageBoxButtons.OK);
                 }
             }
             else

@@ -106,44 +106,37 @@ namespace SollaTra.UserReg
             NnmNewGroup createUser = new NnmNewGroup(group);
             NnmTrans trans = new NnmTrans(c);
             MelderiaNetMsg resp = trans.SendWait(createUser);
-            if (resp != null)
+            if (resp is NnmAck)
             {
-                if (resp is NnmAck)
+                NnmAck ack = resp as NnmAck;
+                if (ack == null)
                 {
-                    NnmAck ack = resp as NnmAck;
-                    if (ack == null)
+                    if (MessageBox.Show("Failure creating a new group. Retry?", "Error", MessageBoxButtons.RetryCancel) == DialogResult.Retry)
                     {
-                        if (MessageBox.Show("Failure creating a new group. Retry?", "Error", MessageBoxButtons.RetryCancel) == DialogResult.Retry)
-                        {
-                            SaveNewGroup();
-                        }
-                    }
-                    else
-                    {
-                        UpdateDataRecords(group, false);
-                        btnGenID.Enabled = false;
-                        txtGroupId.Enabled = false;
-                        gs = RecordStatus.Clean;
-                        btnGroupSave.Enabled = false;
-                        btnGroupDelete.Enabled = true;
-                        groupDirty = GetGroupString();
-                        // Reselects the saved record in the grid by its key so that the details
-                        // panel and the grid agree after the data source is updated.
-                        bs.Position = bs.Find(COL_KEY, group.GetKey());
-                        dgvUsers.Rows[bs.Position].Selected = true;
-                        GroupRecordHasChangedFromXRT(group);
+                        SaveNewGroup();
                     }
                 }
-                else if (resp is NnmNak)
+                else
                 {
-                    // Every nack on create is reported as the registry being full, whatever its
-                    // reason code.
-                    MessageBox.Show("Failure creating a new group. The Group Registry is full.", "Error", MessageBoxButtons.OK);
+                    UpdateDataRecords(group, false);
+                    btnGenID.Enabled = false;
+                    txtGroupId.Enabled = false;
+                    gs = RecordStatus.Clean;
+                    btnGroupSave.Enabled = false;
+                    btnGroupDelete.Enabled = true;
+                    groupDirty = GetGroupString();
+                    // Reselects the saved record in the grid by its key so that the details
+                    // panel and the grid agree after the data source is updated.
+                    bs.Position = bs.Find(COL_KEY, group.GetKey());
+                    dgvUsers.Rows[bs.Position].Selected = true;
+                    GroupRecordHasChangedFromXRT(group);
                 }
-                else if (MessageBox.Show("Failure creating a new group. Retry?", "Error", MessageBoxButtons.RetryCancel) == DialogResult.Retry)
-                {
-                    SaveNewGroup();
-                }
+            }
+            else if (resp is NnmNak)
+            {
+                // Every nack on create is reported as the registry being full, whatever its
+                // reason code.
+                MessageBox.Show("Failure creating a new group. The Group Registry is full.", "Error", MessageBoxButtons.OK);
             }
             else if (MessageBox.Show("Failure creating a new group. Retry?", "Error", MessageBoxButtons.RetryCancel) == DialogResult.Retry)
             {
