@@ -151,7 +151,7 @@ namespace SollaTra.UserReg
                 // Just because nothing is returned, we don't want to just
                 // shut it down. We will try again if there is an exception,
                 // otherwise we want it to return here...
-                if (msg == null || CheckAccess(msg))
+                if (CheckAccess(msg))
                 {
                     // A file-transfer header means the controller sends the records as a file. Any
                     // other reply falls back to asking for users and then groups with NnmGetUser.

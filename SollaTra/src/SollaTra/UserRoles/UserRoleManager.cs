@@ -154,7 +154,7 @@ namespace SollaTra.UserRoles
             var req = new NnmUserRolesSave { users = PackageUsers() };
             var m = t.SendWait(req);
 
-            if (m == null || CheckAccess(m))
+            if (CheckAccess(m))
             {
                 if (m is NnmAck)
                     users = req.users;

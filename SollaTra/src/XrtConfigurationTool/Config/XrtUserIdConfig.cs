@@ -144,7 +144,7 @@ namespace XrtConfigurationTool.Config
             ((EnmUserListResponse)save).userIds = PackageUserIds();
 			MelderiaNetMsg ret = trans.SendWait(save);
 
-            if (ret == null || this.CheckAccess(ret) == true)
+            if (this.CheckAccess(ret) == true)
             {
                 if (ret is NnmAck)
                 {
