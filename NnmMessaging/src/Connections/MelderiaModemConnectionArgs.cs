@@ -13,22 +13,7 @@ namespace NnmMessaging.Connections
         /// </summary>
         public object Clone()
         {
-            MelderiaModemConnectionArgs modemArgs = (MelderiaModemConnectionArgs)this.MemberwiseClone();
-            if (this.DialNumber != null)
-            {
-                modemArgs.DialNumber = (string)this.DialNumber.Clone();
-            }
-            if (this.SwitchPortSend != null)
-            {
-                modemArgs.SwitchPortSend = (string)this.SwitchPortSend.Clone();
-            }
-            if (this.SwitchPortExpect != null)
-            {
-                modemArgs.SwitchPortExpect = (string)this.SwitchPortExpect.Clone();
-            }
-            modemArgs.IsSwitchPort = this.IsSwitchPort;
-            modemArgs.SwitchPortDelay = this.SwitchPortDelay;
-            return modemArgs;
+            return this.MemberwiseClone();
         }
     }
 }

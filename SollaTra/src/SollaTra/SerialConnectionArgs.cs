@@ -29,23 +29,7 @@ namespace SollaTra
         /// </summary>
         public object Clone()
         {
-            ControllerConnectionModemArgs args = (ControllerConnectionModemArgs)this.MemberwiseClone();
-            if (DialNumber != null)
-            {
-                args.DialNumber = (string)DialNumber.Clone();
-            }
-            if (SwitchPortSend != null)
-            {
-                args.SwitchPortSend = (string)SwitchPortSend.Clone();
-            }
-            if (SwitchPortExpect != null)
-            {
-                args.SwitchPortExpect = (string)SwitchPortExpect.Clone();
-            }
-            args.IsSwitchPort = IsSwitchPort;
-            args.SwitchPortDelay = SwitchPortDelay;
-
-            return args;
+            return this.MemberwiseClone();
         }
 
         #endregion
