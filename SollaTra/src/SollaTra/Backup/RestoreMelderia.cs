@@ -62,17 +62,17 @@ namespace SollaTra.Backup
 				// A file that ends before the third section fails on a negative length.
 				len = ByteShift.GetUint24FromBuf(s);
 				recs = new byte[len];
-				s.Read(recs, 0, len);
+				ByteShift.ReadFully(s, recs, len);
 				resConfig = new MelderiaConfig(new MemoryStream(recs));
 
 				len = ByteShift.GetUint24FromBuf(s);
 				recs = new byte[len];
-				s.Read(recs, 0, len);
+				ByteShift.ReadFully(s, recs, len);
 				resSiteList = MelderiaSite.ParseRecords(recs);
 
 				len = ByteShift.GetUint24FromBuf(s);
 				recs = new byte[len];
-				s.Read(recs, 0, len);
+				ByteShift.ReadFully(s, recs, len);
 				resAllRecords = MelderiaUnitRecord.ParseRecords(recs);
 
 				// The SNMP package is optional; without it the field stays null.
