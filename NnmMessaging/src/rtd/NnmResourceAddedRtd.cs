@@ -36,23 +36,16 @@ namespace NnmMessaging.rtd
         public override void Decode(System.IO.Stream ios)
         {
             base.Decode(ios);
-            if (!ios.CanSeek || ios.Length - ios.Position > 1)
+            // A body with the type byte only reads peerMode as -1: no exit mode, peer enabled.
+            ResourceType = ios.ReadByte();
+            int peerMode = ios.ReadByte();
+            isExitMode = peerMode > -1;
+            if (peerMode > -1)
             {
-                ResourceType = ios.ReadByte();
-                int peerMode = ios.ReadByte();
-                isExitMode = peerMode > -1;
-                if (peerMode > -1)
-                {
-                    PeerMode = (RepeaterStatus)((peerMode & PM_PEER_STATUS_MASK) >> 6);
-                }
-                else
-                {
-                    PeerMode = RepeaterStatus.PM_PS_ENABLED;
-                }
+                PeerMode = (RepeaterStatus)((peerMode & PM_PEER_STATUS_MASK) >> 6);
             }
             else
             {
-                ResourceType = ios.ReadByte();
                 PeerMode = RepeaterStatus.PM_PS_ENABLED;
             }
         }
