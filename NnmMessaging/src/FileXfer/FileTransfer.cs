@@ -171,15 +171,15 @@ namespace NnmMessaging.FileXfer
 
                 numTimeouts = 0;
 
-                lock (blockStatus)
-                    blockStatus[nnmFileBlockResp.BlockNo] = true;
-
                
                 lock (blocksRequested)
                 {
                     if (blocksRequested.Contains(nnmFileBlockResp.BlockNo))
                     {
                         blocksRequested.Remove(nnmFileBlockResp.BlockNo);
+
+                        lock (blockStatus)
+                            blockStatus[nnmFileBlockResp.BlockNo] = true;
 
                         if (file.CanWrite)
                         {
