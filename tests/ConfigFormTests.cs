@@ -44,6 +44,20 @@ namespace Tests
         {
             using (StandIn site = new StandIn())
             {
+                // no ADCC configuration from the site fails the load, so no save can send a default one
+                NnmMessaging.Adcc.AdccConfiguration adcc = site.Site.Adcc;
+                site.Site.Adcc = null;
+                List<string> failed = new List<string>();
+                using (Main m = Ui.OpenConnected(site))
+                using (Ui.AnswerMessageBox(DialogResult.Cancel, failed))
+                {
+                    Ui.Click(m, "configurationToolStripMenuItem");
+                    Ui.PumpUntil(() => failed.Count > 0, 5000);
+                    Assert.Equal(new[] { "Error loading configuration" }, failed);
+                    Assert.True(Ui.PumpUntil(() => m.MdiChildren.Length == 0));
+                }
+                site.Site.Adcc = adcc;
+
                 Main main;
                 MelderiaConfigForm f = Open(site, out main);
                 List<string> asked = new List<string>();

@@ -88,6 +88,10 @@ namespace SollaTra.Config {
                     MemoryStream ms = new MemoryStream(adccRet.config);
                     adccConfig.Decode(ms);
                 }
+                else
+                {
+                    error = true;
+                }
                 t = new NnmTrans(c);
                 NnmGetConfig getc = new NnmGetConfig();
                 MelderiaNetMsg retc = t.SendWait(getc);
