@@ -18,10 +18,10 @@ namespace NnmMessaging.Connections
     {
 
         /// <summary>
-        /// Static, so it is shared by every instance; two connections attempting Connect at the
-        /// same time would reset and signal the same event.
+        /// One per instance, so two connections attempting Connect at the same time each wait for
+        /// their own callback.
         /// </summary>
-        static ManualResetEvent connectDone = new ManualResetEvent(false);								/**< connection done  */
+        ManualResetEvent connectDone = new ManualResetEvent(false);								/**< connection done  */
 
         public int port = 4445;							/**< the port number (default is 4445) */
         public IPAddress address;						/**< the IP address */
