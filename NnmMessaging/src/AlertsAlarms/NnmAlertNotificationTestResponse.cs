@@ -33,19 +33,17 @@ namespace NnmMessaging.AlertsAlarms
         }
 
         /// <summary>
-        /// Len is raised only after base.Encode has written the header, so the header carries the
-        /// Len held before this call.
+        /// Len is set before base.Encode writes the header, so the header carries this body's
+        /// length.
         /// </summary>
         public override void Encode(Stream s)
         {
+            // One byte for the failure type, two for the length prefix written by
+            // PutBigStringInBuf, plus one per character.
+            this.Len = 1 + 2 + emailLog.Length;
             base.Encode(s);
             s.WriteByte((byte)failureType);
-            this.Len += 1;
             StringByteShift.PutBigStringInBuf(emailLog, s);
-            // Two bytes for the length prefix written by PutBigStringInBuf, plus one per
-            // character.
-            this.Len += 2;
-            this.Len += emailLog.Length;
         }
 
         public override void Decode(Stream s)
