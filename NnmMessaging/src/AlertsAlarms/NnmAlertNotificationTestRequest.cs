@@ -56,9 +56,6 @@ namespace NnmMessaging.AlertsAlarms
         public override void Decode(Stream s)
         {
             base.Decode(s);
-            // Skips one byte between the header and the group on decode; Encode writes no such
-            // byte, so the two are not symmetric.
-            s.ReadByte();
             testFaultNotification.Decode(s);
         }
     }
