@@ -4,7 +4,8 @@ using Trident;
 namespace NnmMessaging.MelderiaDebug
 {
     /// <summary>
-    /// Base for debug messages, framed as opcode, length and a CRC over those four bytes.
+    /// Base for debug messages, framed as a 2-byte opcode, a 3-byte length and a CRC over those
+    /// five bytes.
     /// </summary>
     public abstract class MelderiaDebugMessage
     {
@@ -16,7 +17,7 @@ namespace NnmMessaging.MelderiaDebug
             var ms1 = new MemoryStream();
 
             ByteShift.PutUint16(OpCode, ms1);
-            ByteShift.PutUint16(Len, ms1);
+            ByteShift.PutUint24InBuf(Len, ms1);
 
             // The CRC covers only the opcode and length bytes written so far, so it must be
             // computed before it is appended.
