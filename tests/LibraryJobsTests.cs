@@ -94,8 +94,10 @@ namespace Tests
             {
                 NmDeflateCompressor compressor = new NmDeflateCompressor();
                 compressor.CompressFolder("1.3.28.0", src, zip);
-                compressor.DecompressFile(zip, dst);
+                Assert.True(compressor.DecompressFile(zip, dst));
                 Assert.Equal("NM_Launch.exe", compressor.NmExeDecompressFileName);
+                File.WriteAllBytes(Path.Combine(root, "bad.bin"), new byte[] { 0, 0xFF, 0xFF, 0xFF, 0xFF });
+                Assert.False(compressor.DecompressFile(Path.Combine(root, "bad.bin"), Path.Combine(root, "bad")));
 
                 NmComparer comparer = new NmComparer();
                 Assert.Equal(NmComparerReport.ReportResults.COMPLETED_SUCCESSFULLY, comparer.CompareDirs(src, dst).Results);

@@ -41,15 +41,17 @@ namespace NnmMessaging.Compression
             }
         }
 
-        public void DecompressFile(string inputPath, string outputFolder)
+        public bool DecompressFile(string inputPath, string outputFolder)
         {
+            bool ret = false;
             if (File.Exists(inputPath))
             {
                 using (FileStream sourceStream = new FileStream(inputPath, FileMode.Open, FileAccess.Read))
                 {
-                    DecompressFile(sourceStream, outputFolder);
+                    ret = DecompressFile(sourceStream, outputFolder);
                 }
             }
+            return ret;
         }
 
         public bool DecompressFile(Stream inputStream, string outputFolder)
