@@ -100,7 +100,11 @@ namespace Tests
                 Assert.False(compressor.DecompressFile(Path.Combine(root, "bad.bin"), Path.Combine(root, "bad")));
 
                 NmComparer comparer = new NmComparer();
-                Assert.Equal(NmComparerReport.ReportResults.COMPLETED_SUCCESSFULLY, comparer.CompareDirs(src, dst).Results);
+                // a file open elsewhere for reading is still compared
+                using (new FileStream(Path.Combine(src, "NM_Launch.exe"), FileMode.Open, FileAccess.Read, FileShare.Read))
+                {
+                    Assert.Equal(NmComparerReport.ReportResults.COMPLETED_SUCCESSFULLY, comparer.CompareDirs(src, dst).Results);
+                }
                 File.WriteAllText(Path.Combine(dst, "codeplug", "site.cpg"), "channels 1-17");
                 Assert.Equal(NmComparerReport.ReportResults.FILE_HASH_MISMATCH, comparer.CompareDirs(src, dst).Results);
 

@@ -133,8 +133,8 @@ namespace NnmMessaging.Compression
                     // The same hasher instance is used for both files, so the two digests come
                     // from one algorithm and can be compared.
                     byte[] arr1, arr2;
-                    using (var fs1 = new FileStream(fi1.FullName, FileMode.Open))
-                    using (var fs2 = new FileStream(fi2.FullName, FileMode.Open))
+                    using (var fs1 = new FileStream(fi1.FullName, FileMode.Open, FileAccess.Read))
+                    using (var fs2 = new FileStream(fi2.FullName, FileMode.Open, FileAccess.Read))
 
                     {
                         arr1 = hasher.ComputeHash(fs1);
