@@ -63,6 +63,7 @@ namespace NnmMessaging.Connections
                     {
                         spSend = smca.SwitchPortSend;
                         spExpect = smca.SwitchPortExpect;
+                        spDelay = smca.SwitchPortDelay;
                     }
                     else
                     {
@@ -177,8 +178,7 @@ namespace NnmMessaging.Connections
                                 {
                                     WriteToPort(spSend);
                                 }
-                                // spDelay is never assigned here, so it stays 0 and this pause is
-                                // skipped.
+                                // The pause after the switch-port command, from SwitchPortDelay.
                                 if (spDelay != 0)
                                 {
                                     Thread.Sleep(spDelay);
