@@ -16,7 +16,7 @@ namespace XrtConfigurationTool {
         /// Volatile because the timer's Elapsed handler writes State on a thread pool thread while
         /// SendWait polls it on the UI thread.
         /// </summary>
-        public volatile NnmTransState State = NnmTransState.NONE;
+        public volatile NnmTransState State = NnmTransState.IDLE;
         public event TransStateHandler TransStateChange;
         private System.Timers.Timer t = new System.Timers.Timer();
         /// <summary>
