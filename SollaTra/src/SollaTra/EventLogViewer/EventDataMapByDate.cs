@@ -7,8 +7,8 @@ namespace SollaTra.EventLogViewer
 {
     /// <summary>
     /// Maps event timestamps to byte offsets in an event log stream, so a date range can be found
-    /// with a binary search. The binary search needs dateItemList in ascending date order, so range
-    /// lookups are only valid while the map is not reversed.
+    /// with a binary search. The binary search follows the list's order: ascending dates, or
+    /// descending ones while the map is reversed.
     /// </summary>
     public class EventDataMapByDate : EventDataMap
     {
@@ -155,23 +155,32 @@ namespace SollaTra.EventLogViewer
         }
 
         /// <summary>
-        /// Turns a date range into inclusive list indexes. It returns false only when startDt is
-        /// after the last entry. For example, with dates [1,3,5] and the range 2..4, the start is
-        /// the insertion point 1 and the end is insertion point 2 minus 1, which is index 1.
+        /// Turns a date range into inclusive list indexes. It returns false only when the range
+        /// starts after the last entry. For example, with dates [1,3,5] and the range 2..4, the start
+        /// is the insertion point 1 and the end is insertion point 2 minus 1, which is index 1. A
+        /// reversed map is searched in descending order, so its range starts at endDt.
         /// </summary>
         private bool getStartEndDtIndexes(DateTime startDt, DateTime endDt, out int startIndex, out int endIndex)
         {
             bool retVal = true;
             startIndex = 0;
             endIndex = 0;
+            IComparer<DataMapItem<DateTime>> order = Comparer<DataMapItem<DateTime>>.Default;
+            if (isReversed)
+            {
+                order = Comparer<DataMapItem<DateTime>>.Create((a, b) => b.CompareTo(a));
+                DateTime first = endDt;
+                endDt = startDt;
+                startDt = first;
+            }
 
             try
             {
-                startIndex = dateItemList.BinarySearch(new DataMapItem<DateTime>(startDt, 0));
+                startIndex = dateItemList.BinarySearch(new DataMapItem<DateTime>(startDt, 0), order);
                 if (startIndex < 0) //binarysearch returns complement if not found
                     startIndex = ~startIndex; //complement should be the next item index
 
-                endIndex = dateItemList.BinarySearch(new DataMapItem<DateTime>(endDt, 0));
+                endIndex = dateItemList.BinarySearch(new DataMapItem<DateTime>(endDt, 0), order);
                 if (endIndex < 0) //binarysearch returns complement if not found
                 {
                     endIndex = ~endIndex;
