@@ -129,15 +129,20 @@ namespace Tests
         [Fact]
         public void SortingByColumnAndOrderReordersTheRows()
         {
-            EventDataMgr mgr = StartMgr(MakeLog(9));
+            string path = MakeLog(9);
+            EventDataMgr mgr = StartMgr(path);
             // rows start in time order; the time column's order flips it
             mgr.ChangeSortOrder(EVENT_SORT_ORDERS.DESCENDING);
             Assert.True(Ui.PumpUntil(() => mgr.RetrieveElement(0, 0) == Time(8)));
             Assert.Equal(Time(0), mgr.RetrieveElement(8, 0));
 
-            // by type: Login rows (6) before Reboot rows (3), each type kept in time order
-            mgr.ChangeSortColumn(EVENT_DATA_COLUMNS.COL_EVENTTYPE, EVENT_SORT_ORDERS.ASCENDING);
-            Assert.True(Ui.PumpUntil(() => mgr.RetrieveElement(0, 0) == Time(0)));
+            // by type: Login rows (6) before Reboot rows (3), each type kept in time order; the log
+            // may be open elsewhere for reading
+            using (File.OpenRead(path))
+            {
+                mgr.ChangeSortColumn(EVENT_DATA_COLUMNS.COL_EVENTTYPE, EVENT_SORT_ORDERS.ASCENDING);
+                Assert.True(Ui.PumpUntil(() => mgr.RetrieveElement(0, 0) == Time(0)));
+            }
             string login = mgr.RetrieveElement(0, 1);
             string reboot = mgr.RetrieveElement(8, 1);
             Assert.NotEqual(login, reboot);
