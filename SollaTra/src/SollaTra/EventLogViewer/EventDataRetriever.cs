@@ -539,7 +539,7 @@ namespace SollaTra.EventLogViewer
                         // positions given by the date index, reading each record from the data
                         // file.
                         List<DataMapItem<DateTime>> sortedDates =  mapDtIndex.GetBytePositionsInRange(startScopeDt, endScopeDt);
-                        FileStream dataStream = new FileStream(dataFilePath, FileMode.Open, FileAccess.Read);
+                        FileStream dataStream = File.OpenRead(dataFilePath);
                         eventMap.MapStream(dataStream, sortedDates);
                         dataStream.Close();
                         break;
@@ -549,7 +549,7 @@ namespace SollaTra.EventLogViewer
                         EventDataMapByDetails eventMap = new EventDataMapByDetails(isDescending);
                         switchMapCacheGenerator(eventMap);
                         List<DataMapItem<DateTime>> sortedDates = mapDtIndex.GetBytePositionsInRange(startScopeDt, endScopeDt);
-                        FileStream dataStream = new FileStream(dataFilePath, FileMode.Open, FileAccess.Read);
+                        FileStream dataStream = File.OpenRead(dataFilePath);
                         eventMap.MapStream(dataStream, sortedDates);
                         dataStream.Close();
                         break;
